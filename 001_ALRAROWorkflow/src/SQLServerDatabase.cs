@@ -1,0 +1,61 @@
+using System;
+using System.Data;
+using System.Collections;
+using System.Data.SqlClient;
+
+namespace ALRARO.Workflow
+{
+	public class SQLServerDatabase : Database
+	{
+		public override void ExecuteScript(string script, string connectionString, MapInstance mapInstance)
+		{
+			Hashtable outputAttributes;
+			script = SQLRunner.ParseOutputAttributeEmbeddedText(script, out outputAttributes, mapInstance.Map);
+
+			SqlConnection sqlConnection = new SqlConnection();
+			sqlConnection.ConnectionString = connectionString;
+			sqlConnection.Open();
+			SqlCommand sqlCommand = new SqlCommand(script, sqlConnection);
+			if(outputAttributes.Count > 0)
+			{
+				SqlParameter p;
+				WorkflowAttribute wfAttribute;
+				foreach(string parameterName in outputAttributes.Keys)
+				{
+					wfAttribute = outputAttributes[parameterName] as WorkflowAttribute;
+					p = new SqlParameter();
+					p.ParameterName = parameterName;
+					p.Direction = System.Data.ParameterDirection.Output;
+					switch(wfAttribute.dataType)
+					{
+						case Attribute.DataType.Boolean:
+							p.SqlDbType = SqlDbType.Bit;
+							break;
+						case Attribute.DataType.Text:
+							p.Size = 8000;
+							p.SqlDbType = SqlDbType.VarChar;
+							break;
+						case Attribute.DataType.DateTime:
+							p.SqlDbType = SqlDbType.DateTime;
+							break;
+						case Attribute.DataType.Integer:
+							p.SqlDbType = SqlDbType.Decimal;
+							break;
+					}
+					sqlCommand.Parameters.Add(p);
+				}
+			}
+			sqlCommand.ExecuteNonQuery();
+			sqlConnection.Close();
+
+			WorkflowAttribute outputAttribute;
+			foreach(SqlParameter parameter in sqlCommand.Parameters)
+			{
+				outputAttribute = outputAttributes[parameter.ParameterName] as WorkflowAttribute;
+				// Cannot use Attribute.SetValue, because it is not the current attribute.
+				outputAttribute.SetValue(parameter.Value, mapInstance);
+
+			}
+		}
+	}
+}
