@@ -55,11 +55,11 @@ namespace Infragistics.WebUI.CalcEngine
                 {
                     if(initialValue is IFormattable)
                     {
-                        ((IFormattable)initialValue).ToString(null, CultureInfo.InvariantCulture);
+                        this.value = ((IFormattable)initialValue).ToString(null, CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        initialValue = initialValue.ToString();
+                        this.value = initialValue.ToString();
                     }
                 }
             }
