@@ -25,7 +25,7 @@ namespace Infragistics.WebUI.UltraWebChart.WebChartHelper
                 "8411", // Build Key 
 				new Guid("{2353EDA0-6995-4113-807F-9EB2D7E31649}"), // Public Key
 				true, // IsLicensed
-				ProductType.Web, // UsageContext
+				ProductType.WebFormsComponent, // UsageContext
 				4, //Major 
 				3) // Minor
 		};
