@@ -63,9 +63,9 @@ namespace ALRARO.Workflow
 					{
 						MapInstance newMapInstance = flowServer.CreateMapInstance(newMap);
 
+						newFormsInstance = ALRARO.Forms.FormsServer.GetFormsServer().GetFormsInstance(newMapInstance);
 						if(copyAttachments)
 						{
-							newFormsInstance = ALRARO.Forms.FormsServer.GetFormsServer().GetFormsInstance(newMapInstance);
 							foreach(ALRARO.Forms.Attachment att in currentFormsInstance.Attachments)
 							{
 								ALRARO.Forms.Attachment newAttachment = newFormsInstance.Attachments.Add();

@@ -1,0 +1,89 @@
+// Stand-in for the workflow server host's task instances: the tasks of a map instance (TaskInstances,
+// by id) and the custom task instance whose attribute values the host fills from the task's settings.
+using System.Collections;
+
+namespace ALRARO.Workflow
+{
+	/// <summary>
+	/// A task of a map instance.
+	/// </summary>
+	public class TaskInstance
+	{
+		private int _id;
+
+		internal TaskInstance(int id)
+		{
+			_id = id;
+		}
+
+		public int ID
+		{
+			get { return _id; }
+		}
+	}
+
+	/// <summary>
+	/// A custom task of a map instance: the task class the host runs and the values of its attributes.
+	/// </summary>
+	public class CustomTaskInstance : TaskInstance
+	{
+		private string _className;
+		private Hashtable _values = new Hashtable();
+
+		internal CustomTaskInstance(int id, string className) : base(id)
+		{
+			_className = className;
+		}
+
+		public string ClassName
+		{
+			get { return _className; }
+		}
+
+		/// <summary>
+		/// Returns the value of the task attribute, or null when it is not set.
+		/// </summary>
+		public object GetCustomTaskAttributeValue(string name)
+		{
+			return _values[name];
+		}
+
+		public void SetCustomTaskAttributeValue(string name, object value)
+		{
+			_values[name] = value;
+		}
+	}
+
+	/// <summary>
+	/// The task instances of a map instance.
+	/// </summary>
+	public class TaskInstances : CollectionBase
+	{
+		private MapInstance _mapInstance;
+
+		internal TaskInstances(MapInstance mapInstance)
+		{
+			_mapInstance = mapInstance;
+		}
+
+		public CustomTaskInstance AddCustomTask(string className)
+		{
+			CustomTaskInstance task = new CustomTaskInstance(FlowServer.GetFlowServer().NextID(), className);
+			List.Add(task);
+			return task;
+		}
+
+		/// <summary>
+		/// Returns the task instance with the given id, or null.
+		/// </summary>
+		public TaskInstance ItemByID(int id)
+		{
+			foreach(TaskInstance task in List)
+			{
+				if(task.ID == id)
+					return task;
+			}
+			return null;
+		}
+	}
+}
