@@ -1,0 +1,59 @@
+// Runs a rendered up-level tab page in jsdom with the client scripts from ig_common, clicks tabs and
+// prints what the page shows first and after each click, one line each (read by tests/TabClient).
+// Usage: node tabclient.js <page.html> <htmlID> [tab index to click]...
+"use strict";
+const fs = require("fs");
+const path = require("path");
+const { JSDOM, VirtualConsole } = require("jsdom");
+
+const root = path.resolve(__dirname, "..", "..");
+const [file, id, ...clicks] = process.argv.slice(2);
+
+// The page's script includes that name ig_common are put inline from the repository's files.
+const html = fs.readFileSync(file, "utf8").replace(
+	/<script[^>]*\ssrc="[^"]*?(ig_common\/[^"?]+)[^"]*"[^>]*>\s*<\/script>/gi,
+	(tag, src) => "<script type=\"text/javascript\">" + fs.readFileSync(path.join(root, src), "utf8") + "</script>");
+
+const errors = [];
+const virtualConsole = new VirtualConsole();
+virtualConsole.on("jsdomError", e => errors.push(String(e.message)));
+virtualConsole.on("error", e => errors.push(String(e)));
+
+const dom = new JSDOM(html, { runScripts: "dangerously", url: "http://localhost/Page.aspx", virtualConsole });
+const window = dom.window;
+const document = window.document;
+const postBacks = [];
+window.__doPostBack = (target, argument) => postBacks.push([target, argument]);
+
+// One line per state: the selected index, the hidden field, the visible content (pane, frame with
+// its src, or the empty pane), the tab classes without the id prefix and the postbacks requested.
+function state() {
+	const control = window.igtab_all && window.igtab_all[id];
+	const shown = [];
+	const classes = [];
+	const visible = suffix => {
+		const element = document.getElementById(id + suffix);
+		return element != null && element.style.display != "none";
+	};
+	for (let i = 0; document.getElementById(id + "td" + i) != null; i++) {
+		classes.push(document.getElementById(id + "td" + i).className.split(id).join(""));
+		if (visible("_div" + i))
+			shown.push("_div" + i);
+		if (visible("_frame" + i))
+			shown.push("_frame" + i + ":" + document.getElementById(id + "_frame" + i).getAttribute("src"));
+	}
+	if (visible("_empty"))
+		shown.push("_empty");
+	const field = document.getElementById(id);
+	return "selected=" + (control ? control.selected : "none") + " field=" + (field ? field.value : "none") +
+		" shown=" + shown.join(",") + " classes=" + classes.join("|") + " postbacks=" + postBacks.map(p => p.join(":")).join(",");
+}
+
+const lines = [state()];
+for (const index of clicks) {
+	document.getElementById(id + "td" + index).dispatchEvent(new window.MouseEvent("click", { bubbles: true }));
+	lines.push(state());
+}
+if (!(window.igtab_all && window.igtab_all[id]))
+	errors.push("igtab_init did not set up " + id);
+process.stdout.write(lines.concat(errors.map(e => "error: " + e)).join("\n") + "\n");
