@@ -52,7 +52,7 @@ namespace WorkflowExample
 				{
 					Role role = workflowVersion.Roles.Add(name.Substring(5));
 					foreach(string mail in value.Split(','))
-						role.AddUser(new ALRARO.DMS.Membership.User(mail, mail));
+						role.AddUser(new ALRARO.DMS.Membership.User(mail));
 				}
 			}
 
@@ -60,7 +60,7 @@ namespace WorkflowExample
 			foreach(DictionaryEntry entry in startValues)
 				((WorkflowAttribute)entry.Key).SetValue(entry.Value, mapInstance);
 
-			CustomTaskInstance task = mapInstance.Tasks.AddCustomTask(args[0]);
+			CustomTaskInstance task = mapInstance.Tasks.AddCustomTask();
 			for(int i = 1; i < args.Length; i++)
 			{
 				string name = Name(args[i]);

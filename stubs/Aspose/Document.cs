@@ -18,7 +18,6 @@ namespace Aspose.Word
 	/// </summary>
 	public enum SaveFormat
 	{
-		FormatDocument,
 		FormatAsposePdf
 	}
 
@@ -48,12 +47,6 @@ namespace Aspose.Word
 
 		public void Save(Stream stream, SaveFormat format)
 		{
-			if(format == SaveFormat.FormatDocument)
-			{
-				byte[] bytes = new UTF8Encoding(false).GetBytes(_text.ToString());
-				stream.Write(bytes, 0, bytes.Length);
-				return;
-			}
 			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.Encoding = new UTF8Encoding(false);
 			settings.CloseOutput = false;

@@ -20,7 +20,7 @@ namespace ALRARO.Workflow
 
 		public Map Add(string name, Map.MapTypeEnum type)
 		{
-			Map map = new Map(_flowServer.NextID(), name, type, _workflowVersion.ID);
+			Map map = new Map(name, type, _workflowVersion.ID);
 			List.Add(map);
 			return map;
 		}
@@ -37,23 +37,16 @@ namespace ALRARO.Workflow
 			SubMap
 		}
 
-		private int _id;
 		private string _name;
 		private MapTypeEnum _type;
 		private int _workflowVersionID;
 		private Attributes _attributes = new Attributes();
 
-		internal Map(int id, string name, MapTypeEnum type, int workflowVersionID)
+		internal Map(string name, MapTypeEnum type, int workflowVersionID)
 		{
-			_id = id;
 			_name = name;
 			_type = type;
 			_workflowVersionID = workflowVersionID;
-		}
-
-		public int ID
-		{
-			get { return _id; }
 		}
 
 		public string Name

@@ -1,5 +1,5 @@
 // Stand-in for the workflow server host's task instances: the tasks of a map instance (TaskInstances,
-// by id) and the custom task instance whose attribute values the host fills from the task's settings.
+// by id) and the custom task instance, holding the values of the task's attributes.
 using System.Collections;
 
 namespace ALRARO.Workflow
@@ -23,21 +23,14 @@ namespace ALRARO.Workflow
 	}
 
 	/// <summary>
-	/// A custom task of a map instance: the task class the host runs and the values of its attributes.
+	/// A custom task of a map instance and the values of its attributes.
 	/// </summary>
 	public class CustomTaskInstance : TaskInstance
 	{
-		private string _className;
 		private Hashtable _values = new Hashtable();
 
-		internal CustomTaskInstance(int id, string className) : base(id)
+		internal CustomTaskInstance(int id) : base(id)
 		{
-			_className = className;
-		}
-
-		public string ClassName
-		{
-			get { return _className; }
 		}
 
 		/// <summary>
@@ -66,9 +59,9 @@ namespace ALRARO.Workflow
 			_mapInstance = mapInstance;
 		}
 
-		public CustomTaskInstance AddCustomTask(string className)
+		public CustomTaskInstance AddCustomTask()
 		{
-			CustomTaskInstance task = new CustomTaskInstance(FlowServer.GetFlowServer().NextID(), className);
+			CustomTaskInstance task = new CustomTaskInstance(FlowServer.GetFlowServer().NextID());
 			List.Add(task);
 			return task;
 		}

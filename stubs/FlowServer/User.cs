@@ -1,4 +1,4 @@
-// Stand-in for the workflow server host's membership user: a user name and a mail address.
+// Stand-in for the workflow server host's membership user: its mail address.
 namespace ALRARO.DMS.Membership
 {
 	/// <summary>
@@ -6,18 +6,11 @@ namespace ALRARO.DMS.Membership
 	/// </summary>
 	public class User
 	{
-		private string _name;
 		private string _email;
 
-		public User(string name, string email)
+		public User(string email)
 		{
-			_name = name;
 			_email = email;
-		}
-
-		public string Name
-		{
-			get { return _name; }
 		}
 
 		public string Email

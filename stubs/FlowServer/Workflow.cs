@@ -18,7 +18,7 @@ namespace ALRARO.Workflow
 
 		public Workflow Add(string name)
 		{
-			Workflow workflow = new Workflow(_flowServer, _flowServer.NextID(), name);
+			Workflow workflow = new Workflow(_flowServer, name);
 			List.Add(workflow);
 			return workflow;
 		}
@@ -42,20 +42,13 @@ namespace ALRARO.Workflow
 	/// </summary>
 	public class Workflow
 	{
-		private int _id;
 		private string _name;
 		private WorkflowVersions _workflowVersions;
 
-		internal Workflow(FlowServer flowServer, int id, string name)
+		internal Workflow(FlowServer flowServer, string name)
 		{
-			_id = id;
 			_name = name;
 			_workflowVersions = new WorkflowVersions(flowServer);
-		}
-
-		public int ID
-		{
-			get { return _id; }
 		}
 
 		public string Name

@@ -46,7 +46,7 @@ namespace Tests.WorkflowTasks
 				foreach (WorkflowAttribute attribute in attributes)
 					map.Attributes.Add(attribute);
 				Instance = FlowServer.GetFlowServer().CreateMapInstance(map);
-				Task = Instance.Tasks.AddCustomTask("Task");
+				Task = Instance.Tasks.AddCustomTask();
 			}
 
 			public Setup With(string name, object value)
@@ -144,8 +144,8 @@ namespace Tests.WorkflowTasks
 				.With("Text", "Amount is [[Amount]]").With("RoleName", "Clerks");
 			amount.SetValue(5, setup.Instance);
 			Role clerks = setup.Version.Roles.Add("Clerks");
-			clerks.AddUser(new ALRARO.DMS.Membership.User("bob", "bob@example.org"));
-			clerks.AddUser(new ALRARO.DMS.Membership.User("cy", "cy@example.org"));
+			clerks.AddUser(new ALRARO.DMS.Membership.User("bob@example.org"));
+			clerks.AddUser(new ALRARO.DMS.Membership.User("cy@example.org"));
 
 			using (var smtp = new SmtpListener())
 			{
