@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Web.UI;
+using Infragistics.WebUI.Shared;
 
 namespace Infragistics.WebUI.UltraWebTab
 {

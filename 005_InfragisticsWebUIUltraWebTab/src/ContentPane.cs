@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Xml.Serialization;
 using System.Web;
+using Infragistics.WebUI.Shared;
 
 namespace Infragistics.WebUI.UltraWebTab
 {

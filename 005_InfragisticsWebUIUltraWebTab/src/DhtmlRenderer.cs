@@ -371,7 +371,7 @@ internal class DhtmlRenderer : RendererBase
 	private void FillButtonStyles ()
 	{
 		buttonStyles = 0;
-		if (rp.ScrollButtons.Visibility == ScrollButtonVisibility.Never)
+		if (rp.ScrollButtons.Visibility == ScrollButtonsVisibility.None)
 			return;
 
 		bool xp = rp.client.IsXP;
@@ -606,7 +606,7 @@ internal class DhtmlRenderer : RendererBase
 				
 				if (rows == null)
 				{
-					iwl ("");
+					iwl ("<tr><td>");
 					indent ();
 					RenderTableID ("width=\"100%\"");
 					indent ();
@@ -624,12 +624,12 @@ internal class DhtmlRenderer : RendererBase
 						RenderBlankTab (false);
 
 					outdent ();
-					iwl ("");
+					iwl ("</tr>");
 					outdent ();
 					iwl ("</table>");
 
 					outdent ();
-					iwl ("");
+					iwl ("</td></tr>");
 				}
 				else
 				if (rows.Length == 0)
@@ -684,12 +684,12 @@ internal class DhtmlRenderer : RendererBase
 				iwl ("</table>");
 
 				outdent ();
-				iwl ("");
+				iwl ("</td>");
 
 				if ((int) rp.TabOrientation <= 5 && !width.StartsWith("0"))
 					RenderContent(false);
 
-				iwl ("");
+				iwl ("</tr>");
 				break;
 		}
 
@@ -755,9 +755,9 @@ internal class DhtmlRenderer : RendererBase
 		wi (str);
 		str.Append ("</tr></table></div></td>").Append (o.NewLine);
 
-		if ((visibility & 2) != 0 || visibility == (int) ScrollButtonVisibility.Never)
+		if ((visibility & 2) != 0 || visibility == (int) ScrollButtonsVisibility.None)
 		{
-			if (visibility == 2 || visibility == (int) ScrollButtonVisibility.Never)
+			if (visibility == 2 || visibility == (int) ScrollButtonsVisibility.None)
 				RenderScrollButton (str, true);
 			RenderScrollButton (str, false);
 		}
@@ -831,7 +831,7 @@ internal class DhtmlRenderer : RendererBase
 		else
 		{
 			str.Append (" class=\"");
-			str.Append (rp.htmlID).Append (button);
+			str.Append (rp.htmlID).Append (RendererBase.button);
 			str.Append ((rp.owner.Enabled || (buttonStyles & 4) == 0) ? "0" : "3");
 			if (cssString.Length > 0)
 			{
@@ -1472,7 +1472,7 @@ internal class DhtmlRenderer : RendererBase
 					{
 						w ("display:none;");
 					}
-					if (t.Scrollable != ScrollableType.NotSet)
+					if (t.Scrollable != OverflowType.Visible)
 					{
 						w ("overflow:");
 						w (t.Scrollable.ToString ());
@@ -1589,13 +1589,13 @@ internal class DhtmlRenderer : RendererBase
 			}
 			if (!empty)
 				w (" style=\"display:none\"");
-			wl ("");
+			wl ("></div>");
 		}
 	
 		outdent ();
-		iw ("");
+		iw ("</td>");
 		if (tr)
-			w ("");
+			w ("</tr>");
 
 		wl ();
 	}

@@ -389,10 +389,10 @@ namespace Infragistics.WebUI.UltraWebTab {
 		/// </summary>
 		internal BrowserTarget BrowserTarget {
 			get {
-				return (BrowserTarget)Infragistics.WebUI.Shared.StyleHelper.GetProp(this.ViewState, Browser_Target, (int)BrowserTarget.Self);
+				return (BrowserTarget)Infragistics.WebUI.Shared.StyleHelper.GetProp(this.ViewState, Browser_Target, (int)BrowserTarget.Auto);
 			}
 			set {
-				Infragistics.WebUI.Shared.StyleHelper.SetProp(this.ViewState, Browser_Target, (int)value, (int)BrowserTarget.Self);
+				Infragistics.WebUI.Shared.StyleHelper.SetProp(this.ViewState, Browser_Target, (int)value, (int)BrowserTarget.Auto);
 			}
 		}
 
@@ -401,10 +401,10 @@ namespace Infragistics.WebUI.UltraWebTab {
 		/// </summary>
 		internal DisplayMode DisplayMode {
 			get {
-				return (DisplayMode)Infragistics.WebUI.Shared.StyleHelper.GetProp(this.ViewState, DisplayModeID, (int)DisplayMode.Server);
+				return (DisplayMode)Infragistics.WebUI.Shared.StyleHelper.GetProp(this.ViewState, DisplayModeID, (int)DisplayMode.SingleRow);
 			}
 			set {
-				Infragistics.WebUI.Shared.StyleHelper.SetProp(this.ViewState, DisplayModeID, (int)value, (int)DisplayMode.Server);
+				Infragistics.WebUI.Shared.StyleHelper.SetProp(this.ViewState, DisplayModeID, (int)value, (int)DisplayMode.SingleRow);
 			}
 		}
 

@@ -10,7 +10,6 @@ namespace Infragistics.WebUI.UltraWebTab
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.Design;
-	using Infragistics.Shared;
 	using Infragistics.WebUI.Shared;
 	
 	/// <summary>

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Infragistics.WebUI.Shared;
+using Style = Infragistics.WebUI.Shared.Style;
 
 namespace Infragistics.WebUI.UltraWebTab
 {

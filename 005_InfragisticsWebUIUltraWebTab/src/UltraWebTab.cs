@@ -211,7 +211,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDefaultTabStyle ()
 		{
-			return Style.HasData(this.rp.DefaultTabStyle);
+			return Infragistics.WebUI.Shared.Style.HasData(this.rp.DefaultTabStyle);
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeHoverTabStyle ()
 		{
-			return Style.HasData(this.rp.HoverTabStyle);
+			return Infragistics.WebUI.Shared.Style.HasData(this.rp.HoverTabStyle);
 		}
 
 		/// <summary>
@@ -279,7 +279,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeSelectedTabStyle ()
 		{
-			return Style.HasData(this.rp.SelectedTabStyle);
+			return Infragistics.WebUI.Shared.Style.HasData(this.rp.SelectedTabStyle);
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDisabledTabStyle ()
 		{
-			return Style.HasData(this.rp.DisabledTabStyle);
+			return Infragistics.WebUI.Shared.Style.HasData(this.rp.DisabledTabStyle);
 		}
 
 		/// <summary>
@@ -347,7 +347,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeDefaultTabSeparatorStyle ()
 		{
-			return Style.HasData(this.rp.DefaultTabSeparatorStyle);
+			return Infragistics.WebUI.Shared.Style.HasData(this.rp.DefaultTabSeparatorStyle);
 		}
 
 		/// <summary>
@@ -754,7 +754,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		public Tab SelectedTabObject
 		{
 			get {return this.rp.SelectedTabReference;}
-			set {SelectedTabIndex = this.Tabs.GetTabIndex (value);}
+			set {SelectedTabIndex = this.Tabs.IndexOf (value);}
 		}
 
 		/// <summary>
@@ -1954,6 +1954,8 @@ namespace Infragistics.WebUI.UltraWebTab
 			style.BorderDetails.ColorBottom = Color.FromArgb (0x5A, 0x78, 0xA0);
 
 			TabItem t = rp.Tabs.GetTab (0);
+			if (t == null)
+				return;
 			style = t.Style;
 			style.Padding.Left = Unit.Pixel (45);
 			style.BackgroundImage = "ig_tab_msn" + orient + "0.gif";
@@ -1991,7 +1993,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		internal void UpdateDesigner (string propName)
 		{
 			if (rp.designMode)
-				Style.UpdateDesigner (this, propName);
+				Infragistics.WebUI.Shared.Style.UpdateDesigner (this, propName);
 		}
 
 		internal bool IsDesign
