@@ -244,9 +244,9 @@ namespace Infragistics.WebUI.UltraWebChart
 		[Browsable(false),EditorBrowsable(EditorBrowsableState.Never), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override bool Visible
 		{
-			// Always false, so the control adds no markup to the page and only its Render output
-			// reaches the browser.
-			get { return false; }
+			// The page renders only visible controls, so the pipe stays visible: its Render clears
+			// the page's markup and writes the image.
+			get { return base.Visible; }
 		}
 
         #endregion //Non Browsable

@@ -1432,12 +1432,11 @@ namespace Infragistics.WebUI.UltraWebChart
 			if ( webEventAppearance.ClientOnShowTooltip.Length > 0 )
 				listenerCode += this.ID + ".AddListener(\"showtooltip\", " + webEventAppearance.ClientOnShowTooltip + ");\n";
 
-			// These registrations send postback events and data to this control, which
+			// These registrations send postback events to this control, which
 			// RaisePostBackEvent needs when a client click posts back.
 			if ( null != this.Page )
 			{
 				this.Page.RegisterRequiresRaiseEvent( this );
-				this.Page.RegisterRequiresPostBack( this );
 				this.Page.GetPostBackEventReference( this );
 			}
 
@@ -1559,6 +1558,7 @@ namespace Infragistics.WebUI.UltraWebChart
 							}
 						}
 						break;
+					case ImageDeploymentScenario.ASPPage:
 					case ImageDeploymentScenario.Session:
 						if ( null != this.Context )
 						{
@@ -1609,6 +1609,7 @@ namespace Infragistics.WebUI.UltraWebChart
 							}
 						}
 						break;
+					case ImageDeploymentScenario.ASPPage:
 					case ImageDeploymentScenario.Session:
 						if ( null != this.Context && null != image )
 							this.Context.Session[ this.ID + "_Base_" + randomKey ] = image;
@@ -1660,6 +1661,7 @@ namespace Infragistics.WebUI.UltraWebChart
 					replacements[ "{$baseUrl}" ] = deploymentScenario.ImageURLResolved1 + "?KxRx=" + randomKey;
 					replacements[ "{$scrollUrl}" ] = deploymentScenario.ImageURLResolved2 + "?KxRx=" + randomKey;
 					break;
+				case ImageDeploymentScenario.ASPPage:
 				case ImageDeploymentScenario.Session:
 					replacements[ "{$baseUrl}" ] = imagePipePageName + "?ChartID=" + this.ID + "_Base&KxRx=" + randomKey;
 					replacements[ "{$scrollUrl}" ] = imagePipePageName + "?ChartID=" + this.ID + "_Scrl&KxRx=" + randomKey;

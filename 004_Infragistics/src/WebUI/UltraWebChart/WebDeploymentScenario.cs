@@ -302,7 +302,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		/// path fields. mappedPath is the physical folder for the URL's file name. Example with the
 		/// default URL "ChartImages/Chart_#SEQNUM(100).jpg": the newest matching file is
 		/// Chart_42.jpg, so ImageURLResolved1 becomes "ChartImages/Chart_43.jpg" and
-		/// FilePathResolved1 becomes mappedPath + "\Chart_43.jpg".
+		/// FilePathResolved1 becomes mappedPath joined with "Chart_43.jpg".
 		/// </summary>
 		public void UpdateCircularFilenames( string mappedPath )
 		{
@@ -356,7 +356,6 @@ namespace Infragistics.WebUI.UltraWebChart
 				String[] paths = Directory.GetFiles(mappedPath, URL);
 				foreach( String file in paths )
 				{
-					//This only handles windows paths!!!!!!!
 					Console.WriteLine(file);
 					// Matched against the full path returned by GetFiles, not only the file name,
 					// and the match is not anchored.
@@ -384,13 +383,13 @@ namespace Infragistics.WebUI.UltraWebChart
 		
 			//get the virtual path relative to the base url
 			this.imageURLResolved1 = virtualPath + reqURL;
-			// Joined with a backslash, so the physical path assumes Windows separators.
-			this.filePathResolved1 = mappedPath + "\\"+ reqURL;
+			// Joined with the platform's directory separator.
+			this.filePathResolved1 = Path.Combine( mappedPath, reqURL );
 
 			// The second pair names a companion file in the same folder, with the file name
 			// prefixed by "Base_".
 			this.imageURLResolved2 = virtualPath + "Base_" + reqURL;
-			this.filePathResolved2 = mappedPath + "\\Base_"+ reqURL;
+			this.filePathResolved2 = Path.Combine( mappedPath, "Base_" + reqURL );
 		}
 	}
 }
