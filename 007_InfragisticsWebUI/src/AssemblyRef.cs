@@ -11,6 +11,6 @@ internal class AssemblyRef
 	/// </summary>
 	public const string Designer = "Infragistics.WebUI.WebSchedule.Design.WebDateChooserDesigner, Infragistics.WebUI.WebDateChooser.v4.3.Design, Version=4.3.20043.27, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 	public const string DesignerAssembly = "Infragistics.WebUI.WebDateChooser.v4.3.Design, Version=4.3.20043.27, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
-	public const string Design = "Infragistics.WebUI.Design.v4.3, Version=4.3.20043.27, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	public const string InfragisticsDesignAssemblyRef = "Infragistics.WebUI.Design.v4.3, Version=4.3.20043.27, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 	public const string StyleEditor = "Infragistics.WebUI.Design.StyleEditor, Infragistics.WebUI.Design.v4.3, Version=4.3.20043.27, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 }

@@ -16,8 +16,8 @@ namespace Infragistics.WebUI.WebDropDown
 
 		public override void VisitObjects(HtmlTextWriter output)
 		{
-			// Here VisitObjects writes the full output instead of doing nothing.
-			Render(output);
+			// A plain text input named UniqueID, the field WebDropDown.LoadPostData reads back.
+			this.w("<input type=\"text\" id=\"" + rp.Name + "\" name=\"" + rp.UniqueID + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(rp.Text) + "\">");
 		}
 		public override string RenderCommonJavaScript()
 		{

@@ -431,6 +431,8 @@ namespace Infragistics.WebUI.WebDropDown
 			// The value is looked up by UniqueID, not by postDataKey. A missing field gives null,
 			// and null or empty counts as "no data changed".
 			this._value = values[this.UniqueID];
+			if (_value != null)
+				rp.Text = _value;
 
 			if (_value != null && _value.Length > 0)
 			{

@@ -30,6 +30,7 @@ namespace Infragistics.WebUI.WebSchedule
 			sb.Append(" ");
 			sb.Append(newLine);
 			String jscriptName = this.rp.JavaScriptFileName;
+			sb.Append("<script type=text/javascript src='" + jscriptName + "'></script>\n");
 			sb.Append("<script type=text/javascript>\n");
 			sb.Append("\nfunction igdc_dateChooser(_dcElement,dcProps)\n");
 			sb.Append("{\n");
@@ -343,20 +344,21 @@ namespace Infragistics.WebUI.WebSchedule
 			{
 				foreach(string key in dateChooser.Attributes.CssStyle.Keys)
 				{
+					string value = dateChooser.Attributes.CssStyle[key];
 					if(key.ToLower(CultureInfo.InvariantCulture) == "height")
 					{
-						// Heights under 22 are raised to 22px so the button image still fits.
-						int height = int.Parse(dateChooser.Attributes[key]);
-						if(height < 22)
-							dateChooser.Attributes[key] = "22px";
+						// Pixel heights under 22 are written as 22px so the button image still fits.
+						Unit height = Unit.Parse(value);
+						if(height.Type == UnitType.Pixel && height.Value < 22)
+							value = "22px";
 					}
 					if(key.ToLower(CultureInfo.InvariantCulture) == "width")
 					{
 						// An empty width falls back to the same 120px default as the style class.
-						if(Unit.Parse(dateChooser.Attributes[key]).IsEmpty)
-							dateChooser.Attributes[key] = "120px";
+						if(Unit.Parse(value).IsEmpty)
+							value = "120px";
 					}
-					this.w(key + ":" + dateChooser.Attributes.CssStyle[key] + ";");
+					this.w(key + ":" + value + ";");
 				}
 			}
 			this.wl("'>");
@@ -382,7 +384,7 @@ namespace Infragistics.WebUI.WebSchedule
 			if(dateChooser.TabIndex != -1)
 				this.wf(" tabindex='{0}'", dateChooser.TabIndex );
 			if(dateChooser.ToolTip != null && dateChooser.ToolTip.Length > 0)
-				this.wf("title=\"{0}\"",dateChooser.ToolTip.Replace("\"","&quot;"));
+				this.wf(" title=\"{0}\"",dateChooser.ToolTip.Replace("\"","&quot;"));
 			Infragistics.WebUI.Shared.Style editStyle = dateChooser.EditStyleResolved;
 			{
 				StringBuilder sb=new StringBuilder();

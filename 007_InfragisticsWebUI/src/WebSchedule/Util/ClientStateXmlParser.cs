@@ -52,7 +52,17 @@ namespace Infragistics.WebUI.WebSchedule.Util
 
 					if (pd.Converter.CanConvertFrom(typeof(string)) || pd.PropertyType == typeof(object))
 					{
-						if (pd.PropertyType != typeof(object)) o = pd.Converter.ConvertFromString((string)o);
+						if (pd.PropertyType != typeof(object))
+						{
+							// The client sends 'null' for a cleared setting (MinDate, MaxDate): back to the default.
+							if ((string)o == "null")
+							{
+								if (pd.CanResetValue(currentObj))
+									pd.ResetValue(currentObj);
+								continue;
+							}
+							o = pd.Converter.ConvertFromString((string)o);
+						}
 
 						Attribute attribute = pd.Attributes[typeof(LinkedEventAttribute)];
 						bool invoked = false;
