@@ -675,9 +675,10 @@ namespace Infragistics.WebUI.UltraWebTab
 							default:		// self defined (5-8)
 								if( id >= Light1 && id <= BlueBorder )
 								{
-									// The list index is passed as the StylePreset value, so
-									// reordering the list changes which preset is applied.
-									DoColor( (StylePreset) id );
+									// List positions differ from the StylePreset values
+									// (WindowsXPOlive/Silver are not listed): map each one.
+									DoColor( id == Light1 ? StylePreset.Light : id == Blue1 ? StylePreset.Blue :
+										id == LightBorder ? StylePreset.LightBorder : StylePreset.BlueBorder );
 								}
 								break;
 						}

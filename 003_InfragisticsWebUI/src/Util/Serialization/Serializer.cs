@@ -25,7 +25,8 @@ namespace Infragistics.WebUI.Util.Serialization
 	/// &lt;/Mask&gt;
 	/// </code>
 	/// <p>A property whose type converts to and from text (strings, numbers, enums, colors, units, ...)
-	/// is saved as that text (invariant culture) when it is set (ShouldSerializeValue); any other value
+	/// is saved as that text (invariant culture) when it is set (ShouldSerializeValue; a property without a
+	/// DefaultValue whose value gives no text counts as not set); any other value
 	/// is saved as an element holding its own properties. Taken whole, a value gives every property
 	/// that is browsable and not hidden from serialization; collections are left out. A component
 	/// without a mask (null document) is saved whole.</p>
@@ -123,6 +124,9 @@ namespace Infragistics.WebUI.Util.Serialization
 						continue;
 					XmlElement e = parent.OwnerDocument.CreateElement( XmlConvert.EncodeLocalName( p.Name ) );
 					string text = p.Converter.ConvertToString( null, CultureInfo.InvariantCulture, p.GetValue( obj ) );
+					// Without a DefaultValue ShouldSerializeValue is always true: no text there means not set.
+					if ( ( text == null || text.Length == 0 ) && p.Attributes[typeof( DefaultValueAttribute )] == null )
+						continue;
 					if ( text != null && text.Length > 0 )
 						e.InnerText = text;
 					parent.AppendChild( e );

@@ -1,0 +1,62 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using BorderStyle = System.Web.UI.WebControls.BorderStyle;
+using Unit = System.Web.UI.WebControls.Unit;
+using Infragistics.WebUI.UltraWebTab;
+using Xunit;
+
+namespace Tests.TabPresets
+{
+	/// <summary>
+	/// The StylePresets dialog (a designer would open it) driven on a control made behind the licence
+	/// check; needs an X display (DISPLAY, e.g. Xvfb).
+	/// </summary>
+	public class StylePresetsDialogTests
+	{
+		static T Field<T>(StylePresets dialog, string name)
+		{
+			return (T)typeof(StylePresets).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+		}
+
+		[Fact]
+		public void OkAppliesPickedPresetBorderAndShift()
+		{
+			UltraWebTab tab = TabPresetTests.NewTab();
+			tab.Tabs.Add(new Tab("One"));
+			DialogResult result;
+			using (var dialog = new StylePresets(tab))
+			{
+				dialog.Shown += delegate
+				{
+					Field<ListBox>(dialog, "preset").SelectedIndex = 5;			// Rounded Light Tabs
+					Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
+					Field<ComboBox>(dialog, "borderDepth").SelectedIndex = 1;	// Normal
+					Field<ComboBox>(dialog, "borderWidth").SelectedIndex = 1;	// 2px
+					Field<ComboBox>(dialog, "shiftOfTabs").SelectedIndex = 3;	// 2 pixels
+					Assert.NotNull(Field<PictureBox>(dialog, "tabImage").Image);
+					Field<Button>(dialog, "Ok").PerformClick();
+				};
+				result = dialog.ShowDialog();
+			}
+
+			Assert.Equal(DialogResult.OK, result);
+			// The control renders its ControlStyle (the RenderProps' style the dialog sets).
+			var style = (Infragistics.WebUI.Shared.Style)tab.ControlStyle;
+			Assert.Equal("ig_tab_light1.gif", tab.RoundedImage.NormalImage);
+			Assert.Equal("ig_tab_light2.gif", tab.RoundedImage.SelectedImage);
+			Assert.Equal(Color.FromArgb(0xF5, 0xF5, 0xF5).ToArgb(), tab.DefaultTabStyle.BackColor.ToArgb());
+			// The outset border is lighter on top/left and darker on bottom/right than the BackColor C6C3C5.
+			Assert.Equal(BorderStyle.Solid, style.BorderStyle);
+			Assert.Equal(Unit.Pixel(2), style.BorderWidth);
+			Assert.Equal(Color.FromArgb(236, 235, 235), style.BorderDetails.ColorTop);
+			Assert.Equal(Color.FromArgb(236, 235, 235), style.BorderDetails.ColorLeft);
+			Assert.Equal(Color.FromArgb(118, 117, 118), style.BorderDetails.ColorBottom);
+			Assert.Equal(Color.FromArgb(118, 117, 118), style.BorderDetails.ColorRight);
+			// The selected tab sits 2 pixels higher than the others.
+			Assert.Equal(Unit.Pixel(2), tab.DefaultTabStyle.Padding.Top);
+			Assert.Equal(Unit.Pixel(2), tab.SelectedTabStyle.Padding.Bottom);
+			Assert.Equal(2, tab.RoundedImage.ShiftOfImages);
+		}
+	}
+}
