@@ -447,13 +447,11 @@ namespace Infragistics.WebUI.WebDataInput
 			if (val != null)
 			{
 				val = val.Trim();
-				int i = val.Length - 1;
+				int i = val.Length;
 
-				while (0 < --i)
-				{
-					if (val[i] == ',' || val[i] == ' ')
-						val = val.Substring(0, i);
-				}
+				// Trailing commas and spaces are cut; inner ones stay.
+				while (0 < i && (val[i - 1] == ',' || val[i - 1] == ' '))
+					val = val.Substring(0, --i);
 			}
 			// Assigning null to a StateBag entry removes the key, so the getter then returns an
 			// empty string.
