@@ -1,0 +1,1 @@
+<%@ Page Language="C#" %><%@ Register TagPrefix="igchart" Namespace="Infragistics.WebUI.UltraWebChart" Assembly="Infragistics.WebUI.UltraWebChart.v4.3" %><igchart:SecureImagePipe id="pipe" runat="server" />
