@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,22 +26,38 @@ namespace Tests.TabPresets
 			UltraWebTab tab = TabPresetTests.NewTab();
 			tab.Tabs.Add(new Tab("One"));
 			DialogResult result;
+			object picture = null;
+			Exception failure = null;
 			using (var dialog = new StylePresets(tab))
 			{
 				dialog.Shown += delegate
 				{
-					Field<ListBox>(dialog, "preset").SelectedIndex = 5;			// Rounded Light Tabs
-					Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
-					Field<ComboBox>(dialog, "borderDepth").SelectedIndex = 1;	// Normal
-					Field<ComboBox>(dialog, "borderWidth").SelectedIndex = 1;	// 2px
-					Field<ComboBox>(dialog, "shiftOfTabs").SelectedIndex = 3;	// 2 pixels
-					Assert.NotNull(Field<PictureBox>(dialog, "tabImage").Image);
-					Field<Button>(dialog, "Ok").PerformClick();
+					try
+					{
+						Field<ListBox>(dialog, "preset").SelectedIndex = 5;			// Rounded Light Tabs
+						Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
+						Field<ComboBox>(dialog, "borderDepth").SelectedIndex = 1;	// Normal
+						Field<ComboBox>(dialog, "borderWidth").SelectedIndex = 1;	// 2px
+						Field<ComboBox>(dialog, "shiftOfTabs").SelectedIndex = 3;	// 2 pixels
+						picture = Field<PictureBox>(dialog, "tabImage").Image;
+						Field<Button>(dialog, "Ok").PerformClick();
+					}
+					catch (Exception e)
+					{
+						failure = e;
+					}
+					// Whatever happened, the dialog closes (OK sets DialogResult and so closes it).
+					if (dialog.DialogResult == DialogResult.None)
+						dialog.Close();
 				};
 				result = dialog.ShowDialog();
 			}
 
+			if (failure != null)
+				throw failure;
 			Assert.Equal(DialogResult.OK, result);
+			// The preset's picture shows from the image list the constructor read from the resources.
+			Assert.NotNull(picture);
 			// The control renders its ControlStyle (the RenderProps' style the dialog sets).
 			var style = (Infragistics.WebUI.Shared.Style)tab.ControlStyle;
 			Assert.Equal("ig_tab_light1.gif", tab.RoundedImage.NormalImage);
