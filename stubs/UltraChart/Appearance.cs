@@ -23,12 +23,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
 			this.component = component;
 		}
 
-		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
-		protected IChartComponent ChartComponent
-		{
-			get { return component; }
-		}
-
 		public void SetComponent( IChartComponent component )
 		{
 			this.component = component;

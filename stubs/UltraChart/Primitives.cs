@@ -43,31 +43,31 @@ namespace Infragistics.UltraChart.Core.Primitives
 		public object Value
 		{
 			get { return value; }
-			set { this.value = value; }
+			internal set { this.value = value; }
 		}
 
 		public int Row
 		{
 			get { return row; }
-			set { row = value; }
+			internal set { row = value; }
 		}
 
 		public int Column
 		{
 			get { return column; }
-			set { column = value; }
+			internal set { column = value; }
 		}
 
 		public PCaps Caps
 		{
 			get { return caps; }
-			set { caps = value; }
+			internal set { caps = value; }
 		}
 
 		public ILayer Layer
 		{
 			get { return layer; }
-			set { layer = value; }
+			internal set { layer = value; }
 		}
 
 		internal virtual void Draw( Graphics g )
@@ -176,7 +176,7 @@ namespace Infragistics.UltraChart.Core.Primitives
 		public double Percent
 		{
 			get { return percent; }
-			set { percent = value; }
+			internal set { percent = value; }
 		}
 	}
 

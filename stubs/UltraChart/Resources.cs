@@ -74,7 +74,7 @@ namespace Infragistics.UltraChart.Resources
 		/// <summary>
 		/// Text shown in place of the data until data is bound.
 		/// </summary>
-		public const string D_DataBindNotCalledMessage = "Data Not Available. Please call UltraChart.Data.DataBind() after setting valid Data.DataSource";
+		internal const string D_DataBindNotCalledMessage = "Data Not Available. Please call UltraChart.Data.DataBind() after setting valid Data.DataSource";
 	}
 }
 
