@@ -1,0 +1,13 @@
+<%@ Page Language="C#" ClientTarget="ie5" Culture="en-US" %>
+<%@ Import Namespace="Infragistics.WebUI.WebSchedule" %>
+<script runat="server">
+	// An up-level date chooser showing 15 March 2024.
+	void Page_Init(object sender, EventArgs e)
+	{
+		WebDateChooser dc = new WebDateChooser();
+		dc.ID = "dc";
+		dc.Value = new DateTime(2024, 3, 15);
+		form.Controls.Add(dc);
+	}
+</script>
+<html><head></head><body><form id="form" runat="server"></form></body></html>
