@@ -3,7 +3,7 @@
  * the date chooser's client object: igdc_dateChooser (written by the date chooser's renderer) calls
  * igdrp_combo.apply(this, [element, props]) and then replaces updateValue and setDropDownVisible.
  *
- * The renderer writes for a combo named N (the UniqueID with ':' and '_' turned into 'x'):
+ * The renderer writes for a combo named N (its client name, made from the UniqueID):
  *   igdrp_N_Props = [...]   settings, slots 0-10 (see igdrp_prop); the date chooser adds 11-16.
  *   igdrp_N_Events = [[handler, postBack], ...]   in the order of igdrp_eventNames.
  *   <input type="hidden" id="<UniqueID>_hidden">   the client state posted back (see updatePostField).
@@ -82,12 +82,18 @@ function igdrp_getComboById(id)
 	return igdrp_comboState[id] || null;
 }
 
-// Fires a client-side event ([handler, postBack]) with the combo first; returns the event object.
+// Fires a client-side event ([handler, postBack]) with the combo first, then arg (left out when
+// undefined) and the event object; returns the event object.
 function igdrp_fireComboEvent(entry, arg, domEvent)
 {
 	var oEvent = { cancel: false, event: domEvent || null, needPostBack: entry != null && entry[1] == 1 };
 	if (entry != null && entry[0])
-		ig_fireEvent(this, entry[0], arg, oEvent);
+	{
+		if (arg === undefined)
+			ig_fireEvent(this, entry[0], oEvent);
+		else
+			ig_fireEvent(this, entry[0], arg, oEvent);
+	}
 	return oEvent;
 }
 
@@ -217,7 +223,7 @@ function igdrp_onBlur(oEditor, value, oEvent)
 {
 	var combo = igdrp_comboOf(oEditor, this);
 	combo.updateValue(combo.getText(), false);
-	combo.fireEvent(combo.Events.OnBlur, null, oEvent);
+	combo.fireEvent(combo.Events.OnBlur, undefined, oEvent);
 }
 
 function igdrp_onFocus(oEditor, value, oEvent)
