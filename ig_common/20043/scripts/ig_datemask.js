@@ -235,11 +235,18 @@ igmask_date.prototype.getDate = function ()
 	return igmask_copyDate(this.date);
 };
 
-// Sets the date (null clears it) and shows it.
+// Sets the date (null clears it) and shows it; a date outside MinValue..MaxValue is refused.
 igmask_date.prototype.setDate = function (date)
 {
-	this.date = igmask_copyDate(date);
+	date = igmask_copyDate(date);
+	if (date == null || this.inRange(date))
+		this.date = date;
 	this.show();
+};
+
+igmask_date.prototype.inRange = function (date)
+{
+	return (this.minValue == null || date >= this.minValue) && (this.maxValue == null || date <= this.maxValue);
 };
 
 igmask_date.prototype.getMinValue = function () { return igmask_copyDate(this.minValue); };
@@ -256,7 +263,7 @@ igmask_date.prototype.setNullText = function (text)
 
 // Reads the typed text back: an empty text (or the null text) clears the date when nulls are
 // allowed; a text that is no date in the pattern, or lies outside MinValue..MaxValue, fires
-// invalidvalue (eventArgs: text, date, cancel) and the box shows the last good date again.
+// invalidvalue (eventArgs: text, date) and the box shows the last good date again.
 igmask_date.prototype.commit = function (domEvent)
 {
 	if (this.input == null)
@@ -265,15 +272,13 @@ igmask_date.prototype.commit = function (domEvent)
 	if (text == this.getText())
 		return;
 	var date = text == "" || text == this.nullText ? null : this.info.parse(text, this.pattern);
-	var valid = date != null ? (this.minValue == null || date >= this.minValue) && (this.maxValue == null || date <= this.maxValue)
-		: (text == "" || text == this.nullText) && this.allowNull;
+	var valid = date != null ? this.inRange(date) : (text == "" || text == this.nullText) && this.allowNull;
 	if (valid)
 	{
 		this.date = date;
 		this.show();
 		return;
 	}
-	var args = { text: text, date: date, cancel: false };
-	this.fire("invalidvalue", text, domEvent, args);
+	this.fire("invalidvalue", text, domEvent, { text: text, date: date });
 	this.show();
 };
