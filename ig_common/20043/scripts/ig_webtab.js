@@ -250,10 +250,10 @@ igtab_control.prototype.attachButton = function (side)
 	};
 	button.addEventListener("mousedown", function ()
 	{
-		if (!me.canScroll(side))
+		if (!me.scrollBy(side == 0 ? -1 : 1))
 			return;
-		me.setButtonState(side, 2);
-		me.scrollBy(side == 0 ? -1 : 1);
+		if (me.canScroll(side))
+			me.setButtonState(side, 2);
 		stop();
 		if (me.scroll.delay > 0)
 			me.scroll.timer = setInterval(function ()
