@@ -286,10 +286,15 @@ namespace Infragistics.WebUI.UltraWebTab
 				object[] states = ((Pair)savedState).Second as object[];
 				if (isTab == null || states == null)
 					return;
-				this.items.Clear();
+				// Items already here (made again by the page) are kept where the kind matches, so
+				// their templates and pane controls stay; the others are made anew.
+				ArrayList old = this.items;
+				this.items = new ArrayList();
 				for (int i = 0; i < isTab.Length; i++)
 				{
-					TabItem item = isTab[i] ? (TabItem)new Tab(null, this.isTrackingViewState) : new TabSeparator(null, this.isTrackingViewState);
+					TabItem item = i < old.Count && (old[i] is Tab) == isTab[i] ? (TabItem)old[i] : null;
+					if (item == null)
+						item = isTab[i] ? (TabItem)new Tab(null, this.isTrackingViewState) : new TabSeparator(null, this.isTrackingViewState);
 					item.owner = this.owner;
 					this.items.Add(item);
 					if (i < states.Length && states[i] != null)
