@@ -21,7 +21,7 @@ namespace Infragistics.WebUI.WebSchedule
 	/// (next month); the second row the abbreviated day names; then six week rows of seven day
 	/// cells, each with the attribute igdate="year,month,day" (month 1-based) and the class
 	/// igcal_day, plus igcal_other for days of the neighbouring months and igcal_selected for the
-	/// selected date. After the table comes the hidden field id=htmlID_hidden, name=UniqueID,
+	/// selected date; the days of the visible month also carry igday="day". After the table comes the hidden field id=htmlID_hidden, name=UniqueID,
 	/// value "year,month" of the visible month, and the init script
 	/// <c>igcal_initCalendar(htmlID, props)</c>.</para>
 	/// <para>props: [0] UniqueID (postback target), [1] selected date [y,m,d], [2] visible month
@@ -263,13 +263,14 @@ namespace Infragistics.WebUI.WebSchedule
 						cls += " igcal_other";
 					if (day == selected)
 						cls += " igcal_selected";
-					sb.Append("<td align='center' class='" + cls + "' igdate='" + string.Join(",", DateUtil.ConvertDateToStringArray(day)) + "' style='cursor:pointer;'>" + day.Day + "</td>");
+					sb.Append("<td align='center' class='" + cls + "' igdate='" + string.Join(",", DateUtil.ConvertDateToStringArray(day)) + "'"
+						+ (day.Month == month.Month ? " igday='" + day.Day + "'" : "") + " style='cursor:pointer;'>" + day.Day + "</td>");
 				}
 				sb.Append("</tr>\n");
 			}
 			sb.Append("</table>\n");
 
-			sb.Append("<input type='hidden' id='" + id + "_hidden' name='" + this.UniqueID + "' value='" + month.Year + "," + month.Month + "'>\n");
+			sb.Append("<input type=\"hidden\" id=\"" + id + "_hidden\" name=\"" + this.UniqueID + "\" value=\"" + month.Year + "," + month.Month + "\">\n");
 
 			CalendarClientSideEvents e = this.ClientSideEvents;
 			sb.Append("<script type='text/javascript'><!--\n");

@@ -311,6 +311,9 @@ namespace Infragistics.WebUI.WebSchedule
 			Control created = this.dropDown.DropDownPanel;
 			this.dropDown._panel = new DateChooserPanel(this);
 			this.Controls.Add(this.dropDown._panel);
+			// FindControl makes the panel build its content now, so the calendar takes part in view
+			// state before the page saves it.
+			this.dropDown._panel.FindControl(this.calendar.ID);
 		}
 
 		/// <summary>
