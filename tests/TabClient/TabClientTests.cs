@@ -9,7 +9,8 @@ namespace Tests.TabClient
 {
 	/// <summary>
 	/// Renders the up-level tab page and runs it with the client scripts of ig_common in jsdom
-	/// (tests/js/tabclient.js), clicking tabs; each line the script prints is the page after a click.
+	/// (tests/js/tabclient.js), clicking tabs or scroll buttons; each line the script prints is the page
+	/// after a click.
 	/// </summary>
 	public class TabClientTests
 	{
@@ -20,7 +21,7 @@ namespace Tests.TabClient
 		[Fact]
 		public void ClickShowsPaneOrFrameAndWritesIndex()
 		{
-			string[] lines = Run("Tabs.aspx", 2, 1, 0);
+			string[] lines = Run("Tabs.aspx", "2", "1", "0");
 			Assert.StartsWith(First, lines[0]);
 			Assert.Equal(new[]
 			{
@@ -33,7 +34,7 @@ namespace Tests.TabClient
 		[Fact]
 		public void CancellingBeforeSelectedTabChangeKeepsTab()
 		{
-			string[] lines = Run("Tabs.aspx?cancel=1", 2);
+			string[] lines = Run("Tabs.aspx?cancel=1", "2");
 			Assert.StartsWith(First, lines[0]);
 			Assert.Equal(new[] { lines[0] }, lines.Skip(1));
 		}
@@ -41,11 +42,20 @@ namespace Tests.TabClient
 		[Fact]
 		public void AutoPostBackPostsBackToControl()
 		{
-			string[] lines = Run("Tabs.aspx?postback=1", 2);
+			string[] lines = Run("Tabs.aspx?postback=1", "2");
 			Assert.Equal(new[] { "selected=2 field=2 shown=_div2 classes=DefT|DefT|SelT postbacks=tabs:2" }, lines.Skip(1));
 		}
 
-		static string[] Run(string page, params int[] clicks)
+		[Fact]
+		public void ScrollButtonsMoveTheStrip()
+		{
+			// jsdom lays nothing out, so the right button moves only as AllowScrollToLastTab lets it:
+			// until the last tab comes first, then no further.
+			string[] lines = Run("Tabs.aspx?layout=Scrollable&last=1", "b1", "b1", "b1", "b0");
+			Assert.Equal(new[] { "out=0", "out=0,1", "out=0,1", "out=0" }, lines.Skip(1).Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
+		}
+
+		static string[] Run(string page, params string[] clicks)
 		{
 			string markup = Path.GetTempFileName();
 			try
