@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using Infragistics.WebUI.UltraWebTab;
 using Tests.Helpers;
 
-namespace Tests.Tab
+namespace Tests.WebTab
 {
 	/// <summary>
 	/// A form holding the tab control "tabs" (made behind its licence check) with the tabs One

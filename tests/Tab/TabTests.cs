@@ -6,7 +6,7 @@ using Infragistics.WebUI.UltraWebTab;
 using Tests.Helpers;
 using Xunit;
 
-namespace Tests.Tab
+namespace Tests.WebTab
 {
 	/// <summary>
 	/// The tab control in pages hosted in-process (site/Tabs.aspx: a current browser, down-level;

@@ -1,2 +1,2 @@
-<%@ Page Language="C#" Inherits="Tests.Tab.TabPage" %>
+<%@ Page Language="C#" Inherits="Tests.WebTab.TabPage" %>
 <html><body><form id="form" runat="server"></form></body></html>
