@@ -33,6 +33,8 @@ namespace Infragistics.WebUI.WebSchedule
 	[ToolboxData("<{0}:WebDateChooser runat=server></{0}:WebDateChooser>")]
 	[DefaultProperty("Value")]
 	[DefaultEvent("ValueChanged")]
+	[ParseChildren(true)]
+	[PersistChildren(false)]
 	public class WebDateChooser : WebControl, IPostBackDataHandler, INamingContainer
 	{
 		#region Members
