@@ -1567,9 +1567,10 @@ internal class DhtmlRenderer : RendererBase
 						if (url.Length < 3)
 							url = string.Empty;
 						
-						hasCP = sel && url.Length > 0 && !url.Equals (flag);
+						bool showUrl = sel && url.Length > 0 && !url.Equals (flag);
+						hasCP |= showUrl;
 
-						RenderURL (t.ContentPane, index, hasCP, url);
+						RenderURL (t.ContentPane, index, showUrl, url);
 					}
 					
 					if (sel && !hasCP)
