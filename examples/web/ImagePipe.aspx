@@ -1,0 +1,1 @@
+<%@ Page Language="C#" %><igchart:SecureImagePipe id="Pipe" runat="server" />
