@@ -344,6 +344,7 @@ namespace Infragistics.WebUI.WebSchedule
 			rp.Name = this.UniqueID.Replace(":", "x").Replace("$", "x").Replace("_", "x");
 			rp.UniqueID = this.UniqueID;
 			rp.Text = this.Text;
+			this.dropDown.Enabled = this.Enabled;
 			if (this.Value is DateTime)
 				this.calendar.SelectedDate = (DateTime)this.Value;
 
