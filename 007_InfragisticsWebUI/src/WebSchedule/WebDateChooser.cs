@@ -132,7 +132,6 @@ namespace Infragistics.WebUI.WebSchedule
 		[DefaultValue(null)]
 		[Bindable(true)]
 		[LinkedEvent("LoadClientValue")]
-		[TypeConverter(typeof(DateTimeConverter))]
 		public object Value
 		{
 			get { return ViewState["Value"]; }
