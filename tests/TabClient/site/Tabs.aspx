@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="Tests.Tab.TabPage" ClientTarget="ie5" %>
+<%@ Page Language="C#" Inherits="Tests.WebTab.TabPage" ClientTarget="ie5" %>
 <script runat="server">
 	// The tab page of tests/Tab, up-level; ?postback=1 sets AutoPostBack, ?cancel=1 a
 	// BeforeSelectedTabChange handler that cancels, ?last=1 lets the strip scroll to the last tab.
