@@ -138,6 +138,30 @@ namespace Tests.WorkflowTasks
 		[Fact]
 		public void EmailerSendsTheMailToTheAddressAndToEachUserOfTheRole()
 		{
+			using (var smtp = new SmtpListener())
+			{
+				// Emailer reads SMTPServer from the application's configuration file; once System.Web's
+				// runtime has started in a domain (the web tests start it in this one), Mono reads web
+				// configuration there instead, so the task runs in a new domain, as in its own host.
+				AppDomain domain = AppDomain.CreateDomain("Emailer", null, AppDomain.CurrentDomain.SetupInformation);
+				try
+				{
+					domain.DoCallBack(SendTheOrderMail);
+				}
+				finally
+				{
+					AppDomain.Unload(domain);
+				}
+
+				Assert.Equal(new[] { "ann@example.org", "bob@example.org", "cy@example.org" }, smtp.Mails.ConvertAll(m => m.Split('\n')[0]));
+				Assert.All(smtp.Mails, m => Assert.Contains("Subject: Order", m));
+				Assert.All(smtp.Mails, m => Assert.Contains("From: <flow@example.org>", m));
+				Assert.All(smtp.Mails, m => Assert.Contains("Amount is 5", m));
+			}
+		}
+
+		private static void SendTheOrderMail()
+		{
 			var amount = new WorkflowAttribute("Amount", DataType.Integer);
 			var setup = new Setup(amount)
 				.With("Sender", "flow@example.org").With("Address", "ann@example.org").With("Subject", "Order")
@@ -146,16 +170,7 @@ namespace Tests.WorkflowTasks
 			Role clerks = setup.Version.Roles.Add("Clerks");
 			clerks.AddUser(new ALRARO.DMS.Membership.User("bob@example.org"));
 			clerks.AddUser(new ALRARO.DMS.Membership.User("cy@example.org"));
-
-			using (var smtp = new SmtpListener())
-			{
-				setup.Run(new Emailer());
-
-				Assert.Equal(new[] { "ann@example.org", "bob@example.org", "cy@example.org" }, smtp.Mails.ConvertAll(m => m.Split('\n')[0]));
-				Assert.All(smtp.Mails, m => Assert.Contains("Subject: Order", m));
-				Assert.All(smtp.Mails, m => Assert.Contains("From: <flow@example.org>", m));
-				Assert.All(smtp.Mails, m => Assert.Contains("Amount is 5", m));
-			}
+			setup.Run(new Emailer());
 		}
 
 		[Fact]
