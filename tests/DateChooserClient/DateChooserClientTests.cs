@@ -28,7 +28,7 @@ namespace Tests.DateChooserClient
 					"state=<ClientState Value=\"2024%2C3%2C20\"/>",
 					"field=%3CClientState%20Value%3D%222024%252C3%252C20%22%2F%3E",
 					"closed=true",
-					"postbacks=",
+					"postbacks=dc:ValueChanged",
 					"errors=",
 				}, lines);
 

@@ -1,6 +1,6 @@
-// Runs a rendered up-level date chooser page in jsdom with the client scripts from ig_common: presses
-// the drop button, clicks a day of the shown month and prints what the page holds afterwards, one
-// "name=value" per line (read by tests/DateChooserClient).
+// Runs a rendered up-level date chooser page in jsdom with the client scripts from ig_common: leaves
+// the text box unchanged, presses the drop button, clicks a day of the shown month and prints what
+// the page holds afterwards, one "name=value" per line (read by tests/DateChooserClient).
 // Usage: node datechooser.js <page.html> <client name> <day>
 "use strict";
 const fs = require("fs");
@@ -30,6 +30,11 @@ function mouse(element, type) {
 	element.dispatchEvent(new window.MouseEvent(type, { bubbles: true, cancelable: true }));
 }
 
+// Leaving the text box unchanged changes no value (and so posts nothing back).
+const input = document.getElementById(name + "_input");
+input.focus();
+input.blur();
+
 const container = document.getElementById(name + "_container");
 mouse(document.getElementById(name + "_img"), "mousedown");
 mouse(document.getElementById(name + "_img"), "mouseup");
@@ -42,7 +47,6 @@ if (cell != null)
 	mouse(cell, "click");
 
 const field = document.querySelector("input[type=hidden][name$=_hidden]");
-const input = document.getElementById(name + "_input");
 process.stdout.write([
 	"shown=" + shown,
 	"input=" + (input ? input.value : null),

@@ -321,6 +321,9 @@ function igdrp_initialize()
 	for (var id in igdrp_comboState)
 	{
 		var combo = igdrp_comboState[id];
+		// The value shown at load is the current value: leaving the text box unchanged changes nothing.
+		if (!combo.initialized)
+			combo.updateValue(combo.getText(), true);
 		combo.updatePostField();
 		if (!combo.initialized && combo.getProp("ShowDropDown", false))
 			combo.setDropDownVisible(true, false);

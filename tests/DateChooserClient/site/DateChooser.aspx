@@ -1,12 +1,13 @@
 <%@ Page Language="C#" ClientTarget="ie5" Culture="en-US" %>
 <%@ Import Namespace="Infragistics.WebUI.WebSchedule" %>
 <script runat="server">
-	// An up-level date chooser showing 15 March 2024.
+	// An up-level date chooser showing 15 March 2024, posting back when its value changes.
 	void Page_Init(object sender, EventArgs e)
 	{
 		WebDateChooser dc = new WebDateChooser();
 		dc.ID = "dc";
 		dc.Value = new DateTime(2024, 3, 15);
+		dc.AutoPostBack.ValueChanged = true;
 		form.Controls.Add(dc);
 	}
 </script>
