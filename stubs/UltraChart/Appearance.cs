@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using Infragistics.UltraChart.Data;
+using Infragistics.UltraChart.Shared.Events;
 using Infragistics.UltraChart.Shared.Styles;
 
 namespace Infragistics.UltraChart.Resources.Appearance
@@ -12,7 +13,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 	/// </summary>
 	public class ChartAppearance
 	{
-		private IChartComponent component;
+		protected IChartComponent component;
 
 		public ChartAppearance()
 		{
@@ -288,12 +289,15 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		}
 
 		/// <summary>
-		/// Reads the data source into the chart's data table.
+		/// Reads the data source into the chart's data table; a source without numbers to chart is
+		/// reported to the component as invalid data.
 		/// </summary>
 		public void DataBind()
 		{
 			bound = ChartDataTable.FromSource( dataSource, dataMember );
 			dirty = true;
+			if ( null != component && ( bound.GetRowCount() == 0 || bound.GetColumnCount() == 0 ) )
+				component.DataValidity( false, new ChartDataInvalidEventArgs( "The data source holds no numbers to chart." ) );
 			Changed();
 		}
 

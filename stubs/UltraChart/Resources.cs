@@ -25,6 +25,7 @@ namespace Infragistics.UltraChart.Resources
 		void Subscribe( string evtName, EventHandler handler );
 		object GetComponentInfo();
 		ChartDataEventArgs GetChartInfoFromPoint( Point point );
+		void DataValidity( bool validity, ChartDataInvalidEventArgs invalidArgs );
 	}
 
 	/// <summary>

@@ -163,6 +163,19 @@ namespace Tests.Chart
 		}
 
 		[Fact]
+		public void DataBindOfDataWithoutNumbersReportsInvalidData()
+		{
+			var chart = ChartKit.Create("chart");
+			var reports = new List<string>();
+			chart.invalidData += (sender, text) => reports.Add("invalidData " + text);
+			chart.InvalidDataReceived += (sender, args) => reports.Add("InvalidDataReceived " + args.Text);
+			chart.DataSource = ChartKit.Table(0);
+			chart.DataBind();
+			Assert.Equal(2, reports.Count);
+			Assert.Equal(reports[0].Replace("invalidData", "InvalidDataReceived"), reports[1]);
+		}
+
+		[Fact]
 		public void PrintChartDrawsThePageIntoTheMarginsAndKeepsTheChartSize()
 		{
 			var chart = ChartKit.Create("chart");
