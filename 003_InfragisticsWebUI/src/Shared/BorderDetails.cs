@@ -17,18 +17,11 @@ namespace Infragistics.WebUI.Shared
 		private StateBag bag;
 
 		/// <summary>
-		/// Border details of their own (not part of a style).
-		/// </summary>
-		public BorderDetails() : this(new StateBag())
-		{
-		}
-
-		/// <summary>
 		/// Border details kept in the given StateBag.
 		/// </summary>
 		public BorderDetails(StateBag bag)
 		{
-			this.bag = bag == null ? new StateBag() : bag;
+			this.bag = bag;
 		}
 
 		private Color GetColor(string key)
@@ -177,20 +170,18 @@ namespace Infragistics.WebUI.Shared
 		}
 
 		/// <summary>
-		/// Copies the values set in src; with fillOnly only into values not set here.
+		/// Copies the values set in src.
 		/// </summary>
-		internal void CopyFrom(BorderDetails src, bool fillOnly)
+		internal void CopyFrom(BorderDetails src)
 		{
-			if (src == null)
-				return;
 			foreach (string side in Sides)
 			{
 				Color c = src.GetColor(side);
-				if (!c.IsEmpty && (!fillOnly || GetColor(side).IsEmpty)) SetColor(side, c);
+				if (!c.IsEmpty) SetColor(side, c);
 				Unit u = src.GetWidth(side);
-				if (!u.IsEmpty && (!fillOnly || GetWidth(side).IsEmpty)) SetWidth(side, u);
+				if (!u.IsEmpty) SetWidth(side, u);
 				BorderStyle b = src.GetStyle(side);
-				if (b != BorderStyle.NotSet && (!fillOnly || GetStyle(side) == BorderStyle.NotSet)) SetStyle(side, b);
+				if (b != BorderStyle.NotSet) SetStyle(side, b);
 			}
 		}
 	}

@@ -16,20 +16,13 @@ namespace Infragistics.WebUI.Shared
 		private string name;
 
 		/// <summary>
-		/// A rectangle of its own (not part of a style), named "padding".
-		/// </summary>
-		public Rectangle() : this(new StateBag(), "padding")
-		{
-		}
-
-		/// <summary>
 		/// A rectangle kept in the given StateBag; name is the CSS property it stands for
 		/// ("padding" or "margin").
 		/// </summary>
 		public Rectangle(StateBag bag, string name)
 		{
-			this.bag = bag == null ? new StateBag() : bag;
-			this.name = name == null ? "padding" : name;
+			this.bag = bag;
+			this.name = name;
 		}
 
 		/// <summary>
@@ -104,16 +97,14 @@ namespace Infragistics.WebUI.Shared
 		}
 
 		/// <summary>
-		/// Copies the sides set in src; with fillOnly only into sides not set here.
+		/// Copies the sides set in src.
 		/// </summary>
-		internal void CopyFrom(Rectangle src, bool fillOnly)
+		internal void CopyFrom(Rectangle src)
 		{
-			if (src == null)
-				return;
-			if (!src.Top.IsEmpty && (!fillOnly || Top.IsEmpty)) Top = src.Top;
-			if (!src.Right.IsEmpty && (!fillOnly || Right.IsEmpty)) Right = src.Right;
-			if (!src.Bottom.IsEmpty && (!fillOnly || Bottom.IsEmpty)) Bottom = src.Bottom;
-			if (!src.Left.IsEmpty && (!fillOnly || Left.IsEmpty)) Left = src.Left;
+			if (!src.Top.IsEmpty) Top = src.Top;
+			if (!src.Right.IsEmpty) Right = src.Right;
+			if (!src.Bottom.IsEmpty) Bottom = src.Bottom;
+			if (!src.Left.IsEmpty) Left = src.Left;
 		}
 	}
 }

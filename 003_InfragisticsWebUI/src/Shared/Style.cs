@@ -189,18 +189,7 @@ namespace Infragistics.WebUI.Shared
 			if (s == null || s == this)
 				return;
 			base.CopyFrom(s);
-			CopyExtras(s as Style, false);
-		}
-
-		/// <summary>
-		/// Fills the properties not set here from s (the extras too when s is such a style).
-		/// </summary>
-		public override void MergeWith(System.Web.UI.WebControls.Style s)
-		{
-			if (s == null || s == this)
-				return;
-			base.MergeWith(s);
-			CopyExtras(s as Style, true);
+			CopyExtras(s as Style);
 		}
 
 		/// <summary>
@@ -219,19 +208,19 @@ namespace Infragistics.WebUI.Shared
 
 		#endregion
 
-		private void CopyExtras(Style src, bool fillOnly)
+		private void CopyExtras(Style src)
 		{
 			if (src == null)
 				return;
-			if (src.CustomRules.Length > 0 && (!fillOnly || CustomRules.Length == 0))
+			if (src.CustomRules.Length > 0)
 				CustomRules = src.CustomRules;
-			if (src.BackgroundImage.Length > 0 && (!fillOnly || BackgroundImage.Length == 0))
+			if (src.BackgroundImage.Length > 0)
 				BackgroundImage = src.BackgroundImage;
-			if (src.Cursor != Cursors.Auto && (!fillOnly || Cursor == Cursors.Auto))
+			if (src.Cursor != Cursors.Auto)
 				Cursor = src.Cursor;
-			BorderDetails.CopyFrom(src.BorderDetails, fillOnly);
-			Padding.CopyFrom(src.Padding, fillOnly);
-			Margin.CopyFrom(src.Margin, fillOnly);
+			BorderDetails.CopyFrom(src.BorderDetails);
+			Padding.CopyFrom(src.Padding);
+			Margin.CopyFrom(src.Margin);
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace Infragistics.WebUI.Shared.Util
 		/// <summary>
 		/// The key under which the common script (ig_csom.js) is registered.
 		/// </summary>
-		public const string CommonScriptKey = "IGCommonScript";
+		private const string CommonScriptKey = "IGCommonScript";
 
 		private ClientScript()
 		{
