@@ -675,10 +675,9 @@ namespace Infragistics.WebUI.UltraWebTab
 							default:		// self defined (5-8)
 								if( id >= Light1 && id <= BlueBorder )
 								{
-									// List positions differ from the StylePreset values
-									// (WindowsXPOlive/Silver are not listed): map each one.
-									DoColor( id == Light1 ? StylePreset.Light : id == Blue1 ? StylePreset.Blue :
-										id == LightBorder ? StylePreset.LightBorder : StylePreset.BlueBorder );
+									// List positions 5-8 are the presets Light to BlueBorder
+									// (WindowsXPOlive/Silver are not listed).
+									DoColor( StylePreset.Light + ( id - Light1 ) );
 								}
 								break;
 						}
