@@ -24,8 +24,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		}
 
 		/// <summary>
-		/// Sets the property the path names below root and returns its previous value. A string
-		/// given for a property of another type is converted with the property's converter.
+		/// Sets the property the path names below root and returns its previous value.
 		/// </summary>
 		/// <param name="path">Property names joined by '.'.</param>
 		/// <param name="root">The object the first name is a property of.</param>
@@ -35,9 +34,6 @@ namespace Infragistics.WebUI.UltraWebChart
 			object owner = root;
 			PropertyDescriptor property = Dig( path, ref owner );
 			object previous = property.GetValue( owner );
-
-			if ( value is string && property.PropertyType != typeof( string ) && property.PropertyType != typeof( object ) )
-				value = property.Converter.ConvertFromInvariantString( (string)value );
 
 			property.SetValue( owner, value );
 			return previous;

@@ -21,11 +21,6 @@ namespace Infragistics.WebUI.UltraWebChart
 	/// </remarks>
 	public class UltraWebChartDVS : DVS
 	{
-		/// <summary>
-		/// Content properties are followed no deeper than this below the chart.
-		/// </summary>
-		private const int MaxDepth = 6;
-
 		private Hashtable snapshot = null;
 
 		public UltraWebChartDVS()
@@ -38,7 +33,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		public void TakeSnapshotOfState( UltraChart chart )
 		{
 			snapshot = new Hashtable();
-			Collect( chart, "", snapshot, 0 );
+			Collect( chart, "", snapshot );
 		}
 
 		/// <summary>
@@ -51,7 +46,7 @@ namespace Infragistics.WebUI.UltraWebChart
 				return null;
 
 			Hashtable current = new Hashtable();
-			Collect( chart, "", current, 0 );
+			Collect( chart, "", current );
 
 			Hashtable changes = new Hashtable();
 			foreach ( DictionaryEntry entry in current )
@@ -76,7 +71,7 @@ namespace Infragistics.WebUI.UltraWebChart
 				DigAndSetProperty( (string)entry.Key, chart, entry.Value );
 		}
 
-		private static void Collect( object owner, string prefix, Hashtable values, int depth )
+		private static void Collect( object owner, string prefix, Hashtable values )
 		{
 			foreach ( PropertyDescriptor property in TypeDescriptor.GetProperties( owner ) )
 			{
@@ -90,20 +85,12 @@ namespace Infragistics.WebUI.UltraWebChart
 				if ( !content && ( property.IsReadOnly || !IsStateType( property.PropertyType ) ) )
 					continue;
 
-				object value;
-				try
-				{
-					value = property.GetValue( owner );
-				}
-				catch ( Exception )
-				{
-					continue;
-				}
+				object value = property.GetValue( owner );
 
 				if ( !content )
 					values[prefix + property.Name] = value;
-				else if ( null != value && depth < MaxDepth && !IsStateType( value.GetType() ) )
-					Collect( value, prefix + property.Name + ".", values, depth + 1 );
+				else if ( null != value && !IsStateType( value.GetType() ) )
+					Collect( value, prefix + property.Name + ".", values );
 			}
 		}
 
