@@ -1,6 +1,3 @@
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
 using Tests.Helpers;
 using Xunit;
 
@@ -41,32 +38,8 @@ namespace Tests.ChartClient
 
 		static string[] Run(string page, params string[] args)
 		{
-			string markup = Path.GetTempFileName();
-			try
-			{
-				using (var host = new PageHost("Chart/site"))
-					File.WriteAllText(markup, host.Get(page).Body);
-				var start = new ProcessStartInfo("node", "\"" + Script() + "\" \"" + markup + "\" chart " + string.Join(" ", args))
-				{
-					UseShellExecute = false,
-					RedirectStandardOutput = true,
-				};
-				using (Process node = Process.Start(start))
-				{
-					string output = node.StandardOutput.ReadToEnd();
-					node.WaitForExit();
-					return output.TrimEnd('\n').Split('\n');
-				}
-			}
-			finally
-			{
-				File.Delete(markup);
-			}
-		}
-
-		static string Script([CallerFilePath] string source = "")
-		{
-			return Path.Combine(Path.GetDirectoryName(source), "..", "js", "chartclient.js");
+			using (var host = new PageHost("Chart/site"))
+				return NodeRunner.Run("chartclient.js", host.Get(page).Body, "chart", args);
 		}
 	}
 }

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
 using Tests.Helpers;
 using Xunit;
 
@@ -20,7 +17,7 @@ namespace Tests.DateChooserClient
 			using (var host = new PageHost("DateChooserClient/site"))
 			{
 				PageResponse page = host.Get("DateChooser.aspx");
-				string[] lines = Run(page.Body, "dc", 20);
+				string[] lines = NodeRunner.Run("datechooser.js", page.Body, "dc", "20");
 				Assert.Equal(new[]
 				{
 					"shown=true",
@@ -35,35 +32,6 @@ namespace Tests.DateChooserClient
 				var fields = new Dictionary<string, string> { { "dc_hidden", lines[3].Substring("field=".Length) } };
 				Assert.Contains("igdrp_dc_Props[11]=[\"2024\",\"3\",\"20\"];", host.PostBack(page, "DateChooser.aspx", "", "", fields).Body);
 			}
-		}
-
-		static string[] Run(string body, string name, int day)
-		{
-			string markup = Path.GetTempFileName();
-			try
-			{
-				File.WriteAllText(markup, body);
-				var start = new ProcessStartInfo("node", "\"" + Script() + "\" \"" + markup + "\" " + name + " " + day)
-				{
-					UseShellExecute = false,
-					RedirectStandardOutput = true,
-				};
-				using (Process node = Process.Start(start))
-				{
-					string output = node.StandardOutput.ReadToEnd();
-					node.WaitForExit();
-					return output.TrimEnd('\n').Split('\n');
-				}
-			}
-			finally
-			{
-				File.Delete(markup);
-			}
-		}
-
-		static string Script([CallerFilePath] string source = "")
-		{
-			return Path.Combine(Path.GetDirectoryName(source), "..", "js", "datechooser.js");
 		}
 	}
 }

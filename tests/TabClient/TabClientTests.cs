@@ -1,7 +1,4 @@
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Tests.Helpers;
 using Xunit;
 
@@ -57,32 +54,8 @@ namespace Tests.TabClient
 
 		static string[] Run(string page, params string[] clicks)
 		{
-			string markup = Path.GetTempFileName();
-			try
-			{
-				using (var host = new PageHost("TabClient/site"))
-					File.WriteAllText(markup, host.Get(page).Body);
-				var start = new ProcessStartInfo("node", "\"" + Script() + "\" \"" + markup + "\" tabs " + string.Join(" ", clicks))
-				{
-					UseShellExecute = false,
-					RedirectStandardOutput = true,
-				};
-				using (Process node = Process.Start(start))
-				{
-					string output = node.StandardOutput.ReadToEnd();
-					node.WaitForExit();
-					return output.TrimEnd('\n').Split('\n');
-				}
-			}
-			finally
-			{
-				File.Delete(markup);
-			}
-		}
-
-		static string Script([CallerFilePath] string source = "")
-		{
-			return Path.Combine(Path.GetDirectoryName(source), "..", "js", "tabclient.js");
+			using (var host = new PageHost("TabClient/site"))
+				return NodeRunner.Run("tabclient.js", host.Get(page).Body, "tabs", clicks);
 		}
 	}
 }

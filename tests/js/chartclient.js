@@ -3,28 +3,10 @@
 // horizontal scroll bar. Prints one line per step.
 // Usage: node chartclient.js <page.html> <chart id> <area key> [pixels to scroll]
 "use strict";
-const fs = require("fs");
-const path = require("path");
-const { JSDOM, VirtualConsole } = require("jsdom");
+const load = require("./page");
 
-const root = path.resolve(__dirname, "..", "..");
 const [file, id, key, scroll] = process.argv.slice(2);
-
-// The page's script includes that name ig_common are put inline from the repository's files.
-const html = fs.readFileSync(file, "utf8").replace(
-	/<script[^>]*\ssrc="[^"]*?(ig_common\/[^"?]+)[^"]*"[^>]*>\s*<\/script>/gi,
-	(tag, src) => "<script type=\"text/javascript\">" + fs.readFileSync(path.join(root, src), "utf8") + "</script>");
-
-const errors = [];
-const virtualConsole = new VirtualConsole();
-virtualConsole.on("jsdomError", e => errors.push(String(e.message)));
-virtualConsole.on("error", e => errors.push(String(e)));
-
-const dom = new JSDOM(html, { runScripts: "dangerously", url: "http://localhost/Chart.aspx", virtualConsole });
-const window = dom.window;
-const document = window.document;
-const postBacks = [];
-window.__doPostBack = (target, argument) => postBacks.push(target + ":" + argument);
+const { window, document, errors, postBacks } = load(file, "http://localhost/Chart.aspx");
 
 const area = [...document.querySelectorAll("map[name='RxActImg_" + id + "'] area")]
 	.find(a => (a.getAttribute("onmouseover") || a.getAttribute("onclick") || "").indexOf("'" + key + "'") >= 0);

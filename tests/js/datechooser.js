@@ -3,28 +3,10 @@
 // the page holds afterwards, one "name=value" per line (read by tests/DateChooserClient).
 // Usage: node datechooser.js <page.html> <client name> <day>
 "use strict";
-const fs = require("fs");
-const path = require("path");
-const { JSDOM, VirtualConsole } = require("jsdom");
+const load = require("./page");
 
-const root = path.resolve(__dirname, "..", "..");
 const [file, name, day] = process.argv.slice(2);
-
-// The page's script includes that name ig_common are put inline from the repository's files.
-const html = fs.readFileSync(file, "utf8").replace(
-	/<script[^>]*\ssrc=["']?[^"'>]*?(ig_common\/[^"'?> ]+)[^>]*>\s*<\/script>/gi,
-	(tag, src) => "<script type=\"text/javascript\">" + fs.readFileSync(path.join(root, src), "utf8") + "</script>");
-
-const errors = [];
-const virtualConsole = new VirtualConsole();
-virtualConsole.on("jsdomError", e => errors.push(String(e.message)));
-virtualConsole.on("error", e => errors.push(String(e)));
-
-const dom = new JSDOM(html, { runScripts: "dangerously", url: "http://localhost/DateChooser.aspx", virtualConsole });
-const window = dom.window;
-const document = window.document;
-const postBacks = [];
-window.__doPostBack = (target, argument) => postBacks.push(target + ":" + argument);
+const { window, document, errors, postBacks } = load(file, "http://localhost/DateChooser.aspx");
 
 function mouse(element, type) {
 	element.dispatchEvent(new window.MouseEvent(type, { bubbles: true, cancelable: true }));

@@ -2,28 +2,10 @@
 // prints what the page shows first and after each click, one line each (read by tests/TabClient).
 // Usage: node tabclient.js <page.html> <htmlID> [tab index to click, or b0/b1 to press a scroll button]...
 "use strict";
-const fs = require("fs");
-const path = require("path");
-const { JSDOM, VirtualConsole } = require("jsdom");
+const load = require("./page");
 
-const root = path.resolve(__dirname, "..", "..");
 const [file, id, ...clicks] = process.argv.slice(2);
-
-// The page's script includes that name ig_common are put inline from the repository's files.
-const html = fs.readFileSync(file, "utf8").replace(
-	/<script[^>]*\ssrc="[^"]*?(ig_common\/[^"?]+)[^"]*"[^>]*>\s*<\/script>/gi,
-	(tag, src) => "<script type=\"text/javascript\">" + fs.readFileSync(path.join(root, src), "utf8") + "</script>");
-
-const errors = [];
-const virtualConsole = new VirtualConsole();
-virtualConsole.on("jsdomError", e => errors.push(String(e.message)));
-virtualConsole.on("error", e => errors.push(String(e)));
-
-const dom = new JSDOM(html, { runScripts: "dangerously", url: "http://localhost/Page.aspx", virtualConsole });
-const window = dom.window;
-const document = window.document;
-const postBacks = [];
-window.__doPostBack = (target, argument) => postBacks.push([target, argument]);
+const { window, document, errors, postBacks } = load(file, "http://localhost/Page.aspx");
 
 // One line per state: the selected index, the hidden field, the visible content (pane, frame with
 // its src, or the empty pane), the tab classes without the id prefix, the postbacks requested and,
@@ -53,7 +35,7 @@ function state() {
 		shown.push("_empty");
 	const field = document.getElementById(id);
 	return "selected=" + (control ? control.selected : "none") + " field=" + (field ? field.value : "none") +
-		" shown=" + shown.join(",") + " classes=" + classes.join("|") + " postbacks=" + postBacks.map(p => p.join(":")).join(",") + (out.length > 0 ? " out=" + out.join(",") : "");
+		" shown=" + shown.join(",") + " classes=" + classes.join("|") + " postbacks=" + postBacks.join(",") + (out.length > 0 ? " out=" + out.join(",") : "");
 }
 
 const lines = [state()];
