@@ -1,8 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Drawing.Design;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace Infragistics.WebUI.Design
 {
@@ -39,23 +36,12 @@ namespace Infragistics.WebUI.Design
 	[AttributeUsage(AttributeTargets.Property)]
 	public sealed class ClientSideEventArgumentsAttribute : Attribute
 	{
-		private string arguments;
-
 		/// <summary>
 		/// Creates the attribute.
 		/// </summary>
 		/// <param name="arguments">The argument list, e.g. "oEdit, text".</param>
 		public ClientSideEventArgumentsAttribute( string arguments )
 		{
-			this.arguments = arguments;
-		}
-
-		/// <summary>
-		/// The argument list.
-		/// </summary>
-		public string Arguments
-		{
-			get { return this.arguments; }
 		}
 	}
 
@@ -65,53 +51,19 @@ namespace Infragistics.WebUI.Design
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class IntellisenseTargetNamespaceAttribute : Attribute
 	{
-		private string targetNamespace;
-
 		/// <summary>
 		/// Creates the attribute.
 		/// </summary>
 		/// <param name="targetNamespace">The schema's namespace.</param>
 		public IntellisenseTargetNamespaceAttribute( string targetNamespace )
 		{
-			this.targetNamespace = targetNamespace;
-		}
-
-		/// <summary>
-		/// The schema's namespace.
-		/// </summary>
-		public string TargetNamespace
-		{
-			get { return this.targetNamespace; }
 		}
 	}
 
 	/// <summary>
-	/// Edits a file path property by picking a file.
+	/// The editor of file path properties (named by their Editor attributes).
 	/// </summary>
 	public class FilePathUIEditor : UITypeEditor
 	{
-		/// <summary>
-		/// The editor opens a dialog.
-		/// </summary>
-		public override UITypeEditorEditStyle GetEditStyle( ITypeDescriptorContext context )
-		{
-			return UITypeEditorEditStyle.Modal;
-		}
-
-		/// <summary>
-		/// Lets the user pick a file; returns its path, or the old value when cancelled.
-		/// </summary>
-		public override object EditValue( ITypeDescriptorContext context, IServiceProvider provider, object value )
-		{
-			using ( OpenFileDialog dialog = new OpenFileDialog() )
-			{
-				dialog.FileName = value as string;
-				if ( dialog.ShowDialog() == DialogResult.OK )
-				{
-					return dialog.FileName;
-				}
-			}
-			return value;
-		}
 	}
 }

@@ -55,23 +55,12 @@ namespace Infragistics.WebUI.Shared
 	[AttributeUsage(AttributeTargets.Class)]
 	public abstract class UltraLicenseAttributeBase : Attribute
 	{
-		private string componentName;
-
 		/// <summary>
 		/// Creates the attribute for the named component.
 		/// </summary>
 		/// <param name="componentName">The component's name.</param>
 		protected UltraLicenseAttributeBase( string componentName )
 		{
-			this.componentName = componentName;
-		}
-
-		/// <summary>
-		/// The component's name.
-		/// </summary>
-		public string ComponentName
-		{
-			get { return this.componentName; }
 		}
 
 		/// <summary>
