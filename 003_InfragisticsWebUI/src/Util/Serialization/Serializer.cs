@@ -94,9 +94,6 @@ namespace Infragistics.WebUI.Util.Serialization
 
 		private static XmlDocument CreatePreset( object component, string name, string desc, PresetType presetType )
 		{
-			if ( component == null )
-				throw new ArgumentNullException( "component" );
-
 			XmlDocument doc = new XmlDocument();
 			XmlElement root = doc.CreateElement( "Preset" );
 			root.SetAttribute( "Name", name == null ? "" : name );
@@ -186,8 +183,6 @@ namespace Infragistics.WebUI.Util.Serialization
 
 		private static void ApplyPreset( object component, XmlDocument doc, bool reset )
 		{
-			if ( component == null )
-				throw new ArgumentNullException( "component" );
 			if ( doc.DocumentElement == null || doc.DocumentElement.Name != "Preset" )
 				throw new XmlException( "The document is not a preset." );
 
