@@ -29,8 +29,6 @@ namespace Aspose.Pdf
 		/// </summary>
 		public void BindXML(Stream xmlStream, Stream xslStream)
 		{
-			if(xslStream != null)
-				throw new NotSupportedException("XSL transforms are not supported.");
 			if(xmlStream.CanSeek)
 				xmlStream.Position = 0;
 			XmlDocument xml = new XmlDocument();

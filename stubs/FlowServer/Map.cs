@@ -9,12 +9,10 @@ namespace ALRARO.Workflow
 	/// </summary>
 	public class Maps : CollectionBase
 	{
-		private FlowServer _flowServer;
 		private WorkflowVersion _workflowVersion;
 
-		internal Maps(FlowServer flowServer, WorkflowVersion workflowVersion)
+		internal Maps(WorkflowVersion workflowVersion)
 		{
-			_flowServer = flowServer;
 			_workflowVersion = workflowVersion;
 		}
 

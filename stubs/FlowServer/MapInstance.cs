@@ -24,7 +24,7 @@ namespace ALRARO.Workflow
 		{
 			_id = id;
 			_map = map;
-			_tasks = new TaskInstances(this);
+			_tasks = new TaskInstances();
 			foreach(Attribute attribute in map.Attributes)
 				_attributes.Add(new AttributeInstance(attribute));
 		}

@@ -52,13 +52,6 @@ namespace ALRARO.Workflow
 	/// </summary>
 	public class TaskInstances : CollectionBase
 	{
-		private MapInstance _mapInstance;
-
-		internal TaskInstances(MapInstance mapInstance)
-		{
-			_mapInstance = mapInstance;
-		}
-
 		public CustomTaskInstance AddCustomTask()
 		{
 			CustomTaskInstance task = new CustomTaskInstance(FlowServer.GetFlowServer().NextID());

@@ -76,7 +76,7 @@ namespace ALRARO.Workflow
 
 		public WorkflowVersion Add()
 		{
-			WorkflowVersion workflowVersion = new WorkflowVersion(_flowServer, _flowServer.NextID());
+			WorkflowVersion workflowVersion = new WorkflowVersion(_flowServer.NextID());
 			List.Add(workflowVersion);
 			return workflowVersion;
 		}
@@ -99,10 +99,10 @@ namespace ALRARO.Workflow
 		private Maps _maps;
 		private Roles _roles = new Roles();
 
-		internal WorkflowVersion(FlowServer flowServer, int id)
+		internal WorkflowVersion(int id)
 		{
 			_id = id;
-			_maps = new Maps(flowServer, this);
+			_maps = new Maps(this);
 		}
 
 		public int ID
