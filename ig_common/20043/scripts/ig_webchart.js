@@ -50,22 +50,14 @@ var IGChart_DblClickDelay = 300;
 function IGChart(id, uniqueID, tooltipData, eventData, initValues, renderFlags, rowCount, colCount, tooltipDisplay, enableFade, tooltipOverflow, enableCrossHair, enableServerEvents, imageUrl)
 {
 	this.id = id;
-	this.uniqueID = uniqueID;
 	this.TD = tooltipData;
 	this.ED = eventData;
-	this.rowCount = rowCount;
-	this.colCount = colCount;
 	this.tooltipDisplay = tooltipDisplay;
 	this.enableFade = enableFade;
 	this.tooltipOverflow = tooltipOverflow;
-	this.enableCrossHair = enableCrossHair;
-	this.enableServerEvents = enableServerEvents;
-	this.imageUrl = imageUrl;
-	this.DEBUG = false;
 	this.listeners = {};
 	this.pendingClick = null;
 	this.gridRect = initValues[0];
-	this.titleRect = renderFlags[5];
 
 	this.container = document.getElementById(id + "_Container");
 	this.tooltip = document.getElementById(id + "_Tooltip");
@@ -75,13 +67,12 @@ function IGChart(id, uniqueID, tooltipData, eventData, initValues, renderFlags, 
 	// The crosshair and the tooltip lie above the map's image; they must not take its mouse events.
 	var overlays = [this.tooltip, this.crossX, this.crossY];
 	for (var i = 0; i < overlays.length; i++)
-		if (overlays[i])
-			overlays[i].style.pointerEvents = "none";
+		overlays[i].style.pointerEvents = "none";
 
 	if (renderFlags[0] || renderFlags[1])
 		this.initScrolling(initValues, renderFlags[0], renderFlags[1]);
 
-	if (enableCrossHair && this.container)
+	if (enableCrossHair)
 	{
 		var chart = this;
 		this.crossX.style.backgroundColor = this.crossY.style.backgroundColor = "#000000";
@@ -93,10 +84,6 @@ function IGChart(id, uniqueID, tooltipData, eventData, initValues, renderFlags, 
 // Adds a handler called on the named event (see the top of the file).
 IGChart.prototype.AddListener = function (name, handler)
 {
-	if (typeof (handler) == "string")
-		handler = window[handler];
-	if (typeof (handler) != "function")
-		return;
 	(this.listeners[name] || (this.listeners[name] = [])).push(handler);
 };
 
@@ -131,16 +118,7 @@ IGChart.prototype.dataOf = function (key, evtType)
 
 function IGChart_decode(text)
 {
-	if (text == null)
-		return "";
-	try
-	{
-		return decodeURIComponent(text.replace(/\+/g, " "));
-	}
-	catch (e)
-	{
-		return text;
-	}
+	return decodeURIComponent(text.replace(/\+/g, " "));
 }
 
 IGChart.prototype.Over = function (evt, key)
@@ -202,13 +180,13 @@ IGChart.prototype.position = function (evt)
 IGChart.prototype.showTooltip = function (evt, key)
 {
 	var text = this.TD ? this.TD[key] : undefined;
-	if (!this.tooltip || typeof (text) != "string")
+	if (typeof (text) != "string")
 		return;
 	var tip = this.tooltip;
 	tip.innerHTML = text;
 	tip.shownKey = key;
 
-	var at = evt && this.container ? this.position(evt) : new IGPoint(0, 0);
+	var at = this.position(evt);
 	var left = at.x + 12, top = at.y + 12;
 	if (this.tooltipOverflow == "ChartArea")
 	{
@@ -288,7 +266,8 @@ IGChart.prototype.initScrolling = function (values, horizontal, vertical)
 {
 	var view = document.getElementById(this.id + "_ScrollView");
 	this.scrollImage = document.getElementById(this.id + "_ScrollImage");
-	if (!view || !this.scrollImage || !values[5])
+	// Scrolling both ways renders no view rectangle (blank entries), so there is nothing to place.
+	if (!values[5])
 		return;
 	this.scrollRect = values[4];
 	var viewRect = values[5];
