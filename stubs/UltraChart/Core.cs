@@ -157,7 +157,7 @@ namespace Infragistics.UltraChart.Core
 		public Hashtable LayerHash
 		{
 			get { return layerHash; }
-			set { layerHash = null == value ? new Hashtable() : value; }
+			set { layerHash = value; }
 		}
 
 		public string DataBindNotCalledMessage

@@ -2,7 +2,6 @@
 // source is read into a table of numbers with row and column labels.
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Data;
 
 namespace Infragistics.UltraChart.Data
@@ -101,8 +100,7 @@ namespace Infragistics.UltraChart.Data
 
 		/// <summary>
 		/// Reads a data source: a DataTable, DataView or DataSet (table named by the member, else the
-		/// first), a list source, a two-dimensional numeric array, or a list of numbers (one row).
-		/// Numeric columns become columns; the first text column gives the row labels.
+		/// first). Numeric columns become columns; the first text column gives the row labels.
 		/// </summary>
 		internal static ChartDataTable FromSource( object source, string member )
 		{
@@ -119,31 +117,6 @@ namespace Infragistics.UltraChart.Data
 
 			if ( source is DataView )
 				return FromView( (DataView)source );
-
-			if ( source is IListSource )
-				return FromSource( ((IListSource)source).GetList(), member );
-
-			if ( source is Array && ((Array)source).Rank == 2 )
-			{
-				Array grid = (Array)source;
-				object[,] values = new object[grid.GetLength( 0 ), grid.GetLength( 1 )];
-				for ( int row = 0; row < values.GetLength( 0 ); row++ )
-					for ( int column = 0; column < values.GetLength( 1 ); column++ )
-						values[row, column] = ToNumber( grid.GetValue( row, column ) );
-				return new ChartDataTable( values, Numbered( "Row", values.GetLength( 0 ) ), Numbered( "Column", values.GetLength( 1 ) ) );
-			}
-
-			if ( source is IEnumerable && !( source is string ) )
-			{
-				ArrayList items = new ArrayList();
-				foreach ( object item in (IEnumerable)source )
-					items.Add( ToNumber( item ) );
-
-				object[,] values = new object[items.Count > 0 ? 1 : 0, items.Count];
-				for ( int column = 0; column < items.Count; column++ )
-					values[0, column] = items[column];
-				return new ChartDataTable( values, Numbered( "Row", values.GetLength( 0 ) ), Numbered( "Column", items.Count ) );
-			}
 
 			return Empty;
 		}
@@ -206,14 +179,6 @@ namespace Infragistics.UltraChart.Data
 				return null;
 
 			return Convert.ToDouble( value );
-		}
-
-		private static string[] Numbered( string prefix, int count )
-		{
-			string[] labels = new string[count];
-			for ( int index = 0; index < count; index++ )
-				labels[index] = prefix + " " + index;
-			return labels;
 		}
 	}
 }

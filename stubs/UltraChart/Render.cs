@@ -22,7 +22,7 @@ namespace Infragistics.UltraChart.Render
 		public Matrix3D WorldTransform
 		{
 			get { return worldTransform; }
-			set { worldTransform = null == value ? new Matrix3D() : value; }
+			set { worldTransform = value; }
 		}
 
 		internal Point Project( Point point )

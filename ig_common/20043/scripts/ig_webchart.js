@@ -266,9 +266,6 @@ IGChart.prototype.initScrolling = function (values, horizontal, vertical)
 {
 	var view = document.getElementById(this.id + "_ScrollView");
 	this.scrollImage = document.getElementById(this.id + "_ScrollImage");
-	// Scrolling both ways renders no view rectangle (blank entries), so there is nothing to place.
-	if (!values[5])
-		return;
 	this.scrollRect = values[4];
 	var viewRect = values[5];
 	view.style.left = viewRect.x + "px";
