@@ -84,28 +84,11 @@ namespace Infragistics.WebUI.Shared
 	/// </summary>
 	public class UltraProductInfo : UltraProductInfoBase
 	{
-		private string productName;
-		private string keyName;
-		private string buildKey;
-		private Guid publicKey;
-		private bool isLicensed;
-		private ProductType usageContext;
-		private int major;
-		private int minor;
-
 		/// <summary>
 		/// Creates the product description.
 		/// </summary>
 		public UltraProductInfo( string productName, string keyName, string buildKey, Guid publicKey, bool isLicensed, ProductType usageContext, int major, int minor )
 		{
-			this.productName = productName;
-			this.keyName = keyName;
-			this.buildKey = buildKey;
-			this.publicKey = publicKey;
-			this.isLicensed = isLicensed;
-			this.usageContext = usageContext;
-			this.major = major;
-			this.minor = minor;
 		}
 	}
 }
