@@ -49,10 +49,7 @@ namespace ALRARO.Workflow
 		/// </summary>
 		public void SetValue(object value, MapInstance mapInstance)
 		{
-			AttributeInstance attributeInstance = mapInstance.Attributes.ItemByName(Name);
-			if(attributeInstance == null)
-				throw new ArgumentException("The map instance has no attribute " + Name + ".");
-			attributeInstance.SetValue(Convert(value));
+			mapInstance.Attributes.ItemByName(Name).SetValue(Convert(value));
 		}
 
 		private object Convert(object value)
