@@ -4,7 +4,7 @@
  *   ig_csom.getElementById(id)
  *   ig_fireEvent(owner, handler, arg1, arg2, ...)
  *   ig_ClientState: the client-state tree that is posted back as XML
- *     (createRootNode, addNode, findNode, setPropertyValue, getPropertyValue, getText).
+ *     (createRootNode, setPropertyValue, getText).
  */
 
 var ig_csom = {
@@ -44,74 +44,35 @@ function ig_fireEvent(owner, handler, arg1)
 }
 
 /*
- * Client state: a small tree of named nodes with properties. getText writes it as XML whose
+ * Client state: one node with properties. getText writes it as XML whose
  * attribute values are URL-encoded (the server decodes each attribute value; see ProcessXmlData),
- * e.g. <WebDateChooser1 MaxDate="2024%2C12%2C31"/>. A control writes the text (itself URL-encoded)
+ * e.g. <ClientState MaxDate="2024%2C12%2C31"/>. A control writes the text (itself URL-encoded)
  * into its hidden field before the form is posted.
  */
 var ig_ClientState = {
-	// A new root node with the given name ("ClientState" when none).
-	createRootNode: function (name)
+	// A new node named "ClientState".
+	createRootNode: function ()
 	{
-		return { name: name || "ClientState", props: {}, propNames: [], children: [] };
-	},
-
-	// Adds a child node to parent and returns it.
-	addNode: function (parent, name)
-	{
-		var node = this.createRootNode(name);
-		if (parent != null)
-			parent.children.push(node);
-		return node;
-	},
-
-	// The first child of parent with that name, or null.
-	findNode: function (parent, name)
-	{
-		if (parent == null)
-			return null;
-		for (var i = 0; i < parent.children.length; i++)
-		{
-			if (parent.children[i].name == name)
-				return parent.children[i];
-		}
-		return null;
+		return { name: "ClientState", props: {}, propNames: [] };
 	},
 
 	// Sets a property (written as an attribute) on a node.
 	setPropertyValue: function (node, name, value)
 	{
-		if (node == null || name == null)
-			return;
 		if (!Object.prototype.hasOwnProperty.call(node.props, name))
 			node.propNames.push(name);
 		node.props[name] = value == null ? "" : "" + value;
 	},
 
-	// A property of a node; null when it was never set.
-	getPropertyValue: function (node, name)
-	{
-		if (node == null || !Object.prototype.hasOwnProperty.call(node.props, name))
-			return null;
-		return node.props[name];
-	},
-
-	// The XML text of node and its children.
+	// The XML text of node.
 	getText: function (node)
 	{
-		if (node == null)
-			return "";
 		var s = "<" + node.name;
 		for (var i = 0; i < node.propNames.length; i++)
 		{
 			var name = node.propNames[i];
 			s += " " + name + "=\"" + encodeURIComponent(node.props[name]) + "\"";
 		}
-		if (node.children.length == 0)
-			return s + "/>";
-		s += ">";
-		for (var j = 0; j < node.children.length; j++)
-			s += this.getText(node.children[j]);
-		return s + "</" + node.name + ">";
+		return s + "/>";
 	}
 };
