@@ -50,18 +50,15 @@ function igtab_init(id, selected, seps, props, events)
 function igtab_control(id, selected, seps, props, events)
 {
 	var sep1 = seps.charAt(0);
-	this.sep2 = seps.charAt(1);
 	var p = props[0].split(sep1);
 
 	this.ID = id;
 	this.uniqueId = p[0];
 	this.enabled = p[1] == "1";
 	this.autoPostBack = p[2] == "1";
-	this.loadAllTargetUrls = p[3] == "1";
 	this.css = p[4].length > 0 ? p[4].split("+") : null;
 	this.roundedCss = p[5].length > 0 ? parseInt(p[5], 10) : 0;
 	this.hoverClass = p[6] != "1";
-	this.dummyTargetUrl = p[7];
 	this.tabIndex = parseInt(p[8], 10);
 	this.selected = selected;
 	this.element = ig_csom.getElementById("igtab" + id);
@@ -70,10 +67,7 @@ function igtab_control(id, selected, seps, props, events)
 	this.scroll = null;
 
 	if (p.length == 10 || p.length == 11)
-	{
 		this.rowsOrientation = parseInt(p[9], 10);
-		this.rowsBackColor = p.length > 10 ? p[10] : "";
-	}
 	else if (p.length >= 16)
 	{
 		var css = p[13].split("+");
@@ -108,11 +102,6 @@ function igtab_control(id, selected, seps, props, events)
 	if (this.tabIndex >= 0 && this.getSelectedTab() != null)
 		this.getSelectedTab().element.tabIndex = this.tabIndex;
 }
-
-igtab_control.prototype.getSelectedIndex = function ()
-{
-	return this.selected;
-};
 
 igtab_control.prototype.getSelectedTab = function ()
 {
@@ -464,7 +453,6 @@ igtab_control.prototype.setButtonState = function (side, state)
 // One tab on the client (oTab in the client-side events).
 function igtab_tab(owner, index, f)
 {
-	var sep2 = new RegExp(owner.sep2, "g");
 	this.owner = owner;
 	this.index = index;
 	this.visible = f[0] == "1";
@@ -473,33 +461,11 @@ function igtab_tab(owner, index, f)
 	this.cssClasses = f[3].length > 0 ? f[3].split("+") : null;
 	this.targetUrl = f[4];
 	this.images = f[5].length > 0 ? f[5].split(";") : null;
-	this.text = f[6].replace(sep2, "\"");
 	this.backColor = f[7];
-	this.key = f[8].replace(sep2, "\"");
 	this.imageAlign = f[9] || "";
 	this.element = ig_csom.getElementById(owner.ID + "td" + index);
 	this.hovered = false;
 }
-
-igtab_tab.prototype.getIndex = function ()
-{
-	return this.index;
-};
-
-igtab_tab.prototype.getText = function ()
-{
-	return this.text;
-};
-
-igtab_tab.prototype.getKey = function ()
-{
-	return this.key;
-};
-
-igtab_tab.prototype.getTargetUrl = function ()
-{
-	return this.targetUrl;
-};
 
 // The tab's cells: the rounded left edge, the tab cell and the rounded right edge.
 igtab_tab.prototype.cells = function ()
