@@ -232,19 +232,16 @@ function igdrp_onFocus(oEditor, value, oEvent)
 	combo.text = combo.getText();
 }
 
-// The markup's handlers: (event, name) — the arguments are taken in either order.
-function igdrp_handlerArgs(a, b)
+// The markup's handlers get (event, name).
+function igdrp_handlerArgs(evt, id)
 {
-	var evt = typeof a === "string" ? b : a;
-	var id = typeof a === "string" ? a : b;
-	evt = evt || window.event;
-	return { evt: evt, combo: igdrp_getComboById(id), src: evt != null ? (evt.target || evt.srcElement) : null };
+	return { evt: evt, combo: igdrp_getComboById(id), src: evt.target };
 }
 
 // Pressing the drop button (or a text box that can't be edited) opens or closes the drop-down.
-function igdrp_onmousedown(a, b)
+function igdrp_onmousedown(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
+	var h = igdrp_handlerArgs(evt, id);
 	var combo = h.combo;
 	if (combo == null || !combo.isEnabled())
 		return;
@@ -256,30 +253,30 @@ function igdrp_onmousedown(a, b)
 	}
 }
 
-function igdrp_onmouseup(a, b)
+function igdrp_onmouseup(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
+	var h = igdrp_handlerArgs(evt, id);
 	if (h.combo != null)
 		igdrp_setButtonImage(h.combo, false);
 }
 
-function igdrp_ondblclick(a, b)
+function igdrp_ondblclick(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
-	if (h.evt != null && h.evt.preventDefault && h.combo != null && !h.combo.isEditable())
+	var h = igdrp_handlerArgs(evt, id);
+	if (h.combo != null && !h.combo.isEditable())
 		h.evt.preventDefault();
 }
 
-function igdrp_onmouseover(a, b)
+function igdrp_onmouseover(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
+	var h = igdrp_handlerArgs(evt, id);
 	if (h.combo != null && h.src == h.combo.button && h.combo.isEnabled())
 		igdrp_setButtonClass(h.combo, true);
 }
 
-function igdrp_onmouseout(a, b)
+function igdrp_onmouseout(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
+	var h = igdrp_handlerArgs(evt, id);
 	if (h.combo != null && h.src == h.combo.button)
 	{
 		igdrp_setButtonClass(h.combo, false);
@@ -288,11 +285,9 @@ function igdrp_onmouseout(a, b)
 }
 
 // Stops text selection in a text box that can't be edited.
-function igdrp_cancelSelection(a, b)
+function igdrp_cancelSelection(evt, id)
 {
-	var h = igdrp_handlerArgs(a, b);
-	if (h.evt != null && h.evt.preventDefault)
-		h.evt.preventDefault();
+	evt.preventDefault();
 	return false;
 }
 
