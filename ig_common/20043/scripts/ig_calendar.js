@@ -13,7 +13,7 @@
  * RenderDay), [7] postback flags [VisibleMonthChanged, ValueChanged].
  *
  * The client object (oCalendar in the events; igcal_getCalendarById(id)) has element,
- * setSelectedDate(date), getSelectedDate(), MinDate and MaxDate (days outside can't be picked) and
+ * setSelectedDate(date), MinDate and MaxDate (days outside can't be picked) and
  * onValueChanged(calendar, date), which the date chooser sets. Events get the calendar first, then
  * the date (RenderDay, fired for each day cell written: { element, date }) and an event object whose
  * cancel a handler may set (MonthChanging, ValueChanging).
@@ -45,7 +45,6 @@ function igcal_calendar(id, props)
 	this.month = new Date(props[2][0], props[2][1] - 1, 1);
 	this.firstDay = props[3] || 0;
 	this.monthNames = props[4] || [];
-	this.dayNames = props[5] || [];
 	this.handlers = props[6] || [];
 	this.postBack = props[7] || [0, 0];
 	this.MinDate = null;
@@ -86,11 +85,6 @@ igcal_calendar.prototype.fire = function (i, arg, domEvent)
 			ig_fireEvent(this, this.handlers[i], arg, oEvent);
 	}
 	return oEvent;
-};
-
-igcal_calendar.prototype.getSelectedDate = function ()
-{
-	return this.selected == null ? null : new Date(this.selected.getTime());
 };
 
 // Selects the date (null for none) and shows its month; fires no events.

@@ -13,7 +13,8 @@
 // 4 FullDateTimePattern, 5 LongDatePattern, 6 LongTimePattern, 7 MonthDayPattern, 8 RFC1123Pattern,
 // 9 ShortDatePattern, 10 ShortTimePattern, 11 SortableDateTimePattern,
 // 12 UniversalSortableDateTimePattern, 13 YearMonthPattern, 14 AMDesignator, 15 PMDesignator,
-// 16 DateSeparator, 17 TimeSeparator.
+// 16 DateSeparator, 17 TimeSeparator; the editor reads the names, the long and short date patterns and
+// the date separator.
 function ig_DateFormatInfo(array)
 {
 	var a = array || [];
@@ -21,20 +22,9 @@ function ig_DateFormatInfo(array)
 	this.AbbreviatedDayNames = a[1] || [];
 	this.MonthNames = a[2] || [];
 	this.AbbreviatedMonthNames = a[3] || [];
-	this.FullDateTimePattern = a[4] || "";
 	this.LongDatePattern = a[5] || "dddd, MMMM d, yyyy";
-	this.LongTimePattern = a[6] || "";
-	this.MonthDayPattern = a[7] || "";
-	this.RFC1123Pattern = a[8] || "";
 	this.ShortDatePattern = a[9] || "M/d/yyyy";
-	this.ShortTimePattern = a[10] || "";
-	this.SortableDateTimePattern = a[11] || "";
-	this.UniversalSortableDateTimePattern = a[12] || "";
-	this.YearMonthPattern = a[13] || "";
-	this.AMDesignator = a[14] || "";
-	this.PMDesignator = a[15] || "";
 	this.DateSeparator = a[16] || "/";
-	this.TimeSeparator = a[17] || ":";
 }
 
 // Splits a .NET date pattern into fields (d, dd, ddd, dddd, M.., y.., g) and literal texts.
