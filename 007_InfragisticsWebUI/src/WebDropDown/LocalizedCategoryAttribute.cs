@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Infragistics.WebUI.WebDropDown
 {
 	/// <summary>
-	/// A CategoryAttribute whose argument is a resource name (LC_*), looked up in SR.
+	/// A CategoryAttribute whose argument is a resource name (LC_*), looked up in WebSchedule.SR (the part's one resource).
 	/// </summary>
 	[AttributeUsage( AttributeTargets.All, AllowMultiple=false, Inherited=true )]
 	internal sealed class LocalizedCategoryAttribute : CategoryAttribute
@@ -17,7 +17,7 @@ namespace Infragistics.WebUI.WebDropDown
 		/// </summary>
 		protected override string GetLocalizedString(string value)
 		{
-			return SR.GetString( value );
+			return WebSchedule.SR.GetString( value );
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Infragistics.WebUI.WebDropDown
 {
 	/// <summary>
-	/// A DescriptionAttribute whose argument is a resource name, looked up in SR on first use.
+	/// A DescriptionAttribute whose argument is a resource name, looked up in WebSchedule.SR (the part's one resource) on first use.
 	/// </summary>
 	[AttributeUsage( AttributeTargets.All, AllowMultiple=false, Inherited=true )]
 	internal sealed class LocalizedDescriptionAttribute : DescriptionAttribute
@@ -21,7 +21,7 @@ namespace Infragistics.WebUI.WebDropDown
 				{
 					this.loaded = true;
 					// A name the resource lacks keeps the name itself as the text.
-					string text = SR.GetString( base.Description );
+					string text = WebSchedule.SR.GetString( base.Description );
 					if ( text != null )
 						base.DescriptionValue = text;
 				}

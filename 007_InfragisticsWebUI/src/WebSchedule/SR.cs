@@ -1,11 +1,11 @@
 using System;
 using System.Resources;
-using System.Globalization;
 
 namespace Infragistics.WebUI.WebSchedule
 {
 	/// <summary>
-	/// Obtains strings from this namespace's resource, AssemblyRef.BaseResourceName ("Infragistics.WebUI.WebSchedule.strings").
+	/// Obtains strings from the part's resource, AssemblyRef.BaseResourceName ("Infragistics.WebUI.WebSchedule.strings"); the
+	/// WebDropDown namespace's localized attributes read it too.
 	/// </summary>
 	internal sealed class SR
 	{
@@ -37,20 +37,7 @@ namespace Infragistics.WebUI.WebSchedule
 		/// </summary>
 		public static string GetString(string name)
 		{
-			return GetString( name, null );
-		}
-
-		/// <summary>
-		/// Returns the string of the specified name with the args formatted into it.
-		/// </summary>
-		public static string GetString(string name, params object[] args)
-		{
-			string res = GetLoader().resources.GetString( name, null );
-
-			if ( res != null && args != null && args.Length > 0 )
-				res = string.Format( CultureInfo.CurrentCulture, res, args );
-
-			return res;
+			return GetLoader().resources.GetString( name, null );
 		}
 	}
 }
