@@ -268,20 +268,6 @@ namespace Infragistics.WebUI.WebSchedule
 			get { return this.dropDown.rp.DropButton; }
 		}
 
-		[DefaultValue(WebDropDown.WebDropDown.DefDropDownJavaScript)]
-		public string JavaScriptFileName
-		{
-			get { return this.dropDown.rp.JavaScriptFileName; }
-			set { this.dropDown.rp.JavaScriptFileName = value; }
-		}
-
-		[DefaultValue("/ig_common/20043/scripts/ig_csom.js")]
-		public string JavaScriptFileNameCommon
-		{
-			get { return this.dropDown.rp.JavaScriptFileNameCommon; }
-			set { this.dropDown.rp.JavaScriptFileNameCommon = value; }
-		}
-
 		#endregion
 
 		#region Events
@@ -352,7 +338,7 @@ namespace Infragistics.WebUI.WebSchedule
 
 			if (this.renderer is RenderUpLevelDateChooser)
 			{
-				ClientScript.RegisterCommonScriptResource(this.Page, this.JavaScriptFileNameCommon);
+				ClientScript.RegisterCommonScriptResource(this.Page, rp.JavaScriptFileNameCommon);
 				// The general script includes the drop-down script (rp.JavaScriptFileName).
 				this.Page.ClientScript.RegisterClientScriptBlock(typeof(WebDateChooser), "IGDateChooser", this.renderer.RenderGeneralJavaScript());
 				ClientScript.ResolveAndRegisterClientScriptInclude(DefCalendarJavaScript, string.Empty, DefCalendarJavaScript, "ig_calendar.js", this, "IGCalendar");
