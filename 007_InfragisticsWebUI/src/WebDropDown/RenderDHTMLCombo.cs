@@ -101,7 +101,10 @@ namespace Infragistics.WebUI.WebDropDown
 			return b ? "true" : "false";
 		}
 
-		private static string JsString(string s)
+		/// <summary>
+		/// A quoted script string (null as ""); the calendar writes its strings with it too.
+		/// </summary>
+		internal static string JsString(string s)
 		{
 			if (s == null)
 				s = "";

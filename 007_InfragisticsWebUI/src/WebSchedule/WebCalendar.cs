@@ -7,6 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared.Util;
+using Infragistics.WebUI.WebDropDown;
 using Infragistics.WebUI.WebSchedule.Util;
 
 namespace Infragistics.WebUI.WebSchedule
@@ -274,7 +275,7 @@ namespace Infragistics.WebUI.WebSchedule
 
 			CalendarClientSideEvents e = this.ClientSideEvents;
 			sb.Append("<script type='text/javascript'><!--\n");
-			sb.Append("igcal_initCalendar('" + id + "',[" + JsString(this.UniqueID) + ",");
+			sb.Append("igcal_initCalendar('" + id + "',[" + RenderDHTMLCombo.JsString(this.UniqueID) + ",");
 			sb.Append(JsArray(DateUtil.ConvertDateToStringArray(selected), false) + ",");
 			sb.Append("[" + month.Year + "," + month.Month + "]," + firstDay + ",");
 			string[] monthNames = new string[12];
@@ -288,13 +289,6 @@ namespace Infragistics.WebUI.WebSchedule
 			output.Write(sb.ToString());
 		}
 
-		private static string JsString(string s)
-		{
-			if (s == null)
-				s = "";
-			return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
-		}
-
 		/// <summary>
 		/// A script array of strings (quoted) or of numbers (not quoted).
 		/// </summary>
@@ -305,7 +299,7 @@ namespace Infragistics.WebUI.WebSchedule
 			{
 				if (i > 0)
 					sb.Append(",");
-				sb.Append(quote ? JsString(items[i]) : items[i]);
+				sb.Append(quote ? RenderDHTMLCombo.JsString(items[i]) : items[i]);
 			}
 			return sb.Append("]").ToString();
 		}
