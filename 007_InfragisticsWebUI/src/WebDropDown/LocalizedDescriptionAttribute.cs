@@ -1,32 +1,14 @@
 using System;
-using System.ComponentModel;
 
 namespace Infragistics.WebUI.WebDropDown
 {
 	/// <summary>
-	/// A DescriptionAttribute whose argument is a resource name, looked up in WebSchedule.SR (the part's one resource) on first use.
+	/// The WebSchedule namespace's LocalizedDescriptionAttribute (a description looked up in the part's
+	/// resource) under this namespace's name.
 	/// </summary>
 	[AttributeUsage( AttributeTargets.All, AllowMultiple=false, Inherited=true )]
-	internal sealed class LocalizedDescriptionAttribute : DescriptionAttribute
+	internal sealed class LocalizedDescriptionAttribute : WebSchedule.LocalizedDescriptionAttribute
 	{
-		private bool loaded = false;
-
 		public LocalizedDescriptionAttribute(string description) : base( description ) {}
-
-		public override string Description
-		{
-			get
-			{
-				if ( !this.loaded )
-				{
-					this.loaded = true;
-					// A name the resource lacks keeps the name itself as the text.
-					string text = WebSchedule.SR.GetString( base.Description );
-					if ( text != null )
-						base.DescriptionValue = text;
-				}
-				return base.Description;
-			}
-		}
 	}
 }

@@ -4,10 +4,11 @@ using System.ComponentModel;
 namespace Infragistics.WebUI.WebSchedule
 {
 	/// <summary>
-	/// A DescriptionAttribute whose argument is a resource name, looked up in SR on first use.
+	/// A DescriptionAttribute whose argument is a resource name, looked up in SR on first use (the
+	/// WebDropDown namespace names it too).
 	/// </summary>
 	[AttributeUsage( AttributeTargets.All, AllowMultiple=false, Inherited=true )]
-	internal sealed class LocalizedDescriptionAttribute : DescriptionAttribute
+	internal class LocalizedDescriptionAttribute : DescriptionAttribute
 	{
 		private bool loaded = false;
 
