@@ -70,7 +70,7 @@ namespace Infragistics.WebUI.WebDropDown
 			sb.Append(((int)rp.DropDownAlignment).ToString() + ",");
 			sb.Append(((int)rp.PanelLayout).ToString() + ",");
 			sb.Append(JsBool(rp.HideDropDowns) + ",");
-			sb.Append(JsBool(rp.combo == null || rp.combo.Enabled) + ",");
+			sb.Append(JsBool(rp.combo.Enabled) + ",");
 			sb.Append(JsString(this.ImagePath(rp.DropButton.ImageUrl1)) + ",");
 			sb.Append(JsString(this.ImagePath(rp.DropButton.ImageUrl2)));
 			sb.Append("];\n");

@@ -325,7 +325,6 @@ namespace Infragistics.WebUI.WebSchedule
 			this.EnsureChildControls();
 
 			RenderProps rp = this.dropDown.rp;
-			rp.combo = this.dropDown;
 			rp.Name = this.UniqueID.Replace(":", "x").Replace("$", "x").Replace("_", "x");
 			rp.UniqueID = this.UniqueID;
 			rp.Text = this.Text;
