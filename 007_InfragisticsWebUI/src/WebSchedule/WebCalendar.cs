@@ -26,12 +26,12 @@ namespace Infragistics.WebUI.WebSchedule
 	/// value "year,month" of the visible month, and the init script
 	/// <c>igcal_initCalendar(htmlID, props)</c>.</para>
 	/// <para>props: [0] UniqueID (postback target), [1] selected date [y,m,d], [2] visible month
-	/// [y,m], [3] first day of the week (0 = Sunday), [4] the 12 month names, [5] the 7
-	/// abbreviated day names from Sunday, [6] the handler names of ClientSideEvents in the order
-	/// InitializeCalendar, DateClicked, MonthChanged, MonthChanging, ValueChanged, ValueChanging,
-	/// RenderDay, [7] the postback flags [VisibleMonthChanged, ValueChanged] as 0/1.</para>
+	/// [y,m], [3] first day of the week (0 = Sunday), [4] the 12 month names, [5] the handler
+	/// names of ClientSideEvents in the order InitializeCalendar, DateClicked, MonthChanged,
+	/// MonthChanging, ValueChanged, ValueChanging, RenderDay, [6] the postback flags
+	/// [VisibleMonthChanged, ValueChanged] as 0/1.</para>
 	/// <para>The client keeps the hidden field at the visible month and, when the month changes
-	/// with flag [7][0] set, posts back with __doPostBack(UniqueID, ''). On the server a posted
+	/// with flag [6][0] set, posts back with __doPostBack(UniqueID, ''). On the server a posted
 	/// month other than VisibleMonth raises VisibleMonthChanged. <c>igcal_getCalendarById(htmlID)</c>
 	/// returns the client object, which the date chooser uses: element, setSelectedDate(date),
 	/// MinDate, MaxDate and the onValueChanged(calendar, date) callback it assigns.</para>
@@ -281,7 +281,6 @@ namespace Infragistics.WebUI.WebSchedule
 			string[] monthNames = new string[12];
 			Array.Copy(info.MonthNames, monthNames, 12);
 			sb.Append(JsArray(monthNames, true) + ",");
-			sb.Append(JsArray(info.AbbreviatedDayNames, true) + ",");
 			sb.Append(JsArray(new string[] { e.InitializeCalendar, e.DateClicked, e.MonthChanged, e.MonthChanging, e.ValueChanged, e.ValueChanging, e.RenderDay }, true) + ",");
 			sb.Append("[" + (this.AutoPostBack.VisibleMonthChanged ? 1 : 0) + "," + (this.AutoPostBack.ValueChanged ? 1 : 0) + "]]);\n");
 			sb.Append("//--></script>\n");

@@ -8,9 +8,9 @@
  * igdate="year,month,day", and igday="day" for the days of the visible month); the hidden field
  * id_hidden with the visible month "year,month"; then igcal_initCalendar(id, props).
  * props: [0] UniqueID, [1] selected date [y,m,d], [2] visible month [y,m], [3] first day of the week
- * (0 = Sunday), [4] month names, [5] abbreviated day names from Sunday, [6] handler names
- * (InitializeCalendar, DateClicked, MonthChanged, MonthChanging, ValueChanged, ValueChanging,
- * RenderDay), [7] postback flags [VisibleMonthChanged, ValueChanged].
+ * (0 = Sunday), [4] month names, [5] handler names (InitializeCalendar, DateClicked, MonthChanged,
+ * MonthChanging, ValueChanged, ValueChanging, RenderDay), [6] postback flags [VisibleMonthChanged,
+ * ValueChanged].
  *
  * The client object (oCalendar in the events; igcal_getCalendarById(id)) has element,
  * setSelectedDate(date), MinDate and MaxDate (days outside can't be picked) and
@@ -45,8 +45,8 @@ function igcal_calendar(id, props)
 	this.month = new Date(props[2][0], props[2][1] - 1, 1);
 	this.firstDay = props[3] || 0;
 	this.monthNames = props[4] || [];
-	this.handlers = props[6] || [];
-	this.postBack = props[7] || [0, 0];
+	this.handlers = props[5] || [];
+	this.postBack = props[6] || [0, 0];
 	this.MinDate = null;
 	this.MaxDate = null;
 	this.onValueChanged = null;
@@ -73,7 +73,7 @@ function igcal_sameDay(a, b)
 	return a != null && b != null && a.getFullYear() == b.getFullYear() && a.getMonth() == b.getMonth() && a.getDate() == b.getDate();
 }
 
-// Fires the event of handler slot i (see props [6]) with arg; returns the event object.
+// Fires the event of handler slot i (see props [5]) with arg; returns the event object.
 igcal_calendar.prototype.fire = function (i, arg, domEvent)
 {
 	var oEvent = { cancel: false, event: domEvent || null };
