@@ -154,10 +154,7 @@ igcal_calendar.prototype.changeMonth = function (delta, evt)
 
 function igcal_postBack(cal)
 {
-	if (typeof __doPostBack === "function")
-		__doPostBack(cal.UniqueID, "");
-	else if (cal.field != null && cal.field.form != null)
-		cal.field.form.submit();
+	__doPostBack(cal.UniqueID, "");
 }
 
 // Writes the visible month into the title, the day cells and the hidden field.

@@ -124,10 +124,7 @@ function igdrp_updatePostField()
 function igdrp_postBack(combo, arg)
 {
 	combo.updatePostField();
-	if (typeof __doPostBack === "function")
-		__doPostBack(combo.UniqueID, arg);
-	else if (combo.postField != null && combo.postField.form != null)
-		combo.postField.form.submit();
+	__doPostBack(combo.UniqueID, arg);
 }
 
 // Shows or hides the drop-down panel under the combo (elem: the panel's content, e.g. the calendar).
