@@ -18,6 +18,12 @@ namespace Tests.Helpers
 		/// <summary>A current Chromium, which Mono's browser capabilities report as a down-level browser.</summary>
 		public const string Chromium = "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0.0.0 Safari/537.36";
 
+		/// <summary>
+		/// Taken around every creation of an application domain: Mono's creation of the domain proxy is
+		/// not safe when test classes running in parallel create domains at the same time.
+		/// </summary>
+		public static readonly object DomainLock = new object();
+
 		readonly Host host;
 		string cookie;
 
@@ -30,7 +36,8 @@ namespace Tests.Helpers
 			string bin = Directory.CreateDirectory(Path.Combine(SiteDir, "bin")).FullName;
 			foreach (string file in Directory.GetFiles(output).Where(f => f.EndsWith(".dll") || f.EndsWith(".pdb")))
 				File.Copy(file, Path.Combine(bin, Path.GetFileName(file)), true);
-			host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", SiteDir);
+			lock (DomainLock)
+				host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", SiteDir);
 		}
 
 		/// <summary>The folder served; tests may write more files into it before requesting them.</summary>

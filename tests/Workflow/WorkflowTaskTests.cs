@@ -143,7 +143,9 @@ namespace Tests.WorkflowTasks
 				// Emailer reads SMTPServer from the application's configuration file; once System.Web's
 				// runtime has started in a domain (the web tests start it in this one), Mono reads web
 				// configuration there instead, so the task runs in a new domain, as in its own host.
-				AppDomain domain = AppDomain.CreateDomain("Emailer", null, AppDomain.CurrentDomain.SetupInformation);
+				AppDomain domain;
+				lock (Tests.Helpers.PageHost.DomainLock)
+					domain = AppDomain.CreateDomain("Emailer", null, AppDomain.CurrentDomain.SetupInformation);
 				try
 				{
 					domain.DoCallBack(SendTheOrderMail);
