@@ -13,7 +13,6 @@ namespace Infragistics.WebUI.WebDataInput
 	/// the view state together with the control's own properties.
 	/// </summary>
 	[DefaultProperty("Text")]
-	[ValidationProperty("Text")]
 	[ToolboxData("<{0}:WebTextEdit runat=server></{0}:WebTextEdit>")]
 	public class WebTextEdit : WebControl, IPostBackDataHandler
 	{
