@@ -241,23 +241,39 @@ namespace Tests.WorkflowTasks
 				Assert.Contains(RecordingMapper.Calls, call => call[0] == forms.ID && call[1] == newForms.ID);
 		}
 
+		/// <summary>A SQLRunner task against the SQL Server stand-in (stubs/SqlServer), started on a free port.</summary>
+		private static Setup SqlRunnerSetup(string script, params WorkflowAttribute[] attributes)
+		{
+			var server = new SqlServer.TdsServer(0, Path.GetTempPath());
+			server.Start();
+			return new Setup(attributes).With("Server", "").With("Database", "").With("User", "").With("Password", "").With("Script", script)
+				.With("ConnectionString", "Server=127.0.0.1," + server.Port + ";Database=" + Guid.NewGuid().ToString("N") + ";User ID=u;Password=p");
+		}
+
 		[Fact]
-		public void SQLRunnerTurnsWorkflowReferencesIntoOutputParametersAndEndsAtOpenWithoutServer()
+		public void SQLRunnerSetsWorkflowAttributesToWhatItsScriptComputed()
 		{
 			var total = new WorkflowAttribute("Total", DataType.Integer);
-			var note = new WorkflowAttribute("Note", DataType.Text);
-			const string script = "select |Workflow.Total| = count(*), |Workflow.Note| = 'x' from t";
-			var setup = new Setup(total, note).With("Server", "").With("Database", "").With("User", "").With("Password", "")
-				.With("Script", script).With("ConnectionString", "Server=127.0.0.1;Connect Timeout=1");
+			var names = new WorkflowAttribute("Names", DataType.Text);
+			var large = new WorkflowAttribute("Large", DataType.Boolean);
+			var setup = SqlRunnerSetup("CREATE TABLE Orders(Name TEXT, Amount INT); INSERT INTO Orders VALUES ('a;b', 40), ('c', 2); "
+				+ "SELECT |Workflow.Total| = SUM(Amount), |Workflow.Names| = group_concat(Name, ',') FROM Orders; "
+				+ "SET |Workflow.Large| = (SELECT MAX(Amount) > 30 FROM Orders)", total, names, large);
 
-			object[] args = { script, null, setup.Instance.Map };
-			object parsed = typeof(SQLRunner).GetMethod("ParseOutputAttributeEmbeddedText", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+			setup.Run(new SQLRunner());
 
-			Assert.Equal("select @Total = count(*), @Note = 'x' from t", parsed);
-			Assert.Same(total, ((Hashtable)args[1])["@Total"]);
-			Assert.Same(note, ((Hashtable)args[1])["@Note"]);
-			// No SQL Server here: the run ends where the connection opens.
-			Assert.Throws<SqlException>(() => setup.Run(new SQLRunner()));
+			AttributeInstances values = setup.Instance.Attributes;
+			Assert.Equal(new object[] { 42, "a;b,c", true }, new[] { values.ItemByName("Total").GetValue(), values.ItemByName("Names").GetValue(), values.ItemByName("Large").GetValue() });
+		}
+
+		[Fact]
+		public void SQLRunnerReportsTheScriptsError()
+		{
+			var setup = SqlRunnerSetup("INSERT INTO Missing VALUES (1)");
+
+			var error = Assert.Throws<SqlException>(() => setup.Run(new SQLRunner()));
+
+			Assert.Contains("no such table: Missing", error.Message);
 		}
 
 		[Fact]
