@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.Globalization;
 using System.Web;
 using System.Web.UI;
@@ -132,6 +133,7 @@ namespace Infragistics.WebUI.WebSchedule
 		[DefaultValue(null)]
 		[Bindable(true)]
 		[LinkedEvent("LoadClientValue")]
+		[Editor(typeof(Infragistics.WebUI.Design.DateValueEditor), typeof(UITypeEditor))]
 		public object Value
 		{
 			get { return ViewState["Value"]; }
