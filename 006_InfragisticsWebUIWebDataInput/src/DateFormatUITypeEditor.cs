@@ -121,6 +121,7 @@ namespace Infragistics.WebUI.WebDataInput
 					if (listBox.Height < listBox.PreferredHeight)
 						listBox.Height = listBox.PreferredHeight + 1;
 
+					clicked = false;
 					service.DropDownControl(listBox);
 					
 					// Only a click commits a choice; closing the drop-down in any other way

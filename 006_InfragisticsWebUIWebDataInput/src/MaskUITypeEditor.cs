@@ -89,6 +89,7 @@ namespace Infragistics.WebUI.WebDataInput
 					if (listBox.Height < listBox.PreferredHeight)
 						listBox.Height = listBox.PreferredHeight + 1;
 
+					clicked = false;
 					service.DropDownControl(listBox);
 					
 					// As in the date editor, only a click commits; any other close returns the
@@ -116,6 +117,7 @@ namespace Infragistics.WebUI.WebDataInput
 			if (key != null)
 			{
 				string path = (string)key.GetValue(null) + "FormatMasks.xml";
+				key.Close();
 				try
 				{
 					reader = new XmlTextReader(path);
@@ -138,7 +140,11 @@ namespace Infragistics.WebUI.WebDataInput
 						if (!reader.Read())
 							break;
 					}
-					catch (System.IO.FileNotFoundException)
+					catch (System.IO.IOException)
+					{
+						break;
+					}
+					catch (XmlException)
 					{
 						break;
 					}
