@@ -104,6 +104,7 @@ namespace ALRARO.Workflow
 						}catch(Exception e)
 						{
 							System.Diagnostics.EventLog.WriteEntry("Flow Server", e.GetBaseException().Message + "\r\n" + FormatComponentDetails(dataMapperAssemblyName, dataMapperClassName), System.Diagnostics.EventLogEntryType.Error);
+							throw;
 						}
 					}
 

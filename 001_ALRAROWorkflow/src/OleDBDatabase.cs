@@ -11,7 +11,7 @@ namespace ALRARO.Workflow
 	{
 		public override void ExecuteScript(string script, string connectionString, MapInstance mapInstance)
 		{
-			if(script.IndexOf('|') > 0)
+			if(script.IndexOf('|') >= 0)
 			{
 				throw new ApplicationException("Variables cannot be output from an OleDB SQL task.");
 			}
@@ -19,7 +19,15 @@ namespace ALRARO.Workflow
 			OleDbConnection oleDbConnection = new OleDbConnection();
 			oleDbConnection.ConnectionString = connectionString;
 			oleDbConnection.Open();
-            OleDbCommand oleDbCommand = new OleDbCommand(script, oleDbConnection);			oleDbCommand.ExecuteNonQuery();			oleDbConnection.Close();
+            OleDbCommand oleDbCommand = new OleDbCommand(script, oleDbConnection);
+			try
+			{
+				oleDbCommand.ExecuteNonQuery();
+			}
+			finally
+			{
+				oleDbConnection.Close();
+			}
 			
 		}
 	}

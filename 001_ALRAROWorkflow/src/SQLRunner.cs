@@ -29,7 +29,8 @@ namespace ALRARO.Workflow
 				string database = customTaskInstance.GetCustomTaskAttributeValue("Database").ToString();
 				string user = customTaskInstance.GetCustomTaskAttributeValue("User").ToString();
 				string password = customTaskInstance.GetCustomTaskAttributeValue("Password").ToString();
-				string scriptText = mapInstance.ParseAttributeEmbeddedText(customTaskInstance.GetCustomTaskAttributeValue("Script").ToString());
+				// Attribute values reach the script as parameters (SQLServerDatabase), never as SQL text.
+				string scriptText = customTaskInstance.GetCustomTaskAttributeValue("Script").ToString();
 				string connectionString = mapInstance.ParseAttributeEmbeddedText(customTaskInstance.GetCustomTaskAttributeValue("ConnectionString").ToString());
 
 				if(connectionString == "")
@@ -88,6 +89,8 @@ namespace ALRARO.Workflow
 							break;
 					}
 
+					if(wfAttribute == null)
+						throw new ApplicationException("The attribute " + subString + " cannot be assigned to.");
 					outputAttributes.Add("@" + attributeName, wfAttribute);
 					text = text.Replace("|" + subString + "|", "@" + attributeName);
 				}

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace ALRARO.Workflow
 {
@@ -14,8 +15,13 @@ namespace ALRARO.Workflow
 
 			SqlConnection sqlConnection = new SqlConnection();
 			sqlConnection.ConnectionString = connectionString;
-			sqlConnection.Open();
 			SqlCommand sqlCommand = new SqlCommand(script, sqlConnection);
+			// Each attribute the script names as @Name is passed to it as a parameter, never as SQL text.
+			foreach(AttributeInstance attributeInstance in mapInstance.Attributes)
+			{
+				if(!outputAttributes.ContainsKey("@" + attributeInstance.Name) && Regex.IsMatch(script, "@" + Regex.Escape(attributeInstance.Name) + @"\b"))
+					sqlCommand.Parameters.AddWithValue("@" + attributeInstance.Name, attributeInstance.GetValue() == null ? DBNull.Value : attributeInstance.GetValue());
+			}
 			if(outputAttributes.Count > 0)
 			{
 				SqlParameter p;
@@ -45,15 +51,23 @@ namespace ALRARO.Workflow
 					sqlCommand.Parameters.Add(p);
 				}
 			}
-			sqlCommand.ExecuteNonQuery();
-			sqlConnection.Close();
+			sqlConnection.Open();
+			try
+			{
+				sqlCommand.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection.Close();
+			}
 
 			WorkflowAttribute outputAttribute;
 			foreach(SqlParameter parameter in sqlCommand.Parameters)
 			{
 				outputAttribute = outputAttributes[parameter.ParameterName] as WorkflowAttribute;
 				// Cannot use Attribute.SetValue, because it is not the current attribute.
-				outputAttribute.SetValue(parameter.Value, mapInstance);
+				if(outputAttribute != null)
+					outputAttribute.SetValue(parameter.Value, mapInstance);
 
 			}
 		}

@@ -20,8 +20,9 @@ namespace ALRARO.Workflow
 					FlowServer flowServer = FlowServer.GetFlowServer();
 					MapInstance mapInstance = flowServer.GetMapInstance(mapInstanceID);
 					CustomTaskInstance customTaskInstance = mapInstance.Tasks.ItemByID(taskInstanceID) as CustomTaskInstance;
+					// Attribute values reach the script through its parameters, never as code.
 					if(customTaskInstance.GetCustomTaskAttributeValue("scriptText") != null)
-						scriptText = mapInstance.ParseAttributeEmbeddedText(customTaskInstance.GetCustomTaskAttributeValue("scriptText").ToString());
+						scriptText = customTaskInstance.GetCustomTaskAttributeValue("scriptText").ToString();
 
 					string source = Scripting.ScriptTemplateHeader() + scriptText + Scripting.ScriptTemplateFooter();
 					CompilerResults compilerResults = Scripting.CompileScript(source, Scripting.Languages.CSharp);				

@@ -79,7 +79,7 @@ namespace ALRARO.Workflow
 							doc.MailMerge.ExecuteWithRegions(dt); 
 				           
 						//rename if neeeded.
-						path = path.Substring(0,path.LastIndexOf('.')) + mapInstanceID + ".doc";
+						path = (path.LastIndexOf('.') < 0 ? path : path.Substring(0,path.LastIndexOf('.'))) + mapInstanceID + ".doc";
 						doc.Save(path);
 						break;
 					}
@@ -98,7 +98,7 @@ namespace ALRARO.Workflow
 						lc.IsImagesInXmlDeleteNeeded =true;
 						
 						//rename if neeeded.
-						path = path.Substring(0,path.LastIndexOf('.')) + mapInstanceID + ".pdf";
+						path = (path.LastIndexOf('.') < 0 ? path : path.Substring(0,path.LastIndexOf('.'))) + mapInstanceID + ".pdf";
 						lc.Save(path);
 						break;
 					}
@@ -123,13 +123,13 @@ namespace ALRARO.Workflow
 					int len =path.Length - path.LastIndexOf("\\") -1;
 					att.FileName = path.Substring(start,len);
 					
-					FileStream fs = File.OpenRead(path);			
-					byte[] b = new byte[fs.Length];
-					fs.Read(b, 0,Convert.ToInt32(fs.Length));
-					att.Content = b ;
-					att.Save();
-
-					fs.Close();
+					using(FileStream fs = File.OpenRead(path))
+					{
+						byte[] b = new byte[fs.Length];
+						fs.Read(b, 0,Convert.ToInt32(fs.Length));
+						att.Content = b ;
+						att.Save();
+					}
 				}
 			}catch(Exception e)
 			{

@@ -1,10 +1,11 @@
 // Stand-in for the SQL Server that 001's SQLRunner (SQLServerDatabase) talks to, which cannot be had here: it
 // listens on 127.0.0.1 and speaks only as much TDS as Mono's SqlClient uses for SQLServerDatabase (pre-login
-// without encryption, login, SQL batch, and sp_executesql with output parameters of the types bit, varchar,
-// datetime and decimal). The work itself is done by SQLite (Mono.Data.Sqlite): the database named at login is the
-// file <Database>.db in the data folder, made when missing. Scripts are SQLite's dialect, apart from
-// "SET @x = expr" and "SELECT @x = expr[, @y = expr] [FROM ...]", which assign the batch's variables (from the
-// last row); every other statement runs with the variables bound as parameters.
+// without encryption, login, SQL batch, and sp_executesql with input parameters of the types int, bit, datetime and
+// nvarchar and output parameters of the types bit, varchar, datetime and decimal). The work itself is done by
+// SQLite (Mono.Data.Sqlite): the database named at login is the file <Database>.db in the data folder, made when
+// missing. Scripts are SQLite's dialect, apart from "SET @x = expr" and "SELECT @x = expr[, @y = expr] [FROM ...]",
+// which assign the batch's variables (from the last row); every other statement runs with the variables bound as
+// parameters.
 //   SqlServer.exe [port (1433)] [data folder (current folder)]
 using System;
 using System.Collections.Generic;
@@ -105,7 +106,7 @@ namespace SqlServer
 							int headers = BitConverter.ToInt32(message, 0);
 							Run(database, Encoding.Unicode.GetString(message, headers, message.Length - headers), new List<Parameter>(), reply, 0xFD);
 							break;
-						case 0x03: // RPC: sp_executesql (procedure id 10) with @stmt, @params and the output parameters
+						case 0x03: // RPC: sp_executesql (procedure id 10) with @stmt, @params and the input and output parameters
 							Run(database, null, ReadParameters(message), reply, 0xFE);
 							break;
 						default:
@@ -128,12 +129,10 @@ namespace SqlServer
 		private static void Run(SqliteConnection database, string script, List<Parameter> parameters, MemoryStream reply, byte doneToken)
 		{
 			Dictionary<string, object> variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-			foreach(Parameter parameter in parameters)
+			// After @stmt and @params: the input parameters with their values, the outputs empty.
+			for(int i = 2; i < parameters.Count; i++)
 			{
-				if(parameter.Output)
-				{
-					variables[parameter.Name] = null;
-				}
+				variables[parameters[i].Name] = parameters[i].Output ? null : parameters[i].Value;
 			}
 			try
 			{
@@ -362,10 +361,26 @@ namespace SqlServer
 						at += length;
 					}
 				}
-				parameter.Value = value != null && (type == 0xE7 || type == 0x63) ? Encoding.Unicode.GetString(value) : null;
+				parameter.Value = value == null ? null : ReadValue(type, value);
 				parameters.Add(parameter);
 			}
 			return parameters;
+		}
+
+		/// <summary>Reads an input value of the types SqlClient sends for the attributes (int, bit, datetime, nvarchar).</summary>
+		private static object ReadValue(byte type, byte[] value)
+		{
+			switch(type)
+			{
+				case 0x26:
+					return value.Length == 8 ? BitConverter.ToInt64(value, 0) : value.Length == 4 ? BitConverter.ToInt32(value, 0) : value.Length == 2 ? BitConverter.ToInt16(value, 0) : (object)value[0];
+				case 0x68:
+					return value[0] != 0;
+				case 0x6F:
+					return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(value, 0)).AddMilliseconds(Math.Round(BitConverter.ToInt32(value, 4) / 0.3));
+				default:
+					return type == 0xE7 || type == 0x63 ? Encoding.Unicode.GetString(value) : null;
+			}
 		}
 
 		/// <summary>Writes a value in the type its TYPE_INFO declares (bit, varchar, datetime, decimal).</summary>

@@ -192,12 +192,17 @@ namespace Tests.WorkflowTasks
 		public void ScriptRunnerCompilesTheScriptAndSetsTheWorkflowAttribute()
 		{
 			var amount = new WorkflowAttribute("Amount", DataType.Integer);
-			var setup = new Setup(amount).With("scriptText", "parameters[\"Amount\"] = (int)parameters[\"Amount\"] * 2;");
+			var note = new WorkflowAttribute("Note", DataType.Text);
+			// A value reaches the script as data, even where the script names its attribute.
+			var setup = new Setup(amount, note).With("scriptText", "// doubles [[Amount]], upper-cases [[Note]]\n"
+				+ "parameters[\"Amount\"] = (int)parameters[\"Amount\"] * 2; parameters[\"Note\"] = ((string)parameters[\"Note\"]).ToUpper();");
 			amount.SetValue(21, setup.Instance);
+			note.SetValue("Ann\nLee", setup.Instance);
 
 			setup.Run(new ScriptRunner());
 
 			Assert.Equal(42, setup.Instance.Attributes.ItemByName("Amount").GetValue());
+			Assert.Equal("ANN\nLEE", setup.Instance.Attributes.ItemByName("Note").GetValue());
 		}
 
 		[Theory]
@@ -256,14 +261,16 @@ namespace Tests.WorkflowTasks
 			var total = new WorkflowAttribute("Total", DataType.Integer);
 			var names = new WorkflowAttribute("Names", DataType.Text);
 			var large = new WorkflowAttribute("Large", DataType.Boolean);
-			var setup = SqlRunnerSetup("CREATE TABLE Orders(Name TEXT, Amount INT); INSERT INTO Orders VALUES ('a;b', 40), ('c', 2); "
+			var customer = new WorkflowAttribute("Customer", DataType.Text);
+			var setup = SqlRunnerSetup("CREATE TABLE Orders(Name TEXT, Amount INT); INSERT INTO Orders VALUES ('a;b', 40), (@Customer, 2); "
 				+ "SELECT |Workflow.Total| = SUM(Amount), |Workflow.Names| = group_concat(Name, ',') FROM Orders; "
-				+ "SET |Workflow.Large| = (SELECT MAX(Amount) > 30 FROM Orders)", total, names, large);
+				+ "SET |Workflow.Large| = (SELECT MAX(Amount) > 30 FROM Orders)", total, names, large, customer);
+			customer.SetValue("O'Brien", setup.Instance);
 
 			setup.Run(new SQLRunner());
 
 			AttributeInstances values = setup.Instance.Attributes;
-			Assert.Equal(new object[] { 42, "a;b,c", true }, new[] { values.ItemByName("Total").GetValue(), values.ItemByName("Names").GetValue(), values.ItemByName("Large").GetValue() });
+			Assert.Equal(new object[] { 42, "a;b,O'Brien", true }, new[] { values.ItemByName("Total").GetValue(), values.ItemByName("Names").GetValue(), values.ItemByName("Large").GetValue() });
 		}
 
 		[Fact]
