@@ -3654,13 +3654,8 @@ namespace Infragistics.WebUI.UltraWebChart
 			string rowLabel = this.Page.Server.UrlDecode(arguArray[3]);
 			string colLabel = this.Page.Server.UrlDecode(arguArray[4]);
 			string type     = this.Page.Server.UrlDecode(arguArray[5]);
-			int chartType   = -1;
-			
-			try
-			{
-				chartType   = int.Parse(type);
-			}
-			catch	{}
+			// Field 5 is the clicked layer's ID, not a chart type: the chart type is the chart's own.
+			int chartType   = (int) this.ChartType;
 
 			double val = 0.0;
 			int returndm = 0;
