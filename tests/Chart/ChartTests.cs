@@ -229,6 +229,14 @@ namespace Tests.Chart
 		}
 
 		[Fact]
+		public void AClientSideEventsSetWithOnlyTheHideCrosshairHandlerIsPersisted()
+		{
+			var chart = ChartKit.Create("chart");
+			chart.ClientSideEvents.ClientOnHideCrosshair = "hidden";
+			Assert.True(TypeDescriptor.GetProperties(chart)["ClientSideEvents"].ShouldSerializeValue(chart));
+		}
+
+		[Fact]
 		public void ChartTypeRejectsAValueOutsideTheListAndReportsAChange()
 		{
 			var chart = ChartKit.Create("chart");

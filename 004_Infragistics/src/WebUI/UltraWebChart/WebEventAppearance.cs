@@ -241,8 +241,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		/// </summary>
 		public bool ShouldSerialize() 
 		{
-			// True if any listed handler is non-empty. ClientOnHideCrosshair is not among those
-			// checked here.
+			// True if any handler is non-empty.
 			return this.ShouldSerializeClientOnMouseClick()
 				|| this.ShouldSerializeClientOnMouseOut()
 				|| this.ShouldSerializeClientOnMouseOver()
@@ -251,6 +250,7 @@ namespace Infragistics.WebUI.UltraWebChart
 					|| this.ShouldSerializeClientOnChartScroll()
 					|| this.ShouldSerializeClientOnCrosshairMove()
 					|| this.ShouldSerializeClientOnDrilledDown()
+					|| this.ShouldSerializeClientOnHideCrosshair()
 					|| this.ShouldSerializeClientOnHideTooltip()
 					|| this.ShouldSerializeClientOnShowCrosshair()
 					|| this.ShouldSerializeClientOnShowTooltip();
