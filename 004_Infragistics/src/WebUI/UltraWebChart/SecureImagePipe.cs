@@ -48,19 +48,23 @@ namespace Infragistics.WebUI.UltraWebChart
 			// the first constructor call in the app domain.
 			if (!ImageCreated)
 			{
-				Graphics g = Graphics.FromImage(ErrorImage);
-				Pen errPen = new Pen(Color.Red,3);
-				// The 100 by 100 bitmap gets a white fill, a red border inset by one pixel and two
-				// corner-to-corner diagonals, with two localized lines of text written over them.
-				g.FillRectangle(new SolidBrush(Color.White), 0,0,99,99);
-				g.DrawRectangle(errPen, 1,1,97,97);
-				g.DrawLine(errPen, 0,0,100,100);
-				g.DrawLine(errPen, 100,0,0,100);                
-				Font f = new Font("Ariel",14);
-				Brush b = new SolidBrush(Color.DarkMagenta);
-                g.DrawString(SR.GetString("SR_MISSING_IMG_MSG_LINE_1"), f, b, 10 , 25);
-                g.DrawString(SR.GetString("SR_MISSING_IMG_MSG_LINE_2"), f, b, 10 , 50);
-				g.Dispose();
+				using (Graphics g = Graphics.FromImage(ErrorImage))
+				using (Pen errPen = new Pen(Color.Red,3))
+				using (Brush white = new SolidBrush(Color.White))
+				{
+					// The 100 by 100 bitmap gets a white fill, a red border inset by one pixel and two
+					// corner-to-corner diagonals, with two localized lines of text written over them.
+					g.FillRectangle(white, 0,0,99,99);
+					g.DrawRectangle(errPen, 1,1,97,97);
+					g.DrawLine(errPen, 0,0,100,100);
+					g.DrawLine(errPen, 100,0,0,100);                
+					using (Font f = new Font("Ariel",14))
+					using (Brush b = new SolidBrush(Color.DarkMagenta))
+					{
+						g.DrawString(SR.GetString("SR_MISSING_IMG_MSG_LINE_1"), f, b, 10 , 25);
+						g.DrawString(SR.GetString("SR_MISSING_IMG_MSG_LINE_2"), f, b, 10 , 50);
+					}
+				}
 				// The flag is set only after drawing ends, so an exception during drawing leaves
 				// it false and the next constructor draws again.
 				ImageCreated = true;
@@ -98,8 +102,10 @@ namespace Infragistics.WebUI.UltraWebChart
 				if (!wroteImage)
 				{
 					// Runs when the session holds nothing under the key, whether the ID is wrong
-					// or the entry was never stored.
-					StreamTheImage(ErrorImage);
+					// or the entry was never stored. The error image is shared by all requests,
+					// and a bitmap is saved by one thread at a time.
+					lock (ErrorImage)
+						StreamTheImage(ErrorImage);
 				}
 
 				// A line break follows the image bytes and the response is flushed at once, on
@@ -266,9 +272,8 @@ namespace Infragistics.WebUI.UltraWebChart
         /// </summary>
         public void ResetSerializeImageType()
         {
-            // Only the stored value is reset; imgType keeps its last format until ImageType is set
-            // again.
-            this.supportedImageType = DefaultConstants.D_PipedImageType;
+            // Set through the property, so imgType follows the default as well.
+            this.ImageType = DefaultConstants.D_PipedImageType;
         }
         /// <summary>
         /// Indicates whether or not the PragmaNoCache property should be persisted.
