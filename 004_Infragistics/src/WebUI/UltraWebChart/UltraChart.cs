@@ -206,13 +206,12 @@ namespace Infragistics.WebUI.UltraWebChart
 			}
 			catch ( Exception ex )
 			{
-				html = "Exception: " + ex.Message + " @" + ex.StackTrace;
+				ForceDesignMode = false;
+				return "Exception: " + ex.Message + " @" + ex.StackTrace;
 			}
 
 			tempFile = "/" + tempFile;
 			tempFile = "/" + tempFile;
-			// This always overwrites html, so the exception text set above is never returned and a
-			// failed save shows an image that may be missing.
 			html = "<img src=\"file:" + tempFile + "\" style=\"" + style + "\">";
 			ForceDesignMode = false;
 			return html;
@@ -1304,8 +1303,11 @@ namespace Infragistics.WebUI.UltraWebChart
 			Hashtable replacements = new Hashtable();
 			// The random key is added to image URLs and session keys so that each render gets a
 			// distinct URL and the browser does not reuse a cached chart image. It is in the range
-			// 100 to 9999, so collisions between renders are possible.
-			string randomKey = "0x0" + randomizer.Next( 100, 10000 ).ToString();
+			// 100 to 9999, so collisions between renders are possible. The generator is shared by
+			// all requests and is not thread safe.
+			string randomKey;
+			lock ( randomizer )
+				randomKey = "0x0" + randomizer.Next( 100, 10000 ).ToString();
 
 			// Determine the scrolling direction for the chart type.
 			chartCore.ScrollType = 3;
@@ -3044,10 +3046,10 @@ namespace Infragistics.WebUI.UltraWebChart
 
 				if (value != null && value.Trim().Length > 0) 
 				{
-					backgroundImageFilename = value.Trim();
 					// The bitmap is loaded from the file at once. A missing or invalid file throws
-					// here, and the previous image is kept.
-					borderLayer.SetBackgroundImage( new System.Drawing.Bitmap( backgroundImageFilename ) );
+					// here, and the previous image and file name are kept.
+					borderLayer.SetBackgroundImage( new System.Drawing.Bitmap( value.Trim() ) );
+					backgroundImageFilename = value.Trim();
 				}
 				else 
 				{
@@ -3360,11 +3362,8 @@ namespace Infragistics.WebUI.UltraWebChart
         {
             try
             {
-                FileStream stream = File.Create( filePath );
-                SaveTo( stream, imageType );
-                // The stream is closed only on success. If SaveTo throws, the file handle stays
-                // open until collected.
-                stream.Close( );
+                using ( FileStream stream = File.Create( filePath ) )
+                    SaveTo( stream, imageType );
             }
             catch ( PathInvalidException exPath )
             {
