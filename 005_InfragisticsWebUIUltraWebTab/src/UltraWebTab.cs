@@ -1282,6 +1282,10 @@ namespace Infragistics.WebUI.UltraWebTab
 			postChangeSelectedTab = PostChange.On;
 		}
 
+		// The properties that posted client state may set: the selected tab, the one state the client
+		// keeps (ig_webtab.js). No other property is taken from the client.
+		private static readonly string[] clientStateProperties = {"SelectedTab"};
+
 		private static void ProcessXmlData (XmlNode node, object obj)
 		{
 			if (node == null || obj == null)
@@ -1319,7 +1323,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				foreach (XmlAttribute nodeAttribute in node.Attributes)
 				{
 					PropertyDescriptor property = TypeDescriptor.GetProperties(obj).Find (nodeAttribute.Name, false);
-					if (property != null)
+					if (property != null && Array.IndexOf (clientStateProperties, property.Name) >= 0)
 					{
 						object value = HttpUtility.UrlDecode (nodeAttribute.Value);
 						if (property.Converter.CanConvertFrom (typeof (string)))

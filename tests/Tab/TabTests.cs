@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -94,6 +95,19 @@ namespace Tests.WebTab
 				var silent = host.PostBack(again, "/Tabs.aspx", "", "", Fields("tabs", "10001"));
 				Assert.DoesNotContain("[click=", silent.Body);
 				Assert.Contains("[selected=Two]", silent.Body);
+			}
+		}
+
+		[Fact]
+		public void PostedClientStateSetsSelectedTabOnly()
+		{
+			using (var host = new PageHost("Tab/site"))
+			{
+				// The client state is XML, URL-encoded into the control's field.
+				string state = Uri.EscapeDataString("<UltraWebTab SelectedTab=\"2\" BrowserTarget=\"UpLevel\"/>");
+				var posted = host.PostBack(host.Get("/Tabs.aspx"), "/Tabs.aspx", "", "", Fields("tabs", state));
+				Assert.Contains("[click=Three prev=One]", posted.Body);
+				Assert.DoesNotContain("igtab_init", posted.Body);
 			}
 		}
 
