@@ -751,8 +751,8 @@ namespace Infragistics.WebUI.UltraWebTab
 			c1 = Color.FromArgb( RR + (255-RR) * intensity / (3*3), GG + (255-GG) * intensity / (3*3), BB + (255-BB) * intensity / (3*3) );
 			c2 = Color.FromArgb( RR*2*3 / (intensity+4), GG*2*3 / (intensity+4), BB*2*3 / (intensity+4) );
 
-			// swap for outset/inset
-			if( idx == 2 )
+			// swap for inset (idx 1; outset is 0)
+			if( idx == 1 )
 			{
 				Color c = c2;
 				c2 = c1;
@@ -768,7 +768,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			// in hierarchy
 			Infragistics.WebUI.Shared.BorderDetails details = rp.ControlStyle.BorderDetails;
-			// The lighter c1 goes on top and left, the darker c2 on bottom and right.
+			// c1 goes on top and left, c2 on bottom and right: outset is lighter on top, inset darker.
 			details.ColorBottom = details.ColorRight = c2;
 			details.ColorLeft = details.ColorTop = c1;
 		}

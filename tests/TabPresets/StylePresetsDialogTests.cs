@@ -20,13 +20,10 @@ namespace Tests.TabPresets
 			return (T)typeof(StylePresets).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
 		}
 
-		[Fact]
-		public void OkAppliesPickedPresetBorderAndShift()
+		/// <summary>Shows the dialog for the control, makes the picks, clicks OK; the dialog's result.</summary>
+		static DialogResult PickAndOk(UltraWebTab tab, Action<StylePresets> pick)
 		{
-			UltraWebTab tab = TabPresetTests.NewTab();
-			tab.Tabs.Add(new Tab("One"));
 			DialogResult result;
-			object picture = null;
 			Exception failure = null;
 			using (var dialog = new StylePresets(tab))
 			{
@@ -34,12 +31,7 @@ namespace Tests.TabPresets
 				{
 					try
 					{
-						Field<ListBox>(dialog, "preset").SelectedIndex = 5;			// Rounded Light Tabs
-						Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
-						Field<ComboBox>(dialog, "borderDepth").SelectedIndex = 1;	// Normal
-						Field<ComboBox>(dialog, "borderWidth").SelectedIndex = 1;	// 2px
-						Field<ComboBox>(dialog, "shiftOfTabs").SelectedIndex = 3;	// 2 pixels
-						picture = Field<PictureBox>(dialog, "tabImage").Image;
+						pick(dialog);
 						Field<Button>(dialog, "Ok").PerformClick();
 					}
 					catch (Exception e)
@@ -55,6 +47,25 @@ namespace Tests.TabPresets
 
 			if (failure != null)
 				throw failure;
+			return result;
+		}
+
+		[Fact]
+		public void OkAppliesPickedPresetBorderAndShift()
+		{
+			UltraWebTab tab = TabPresetTests.NewTab();
+			tab.Tabs.Add(new Tab("One"));
+			object picture = null;
+			DialogResult result = PickAndOk(tab, dialog =>
+			{
+				Field<ListBox>(dialog, "preset").SelectedIndex = 5;			// Rounded Light Tabs
+				Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
+				Field<ComboBox>(dialog, "borderDepth").SelectedIndex = 1;	// Normal
+				Field<ComboBox>(dialog, "borderWidth").SelectedIndex = 1;	// 2px
+				Field<ComboBox>(dialog, "shiftOfTabs").SelectedIndex = 3;	// 2 pixels
+				picture = Field<PictureBox>(dialog, "tabImage").Image;
+			});
+
 			Assert.Equal(DialogResult.OK, result);
 			// The preset's picture shows from the image list the constructor read from the resources.
 			Assert.NotNull(picture);
@@ -74,6 +85,19 @@ namespace Tests.TabPresets
 			Assert.Equal(Unit.Pixel(2), tab.DefaultTabStyle.Padding.Top);
 			Assert.Equal(Unit.Pixel(2), tab.SelectedTabStyle.Padding.Bottom);
 			Assert.Equal(2, tab.RoundedImage.ShiftOfImages);
+		}
+
+		[Fact]
+		public void InsetBorderIsDarkerOnTopAndLeft()
+		{
+			UltraWebTab tab = TabPresetTests.NewTab();
+			PickAndOk(tab, dialog => Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 2);	// Inset, Normal depth
+			// The base is grey 190 (no BackColor): 114 is the darker shade, 233 the lighter.
+			var details = ((Infragistics.WebUI.Shared.Style)tab.ControlStyle).BorderDetails;
+			Assert.Equal(Color.FromArgb(114, 114, 114), details.ColorTop);
+			Assert.Equal(Color.FromArgb(114, 114, 114), details.ColorLeft);
+			Assert.Equal(Color.FromArgb(233, 233, 233), details.ColorBottom);
+			Assert.Equal(Color.FromArgb(233, 233, 233), details.ColorRight);
 		}
 	}
 }
