@@ -697,8 +697,9 @@ namespace Infragistics.WebUI.UltraWebTab
 				}
 			}
 			
-			// DefaultRounded skips the border but still applies the shift.
-			if (id != DefaultRounded)
+			// DefaultRounded and the bordered colour presets, whose border panel is disabled, skip the
+			// border but still apply the shift.
+			if (id != DefaultRounded && id != LightBorder && id != BlueBorder)
 			{
 				DoBorder();
 			}

@@ -99,5 +99,21 @@ namespace Tests.TabPresets
 			Assert.Equal(Color.FromArgb(233, 233, 233), details.ColorBottom);
 			Assert.Equal(Color.FromArgb(233, 233, 233), details.ColorRight);
 		}
+
+		[Fact]
+		public void BorderedPresetKeepsItsBorderOverBorderPickedBefore()
+		{
+			UltraWebTab tab = TabPresetTests.NewTab();
+			tab.Tabs.Add(new Tab("One"));
+			PickAndOk(tab, dialog =>
+			{
+				Field<ComboBox>(dialog, "borderStyle").SelectedIndex = 1;	// Outset
+				Field<ListBox>(dialog, "preset").SelectedIndex = 7;			// Rounded Light Tabs with Border: border panel off
+			});
+			var style = (Infragistics.WebUI.Shared.Style)tab.ControlStyle;
+			Assert.Equal(Color.FromArgb(0x80, 0x80, 0x80), style.BorderColor);
+			Assert.Equal(Unit.Pixel(1), style.BorderWidth);
+			Assert.Equal(Color.Empty, style.BorderDetails.ColorTop);
+		}
 	}
 }
