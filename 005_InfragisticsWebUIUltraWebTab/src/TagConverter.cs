@@ -68,13 +68,12 @@ namespace Infragistics.WebUI.UltraWebTab
         /// </returns>
         public override object ConvertTo( ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType )
         {
-            // For a string target, the value is returned unchanged and is not converted. A null
-            // value gives "".
+            // For a string target, the value gives its ToString() text. A null value gives "".
             if ( destinationType == typeof( string ) )
             {
                 if ( value != null )
                 {
-                    return value;
+                    return value.ToString();
                 }
                 return "";
             }

@@ -165,5 +165,12 @@ namespace Tests.WebTab
 				Assert.Contains("name=\"tabs$", clicked.Body);
 			}
 		}
+
+		[Fact]
+		public void TagOfAnyTypeConvertsToText()
+		{
+			TypeConverter converter = TypeDescriptor.GetProperties(typeof(TabItem))["Tag"].Converter;
+			Assert.Equal("42", converter.ConvertToString(42));
+		}
 	}
 }
