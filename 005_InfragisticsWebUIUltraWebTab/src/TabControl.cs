@@ -977,14 +977,14 @@ namespace Infragistics.WebUI.UltraWebTab
 		/// <summary>
 		/// This method is used to reset the property values.
 		/// </summary>
-		/// <remarks> Resets image properties with string.empty .</remarks>
+		/// <remarks> Resets image properties with string.empty and Stretch with false.</remarks>
 		public void Reset ( )
 		{
-			// Stretch is not reset here, nor copied in CopyFrom, nor checked in IsEmpty.
 			Image = string.Empty;
 			HoverImage = string.Empty;
 			PressedImage = string.Empty;
 			DisabledImage = string.Empty;
+			Stretch = false;
 		}
 		
 		/// <summary>
@@ -1002,6 +1002,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			HoverImage = source.HoverImage;
 			PressedImage = source.PressedImage;
 			DisabledImage = source.DisabledImage;
+			Stretch = source.Stretch;
 		}
 
 		/// <summary>
@@ -1010,7 +1011,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		/// <returns>A boolean value representing whether any property is empty.</returns>
 		public bool IsEmpty ( )
 		{
-			return Image.Length == 0 && HoverImage.Length == 0 && PressedImage.Length == 0 && DisabledImage.Length == 0;
+			return Image.Length == 0 && HoverImage.Length == 0 && PressedImage.Length == 0 && DisabledImage.Length == 0 && !Stretch;
 
 		}
 		

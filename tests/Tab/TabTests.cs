@@ -172,5 +172,13 @@ namespace Tests.WebTab
 			TypeConverter converter = TypeDescriptor.GetProperties(typeof(TabItem))["Tag"].Converter;
 			Assert.Equal("42", converter.ConvertToString(42));
 		}
+
+		[Fact]
+		public void ScrollButtonStretchAloneIsSerialized()
+		{
+			UltraWebTab tab = Tests.TabPresets.TabPresetTests.NewTab();
+			tab.ScrollButtons.LeftButton.Stretch = true;
+			Assert.True(TypeDescriptor.GetProperties(tab)["ScrollButtons"].ShouldSerializeValue(tab));
+		}
 	}
 }
