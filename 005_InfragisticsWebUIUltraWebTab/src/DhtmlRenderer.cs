@@ -832,7 +832,7 @@ internal class DhtmlRenderer : RendererBase
 		{
 			str.Append (" class=\"");
 			str.Append (rp.htmlID).Append (RendererBase.button);
-			str.Append ((rp.owner.Enabled || (buttonStyles & 4) == 0) ? "0" : "3");
+			str.Append ((rp.owner.Enabled || (buttonStyles & 8) == 0) ? "0" : "3");
 			if (cssString.Length > 0)
 			{
 				str.Append (" ");
@@ -1284,7 +1284,7 @@ internal class DhtmlRenderer : RendererBase
 		}
 
 		char k = char.ToLower (key [0], CultureInfo.InvariantCulture);
-		if (k == key [0])
+		if (k == char.ToUpper (key [0], CultureInfo.InvariantCulture))
 		{
 			str.Append (txt);
 			return;
