@@ -368,11 +368,12 @@ namespace Infragistics.WebUI.UltraWebTab
 		/// </summary>
 		internal static Tabs Demo() {
 			if (demo == null) {
-				demo = new Tabs();
+				Tabs tabs = new Tabs();
 				string Name = SR.GetString("LD_UltraWebTab_DemoTab");//"DemoTab";
 				if (Name == null || Name.Length == 0) Name = "DemoTab";
 				for (int i = 1; i < 4; i++ ) 
-					demo.Add( new Tab( Name + i));
+					tabs.Add( new Tab( Name + i));
+				demo = tabs;
 				}
 			return demo;
 			}
