@@ -173,13 +173,13 @@ namespace Infragistics.WebUI.UltraWebTab
 			}
 			set
 			{
-				// The incoming pane is detached first. Otherwise the current pane is detached when
-				// the value is null. Then the new value is attached to this tab.
+				// The incoming pane and the current pane are detached first. Then the new value is
+				// attached to this tab.
 				if( value!=null )
 				{
 					value.SetOwner( null, false );
 				}
-				else if( this.contentPane!=null )
+				if( this.contentPane!=null )
 				{
 					this.contentPane.SetOwner( null, false );
 				}
@@ -324,6 +324,7 @@ namespace Infragistics.WebUI.UltraWebTab
             // The pane settings are copied into this tab's ViewState, and then the source pane and
             // template are shared by reference, not cloned.
             this.BorderColor = tab.ContentPane.BorderColor;
+            this.BorderWidth = tab.ContentPane.BorderWidth;
             this.TargetUrl = tab.ContentPane.TargetUrl;
             this.UserControlUrl = tab.ContentPane.UserControlUrl;
             this.BorderStyle = tab.ContentPane.BorderStyle;
