@@ -635,6 +635,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			AllowScrollToLastTab = false;
 			ShowPartialTabs = true;
 			VerticalAlign = VerticalAlign.NotSet;
+			OuterBorderColor = Color.Empty;
 		}
 
 		/// <summary>
@@ -654,6 +655,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			VerticalAlign = source.VerticalAlign;
 			ShowPartialTabs = source.ShowPartialTabs;
 			AllowScrollToLastTab = source.AllowScrollToLastTab;
+			OuterBorderColor = source.OuterBorderColor;
 			// Reading the private fields of the source, rather than its properties, avoids
 			// creating empty children on the source. A null child resets the matching child on
 			// this instance.
@@ -681,7 +683,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				! ShouldSerializeLeftButton ( ) && ! ShouldSerializeRightButton ( ) && 
 				! ShouldSerializeMoreTabs ( ) && Delay == DefDelay && 
 				UseBrowserDefaults && ShowPartialTabs && !AllowScrollToLastTab &&
-				Visibility == DefVisibility && VerticalAlign == VerticalAlign.NotSet );
+				Visibility == DefVisibility && VerticalAlign == VerticalAlign.NotSet && OuterBorderColor.IsEmpty );
 		}
 
 		internal StateBag ViewState
