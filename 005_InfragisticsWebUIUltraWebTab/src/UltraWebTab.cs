@@ -1202,6 +1202,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				try {index = Convert.ToInt32 (eventArgument);}
 				catch (System.ArgumentException ex) { /*comment to satisfy compiler*/}
 				catch (System.FormatException ex) { /*comment to satisfy compiler*/}
+				catch (System.OverflowException ex) { /*comment to satisfy compiler*/}
 
 				if (index >= -1 && index < this.Tabs.Count)
 				{
@@ -1307,6 +1308,7 @@ namespace Infragistics.WebUI.UltraWebTab
 						try {index = Convert.ToInt32 (tag.Substring (index));}
 						catch (System.ArgumentException ex) {index = -1;}
 						catch (System.FormatException ex) {index = -1;}
+						catch (System.OverflowException ex) {index = -1;}
 
 						if (obj is Tabs)
 							index = ((Tabs) obj).ConvertTabIndexToCollectionIndex (index);
