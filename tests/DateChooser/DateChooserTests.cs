@@ -111,6 +111,17 @@ namespace Tests.DateChooser
 		}
 
 		[Fact]
+		public void PostedNullDateLabelIsWrittenAsScriptString()
+		{
+			using (var host = new PageHost("DateChooser/site"))
+			{
+				var state = new Dictionary<string, string> { { "dc_hidden", State("<dc NullDateLabel=\"say%20%22none%22\"/>") } };
+				string body = host.PostBack(host.Get("Up.aspx"), "Up.aspx", "", "", state).Body;
+				Assert.Contains("igdrp_dc_Props[14]=\"say \\\"none\\\"\";", body);
+			}
+		}
+
+		[Fact]
 		public void PostedMonthRaisesVisibleMonthChangedAndSettingsStay()
 		{
 			using (var host = new PageHost("DateChooser/site"))

@@ -33,5 +33,16 @@ namespace Tests.DateChooserClient
 				Assert.Contains("igdrp_dc_Props[11]=[\"2024\",\"3\",\"20\"];", host.PostBack(page, "DateChooser.aspx", "", "", fields).Body);
 			}
 		}
+
+		[Fact]
+		public void DropButtonOpensCustomCalendarWithoutScriptError()
+		{
+			using (var host = new PageHost("DateChooserClient/site"))
+			{
+				string[] lines = NodeRunner.Run("datechooser.js", host.Get("DateChooser.aspx?custom=1").Body, "dc", "20");
+				Assert.Equal("shown=true", lines[0]);
+				Assert.Equal("errors=", lines[6]);
+			}
+		}
 	}
 }

@@ -102,13 +102,14 @@ namespace Infragistics.WebUI.WebDropDown
 		}
 
 		/// <summary>
-		/// A quoted script string (null as ""); the calendar writes its strings with it too.
+		/// A quoted script string (null as ""; "&lt;" escaped, so no text ends the script block);
+		/// the calendar writes its strings with it too.
 		/// </summary>
 		internal static string JsString(string s)
 		{
 			if (s == null)
 				s = "";
-			return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
+			return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("<", "\\u003c") + "\"";
 		}
 
 		#endregion

@@ -137,9 +137,8 @@ namespace Infragistics.WebUI.WebSchedule
 			// Before the calendar opens, it is synced to the editor's current date so it shows the
 			// typed value.
 			sb.Append("\t\tif(this.Calendar!=null&&show)this.Calendar.setSelectedDate(this.getValue());\n");
-			// this.Calendar.element is dereferenced here, so Calendar must be assigned before the
-			// drop-down is shown.
-			sb.Append("\t\tthis.oldShowFunction(show,setFocus,this.Calendar.element);\n");
+			// A custom calendar leaves Calendar null; the drop-down is then shown without its element.
+			sb.Append("\t\tthis.oldShowFunction(show,setFocus,this.Calendar!=null?this.Calendar.element:null);\n");
 			sb.Append("\t}\n");
 			
 			
@@ -210,8 +209,8 @@ namespace Infragistics.WebUI.WebSchedule
 			sb.Append("\nigdrp_" + rp.Name + "_Props[13]=");
 			sb.Append(this.RenderStringArray(DateUtil.ConvertDateToStringArray(this.dateChooser.MaxDate)) + ";\n");
 			
-			sb.AppendFormat("\nigdrp_" + rp.Name + "_Props[14]=\"{0}\";\n",
-				this.dateChooser.NullDateLabel);
+			sb.AppendFormat("\nigdrp_" + rp.Name + "_Props[14]={0};\n",
+				JsString(this.dateChooser.NullDateLabel));
 
 			sb.AppendFormat("\nigdrp_" + rp.Name + "_Props[15]=\"{0}\";\n",
 				((int)this.dateChooser.Format).ToString());
@@ -322,7 +321,7 @@ namespace Infragistics.WebUI.WebSchedule
 			this.addClientSideEvent("onmouseover","igdrp_onmouseover",this.rp.Name);
 
 			String controlCssClass = dateChooser.CssClass;
-			this.w(" class=" + ((controlCssClass!=null && controlCssClass.Length > 0) ? controlCssClass : rp.Name + "cntrl"));
+			this.w(" class='" + ((controlCssClass!=null && controlCssClass.Length > 0) ? controlCssClass : rp.Name + "cntrl") + "'");
 			this.w(" style='");
 			if((dateChooser.Site != null && dateChooser.Site.DesignMode)||(controlCssClass!=null && controlCssClass.Length>0))
 			{
