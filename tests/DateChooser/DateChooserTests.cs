@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Web;
+using Infragistics.WebUI.WebSchedule;
 using Tests.Helpers;
 using Xunit;
 
@@ -133,6 +134,23 @@ namespace Tests.DateChooser
 				Assert.Contains("igdrp_dc_Props[14]=\"none\";", body);
 				Assert.Contains("[\"onChanged\",1]", body);
 			}
+		}
+
+		[Fact]
+		public void DropButtonStyleChangedAfterMarkupSurvivesAPostBack()
+		{
+			using (var host = new PageHost("DateChooser/site"))
+			{
+				string body = host.PostBack(host.Get("Button.aspx"), "Button.aspx", "", "").Body;
+				Assert.Contains("<img id='dc_img'", body);
+				Assert.Contains("class='btn'>", body);
+			}
+		}
+
+		[Fact]
+		public void CalendarMonthChangedOfAutoPostBackWithoutOwnerIsFalse()
+		{
+			Assert.False(new WebDateChooserAutoPostBack().CalendarMonthChanged);
 		}
 
 		[Fact]

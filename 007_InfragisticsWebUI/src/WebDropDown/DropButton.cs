@@ -260,13 +260,11 @@ namespace Infragistics.WebUI.WebDropDown
 		{
 			IsTrackingViewState = true;
 			if (_viewState != null) 
-			{
 				((IStateManager) _viewState).TrackViewState();
-				if (style != null)
-					((IStateManager) Style).TrackViewState();
-				if (hoverStyle != null)
-					((IStateManager) HoverStyle).TrackViewState();
-			}
+			if (style != null)
+				((IStateManager) Style).TrackViewState();
+			if (hoverStyle != null)
+				((IStateManager) HoverStyle).TrackViewState();
 		}
 		#endregion  // Implmentations of IStateManager
 

@@ -80,9 +80,9 @@ namespace Infragistics.WebUI.WebSchedule
 			get 
 			{
 				// When unset, falls back to the calendar's own visible-month setting so both agree
-				// without an explicit value.
+				// without an explicit value; false without an owner.
 				if (this.ViewState["CalendarMonthChanged"] == null)
-                    return dateChooser.Calendar.AutoPostBack.VisibleMonthChanged; 
+                    return dateChooser != null && dateChooser.Calendar.AutoPostBack.VisibleMonthChanged; 
 				else
 					return (bool)this.ViewState["CalendarMonthChanged"];
 			}
