@@ -21,7 +21,7 @@ namespace Tests.DateChooser
 			public object GetService(Type serviceType) { return null; }
 		}
 
-		/// <summary>Drops the picker down, notes the date it opened on, and picks a day as a click would.</summary>
+		/// <summary>Drops the picker down, notes the date it opened on, and picks a day as a click would (none when Pick is unset).</summary>
 		sealed class EditorService : IWindowsFormsEditorService, IServiceProvider
 		{
 			public DateTime Pick, Opened;
@@ -35,6 +35,8 @@ namespace Tests.DateChooser
 			{
 				var picker = (MonthCalendar)control;
 				Opened = picker.SelectionStart;
+				if (Pick == default(DateTime))
+					return;
 				picker.SetDate(Pick);
 				typeof(MonthCalendar).GetMethod("OnDateSelected", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 					.Invoke(picker, new object[] { new DateRangeEventArgs(Pick, Pick) });
@@ -53,6 +55,26 @@ namespace Tests.DateChooser
 			Assert.Equal(new DateTime(2024, 6, 9), picked);
 			Assert.Equal(new DateTime(2024, 3, 15), service.Opened);
 			Assert.True(service.Closed);
+		}
+
+		[Fact]
+		public void EditValueClosedWithoutPickKeepsTheValue()
+		{
+			var dc = new WebDateChooser();
+			var context = new Context { Instance = dc, PropertyDescriptor = TypeDescriptor.GetProperties(dc)["Value"] };
+
+			Assert.Equal(new DateTime(2024, 3, 15), new DateValueEditor().EditValue(context, new EditorService(), new DateTime(2024, 3, 15)));
+		}
+
+		[Fact]
+		public void ReusedEditorClosedWithoutPickKeepsTheValue()
+		{
+			var dc = new WebDateChooser();
+			var context = new Context { Instance = dc, PropertyDescriptor = TypeDescriptor.GetProperties(dc)["Value"] };
+			var editor = new DateValueEditor();
+			editor.EditValue(context, new EditorService { Pick = new DateTime(2024, 6, 9) }, new DateTime(2024, 3, 15));
+
+			Assert.Equal(new DateTime(2024, 7, 1), editor.EditValue(context, new EditorService(), new DateTime(2024, 7, 1)));
 		}
 	}
 }

@@ -58,6 +58,8 @@ namespace Infragistics.WebUI.Design
 				return value;
 			}
 
+			// A reused editor starts again with no date picked.
+			selectedDate = DateTime.MinValue;
 			MonthCalendar picker = new MonthCalendar();
 
 			// Non-DateTime values, such as strings, leave the calendar on its default date.
@@ -75,6 +77,7 @@ namespace Infragistics.WebUI.Design
 			{
 				// Without the Windows Forms editor service there is no way to show the drop-down,
 				// so the value is kept.
+				picker.Dispose();
 				return value;
 			}
 
@@ -86,6 +89,7 @@ namespace Infragistics.WebUI.Design
 			//the drop down experience (the windows forms service will know how to display 'picker' (drop it down)
 
 			edSvc.DropDownControl(picker);
+			picker.Dispose();
 
 			//what has the user done, that can only be known 
 			//upon the return of control from the DropDownControl call
@@ -95,7 +99,7 @@ namespace Infragistics.WebUI.Design
 			if(selectedDate != DateTime.MinValue)
 				return selectedDate;
 			else
-				return  System.DBNull.Value;
+				return  value;
 	
 		}
 
