@@ -16,10 +16,10 @@ if [ ${#need[@]} -gt 0 ]; then
 	DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
 fi
 
-for project in 004_Infragistics/Infragistics.WebUI.UltraWebChart.csproj \
-	005_InfragisticsWebUIUltraWebTab/Infragistics.WebUI.UltraWebTab.csproj \
-	006_InfragisticsWebUIWebDataInput/Infragistics.WebUI.WebDataInput.csproj \
-	007_InfragisticsWebUI/Infragistics.WebUI.WebDateChooser.csproj; do
+for project in Infragistics.WebUI.UltraWebChart/Infragistics.WebUI.UltraWebChart.csproj \
+	Infragistics.WebUI.UltraWebTab/Infragistics.WebUI.UltraWebTab.csproj \
+	Infragistics.WebUI.WebDataInput/Infragistics.WebUI.WebDataInput.csproj \
+	Infragistics.WebUI.WebDateChooser/Infragistics.WebUI.WebDateChooser.csproj; do
 	dotnet build "$root/$project" -o "$site/bin"
 done
 
