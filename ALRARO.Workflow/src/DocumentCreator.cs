@@ -93,13 +93,13 @@ namespace ALRARO.Workflow
 						//store it to memory stream
 						doc.Save(ms, Aspose.Word.SaveFormat.FormatAsposePdf);
 
-						Aspose.Pdf.Pdf lc = new Aspose.Pdf.Pdf();
-						lc.BindXML(ms,null);
-						lc.IsImagesInXmlDeleteNeeded =true;
+						Aspose.Pdf.Pdf pdf = new Aspose.Pdf.Pdf();
+						pdf.BindXML(ms,null);
+						pdf.IsImagesInXmlDeleteNeeded =true;
 						
 						//rename if neeeded.
 						path = (path.LastIndexOf('.') < 0 ? path : path.Substring(0,path.LastIndexOf('.'))) + mapInstanceID + ".pdf";
-						lc.Save(path);
+						pdf.Save(path);
 						break;
 					}
 
@@ -125,9 +125,9 @@ namespace ALRARO.Workflow
 					
 					using(FileStream fs = File.OpenRead(path))
 					{
-						byte[] b = new byte[fs.Length];
-						fs.Read(b, 0,Convert.ToInt32(fs.Length));
-						att.Content = b ;
+						byte[] content = new byte[fs.Length];
+						fs.Read(content, 0,Convert.ToInt32(fs.Length));
+						att.Content = content ;
 						att.Save();
 					}
 				}

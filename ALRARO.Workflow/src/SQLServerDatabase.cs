@@ -24,31 +24,31 @@ namespace ALRARO.Workflow
 			}
 			if(outputAttributes.Count > 0)
 			{
-				SqlParameter p;
+				SqlParameter outputParameter;
 				WorkflowAttribute wfAttribute;
 				foreach(string parameterName in outputAttributes.Keys)
 				{
 					wfAttribute = outputAttributes[parameterName] as WorkflowAttribute;
-					p = new SqlParameter();
-					p.ParameterName = parameterName;
-					p.Direction = System.Data.ParameterDirection.Output;
+					outputParameter = new SqlParameter();
+					outputParameter.ParameterName = parameterName;
+					outputParameter.Direction = System.Data.ParameterDirection.Output;
 					switch(wfAttribute.dataType)
 					{
 						case Attribute.DataType.Boolean:
-							p.SqlDbType = SqlDbType.Bit;
+							outputParameter.SqlDbType = SqlDbType.Bit;
 							break;
 						case Attribute.DataType.Text:
-							p.Size = 8000;
-							p.SqlDbType = SqlDbType.VarChar;
+							outputParameter.Size = 8000;
+							outputParameter.SqlDbType = SqlDbType.VarChar;
 							break;
 						case Attribute.DataType.DateTime:
-							p.SqlDbType = SqlDbType.DateTime;
+							outputParameter.SqlDbType = SqlDbType.DateTime;
 							break;
 						case Attribute.DataType.Integer:
-							p.SqlDbType = SqlDbType.Decimal;
+							outputParameter.SqlDbType = SqlDbType.Decimal;
 							break;
 					}
-					sqlCommand.Parameters.Add(p);
+					sqlCommand.Parameters.Add(outputParameter);
 				}
 			}
 			sqlConnection.Open();
