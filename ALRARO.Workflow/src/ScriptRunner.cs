@@ -67,10 +67,7 @@ namespace ALRARO.Workflow
 			cp.ReferencedAssemblies.Add("System.dll");
 
 			// Invokes compilation.
-			System.CodeDom.Compiler.CompilerResults cr = icc.CompileAssemblyFromSource(cp, Source);
-
-
-			return cr;
+			return icc.CompileAssemblyFromSource(cp, Source);
 
 		}
 	}
