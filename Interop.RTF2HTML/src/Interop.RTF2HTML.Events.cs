@@ -8,12 +8,12 @@ namespace RTF2HTML
     {
     }
 
-    [ComImport, Guid("1A21ED70-1BB2-11D9-B234-000D87800515"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType((short)4096)]
+    [ComImport, Guid("1A21ED70-1BB2-11D9-B234-000D87800515"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(4096)]
     public interface _IConverterEvents
     {
     }
 
-    [ComEventInterface(typeof(_IConverterEvents), typeof(_IConverterEvents_EventProvider)), TypeLibType((short)16)]
+    [ComEventInterface(typeof(_IConverterEvents), typeof(_IConverterEvents_EventProvider)), TypeLibType(16)]
     public interface _IConverterEvents_Event
     {
     }

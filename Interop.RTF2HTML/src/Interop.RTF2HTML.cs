@@ -5,7 +5,7 @@ namespace RTF2HTML
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("1A21ED6E-1BB2-11D9-B234-000D87800515"), TypeLibType((short)4160)]
+    [ComImport, Guid("1A21ED6E-1BB2-11D9-B234-000D87800515"), TypeLibType(4160)]
     public interface IConverter
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
