@@ -493,8 +493,7 @@ namespace Infragistics.WebUI.WebDataInput
 			// No bag means no property was ever read or set, so there is nothing to save.
 			if ( this.viewState != null )
 			{
-				object state = ((IStateManager)this.viewState).SaveViewState();
-				return state;
+				return ((IStateManager)this.viewState).SaveViewState();
 			}
 			return null;
 		}
