@@ -466,7 +466,7 @@ namespace Infragistics.WebUI.WebDataInput
 		/// <returns>Represents the text representation of this instance.</returns>
 		public override string ToString()
 		{
-			string enabled = String.Empty;
+			string text = String.Empty;
 			
 			// The text is empty unless some script is set; a missing resource also leaves it empty
 			// instead of failing.
@@ -474,14 +474,14 @@ namespace Infragistics.WebUI.WebDataInput
 			{
 				try
 				{
-					enabled = Shared.SR.GetString("ToString_HasData");
+					text = Shared.SR.GetString("ToString_HasData");
 				}
 				catch (System.Resources.MissingManifestResourceException)
 				{
 				}
 			}
 
-			return enabled;
+			return text;
 		}
 
 		/// <summary>
