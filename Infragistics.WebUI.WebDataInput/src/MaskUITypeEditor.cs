@@ -188,17 +188,17 @@ namespace Infragistics.WebUI.WebDataInput
 		/// Builds a key such as "LD_MaskPropertyEditor_TelephoneNumber1_Name" or "..._Value". If no
 		/// resource is found, it falls back to the built-in name or mask.
 		/// </summary>
-		private string GetLocalizedName(int id, bool name)
+		private string GetLocalizedName(int id, bool isName)
 		{
-			string nam = maskNames[id];
-			StringBuilder tmp = new StringBuilder(nam);
+			string name = maskNames[id];
+			StringBuilder tmp = new StringBuilder(name);
 			int last = tmp.Length - 2;
 			while(last-- > 2)
 			{
 				if (tmp[last] == ' ')
 					tmp.Remove(last, 1);
 			}
-			tmp.Append(name ? "_Name" : "_Value");
+			tmp.Append(isName ? "_Name" : "_Value");
 			tmp.Insert(0, "LD_MaskPropertyEditor_");
 			try
 			{	
@@ -209,9 +209,9 @@ namespace Infragistics.WebUI.WebDataInput
 			catch (System.Resources.MissingManifestResourceException)
 			{
 			}
-			if (!name)
+			if (!isName)
 				return maskValues[id];
-			return nam;
+			return name;
 		}
 
 
