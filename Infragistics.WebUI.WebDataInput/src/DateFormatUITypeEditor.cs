@@ -147,17 +147,17 @@ namespace Infragistics.WebUI.WebDataInput
 			// English name is used.
 			if (id < 14)
 			{
-				StringBuilder tmp = new StringBuilder(name);
-				id = tmp.Length - 2;
+				StringBuilder resourceKey = new StringBuilder(name);
+				id = resourceKey.Length - 2;
 				while(id-- > 2)
 				{
-					if (tmp[id] == ' ')
-						tmp.Remove(id, 1);
+					if (resourceKey[id] == ' ')
+						resourceKey.Remove(id, 1);
 				}
-				tmp.Insert(0, "LD_DateFormatEditor_");
+				resourceKey.Insert(0, "LD_DateFormatEditor_");
 				try
 				{	
-					string loc = Shared.SR.GetString(tmp.ToString());
+					string loc = Shared.SR.GetString(resourceKey.ToString());
 					if (loc != null && loc.Length > 0)
 						return loc;
 				}

@@ -191,18 +191,18 @@ namespace Infragistics.WebUI.WebDataInput
 		private string GetLocalizedName(int id, bool isName)
 		{
 			string name = maskNames[id];
-			StringBuilder tmp = new StringBuilder(name);
-			int last = tmp.Length - 2;
+			StringBuilder resourceKey = new StringBuilder(name);
+			int last = resourceKey.Length - 2;
 			while(last-- > 2)
 			{
-				if (tmp[last] == ' ')
-					tmp.Remove(last, 1);
+				if (resourceKey[last] == ' ')
+					resourceKey.Remove(last, 1);
 			}
-			tmp.Append(isName ? "_Name" : "_Value");
-			tmp.Insert(0, "LD_MaskPropertyEditor_");
+			resourceKey.Append(isName ? "_Name" : "_Value");
+			resourceKey.Insert(0, "LD_MaskPropertyEditor_");
 			try
 			{	
-				string loc = Shared.SR.GetString(tmp.ToString());
+				string loc = Shared.SR.GetString(resourceKey.ToString());
 				if (loc != null && loc.Length > 0)
 					return loc;
 			}
