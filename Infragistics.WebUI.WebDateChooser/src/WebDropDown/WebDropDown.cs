@@ -659,9 +659,9 @@ namespace Infragistics.WebUI.WebDropDown
 			// Returns null when neither part changed, so no empty pair is stored.
 			if (baseState != null || rpState != null)
 			{
-				object myState		=	new object[2];
-				((object[])myState)[0]	=	baseState;
-				((object[])myState)[1]	=	rpState;
+				object[] myState	=	new object[2];
+				myState[0]	=	baseState;
+				myState[1]	=	rpState;
 
 				return myState;
 			}

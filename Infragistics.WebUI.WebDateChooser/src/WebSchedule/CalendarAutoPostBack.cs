@@ -63,7 +63,7 @@ namespace Infragistics.WebUI.WebSchedule
 				object obj = this.ViewState[ ValueChangedID ];
 				// An unset or non-bool entry reads as false, matching DefaultValue.
 				if ((obj == null) || !(obj is bool))
-					return (bool)false;
+					return false;
 
 				return(bool)obj;
 			}
@@ -89,7 +89,7 @@ namespace Infragistics.WebUI.WebSchedule
 			{
 				object obj = this.ViewState[ MonthChangedID ];
 				if ((obj == null) || !(obj is bool))
-					return (bool)false;
+					return false;
 
 				return(bool)obj;
 			}

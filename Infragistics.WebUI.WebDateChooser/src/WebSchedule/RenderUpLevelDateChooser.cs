@@ -291,7 +291,7 @@ namespace Infragistics.WebUI.WebSchedule
 			sb.Append("[\"" + dateChooser.ClientSideEvents.EditKeyUp +"\",0],");
 			// ValueChanged is the only event that can trigger a postback; a flag of 1 requests
 			// one.
-			sb.Append("[\"" + dateChooser.ClientSideEvents.ValueChanged +"\"," + ((bool)dateChooser.AutoPostBack.ValueChanged ? "1" : "0") + "],");
+			sb.Append("[\"" + dateChooser.ClientSideEvents.ValueChanged +"\"," + (dateChooser.AutoPostBack.ValueChanged ? "1" : "0") + "],");
 			sb.Append("[\"" + dateChooser.ClientSideEvents.TextChanged +"\",0],");
 			sb.Append("[\"" + dateChooser.ClientSideEvents.OnBlur +"\",0],");
 			sb.Append("[\"" + dateChooser.ClientSideEvents.InvalidDateEntered +"\",0]");
