@@ -411,9 +411,8 @@ namespace Infragistics.WebUI.WebDropDown
 		/// </summary>
 		public void RaisePostBackEvent(string eventArgument)
 		{
-			string arg = eventArgument;
 			char[] delim = {':'};
-			string[] args = arg.Split( delim );
+			string[] args = eventArgument.Split( delim );
 			if (args == null)
 			{
 				return;
