@@ -618,7 +618,7 @@ namespace Infragistics.WebUI.WebDropDown
 		#endregion	
 
 
-		#region%State serialization methods
+		#region State serialization methods
 		/// <summary>
 		/// The saved state must be null or a two-element array of [base state, rp state]. Any other
 		/// length throws an exception.
