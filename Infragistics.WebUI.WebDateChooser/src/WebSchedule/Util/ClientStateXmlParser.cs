@@ -23,20 +23,20 @@ namespace Infragistics.WebUI.WebSchedule.Util
 			if (node == null || currentObj == null)
 				return;
 
-			object o = null;
+			object value = null;
 			if (currentObj is Array)
 			{
-				Array ao = (Array)currentObj;
+				Array array = (Array)currentObj;
 				foreach (XmlNode childNode in node.ChildNodes)
 				{
 					if (childNode != null && childNode.Attributes != null && childNode.Attributes["Index"] != null && childNode.Attributes["Value"] != null)
 					{
 						int index = Convert.ToInt32(childNode.Attributes["Index"].Value);
-						o = HttpUtility.UrlDecode(childNode.Attributes["Value"].Value);
-						System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(ao.GetType().GetElementType());
+						value = HttpUtility.UrlDecode(childNode.Attributes["Value"].Value);
+						System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(array.GetType().GetElementType());
 						if(converter != null && converter.CanConvertFrom(typeof(string)))
-							o = converter.ConvertFromString((string)o);
-						ao.SetValue(o, index);
+							value = converter.ConvertFromString((string)value);
+						array.SetValue(value, index);
 					}
 				}
 				return;
@@ -48,20 +48,20 @@ namespace Infragistics.WebUI.WebSchedule.Util
 				PropertyDescriptor pd = TypeDescriptor.GetProperties(currentObj).Find(attr.Name, ignoreCase);
 				if (pd != null)
 				{
-					o = HttpUtility.UrlDecode(attr.Value);
+					value = HttpUtility.UrlDecode(attr.Value);
 
 					if (pd.Converter.CanConvertFrom(typeof(string)) || pd.PropertyType == typeof(object))
 					{
 						if (pd.PropertyType != typeof(object))
 						{
 							// The client sends 'null' for a cleared setting (MinDate, MaxDate): back to the default.
-							if ((string)o == "null")
+							if ((string)value == "null")
 							{
 								if (pd.CanResetValue(currentObj))
 									pd.ResetValue(currentObj);
 								continue;
 							}
-							o = pd.Converter.ConvertFromString((string)o);
+							value = pd.Converter.ConvertFromString((string)value);
 						}
 
 						Attribute attribute = pd.Attributes[typeof(LinkedEventAttribute)];
@@ -69,11 +69,11 @@ namespace Infragistics.WebUI.WebSchedule.Util
 						if (attribute != null)
 						{
 							MethodInfo mi = control.GetType().GetMethod(((LinkedEventAttribute)attribute).EventName);
-							invoked = (bool)mi.Invoke(control, new object[] { o });
+							invoked = (bool)mi.Invoke(control, new object[] { value });
 						}
 
 						if (!invoked)
-							pd.SetValue(currentObj, o);
+							pd.SetValue(currentObj, value);
 					}
 				}
 			}
