@@ -483,12 +483,12 @@ namespace Infragistics.WebUI.UltraWebChart
             string chart = chartType.ToString();
             // Stacked types also show StackChart and their base bar or column properties.
             // StackAreaChart and StackLineChart show LineChart and TimeAxisStyle below.
-            if (chart.ToString().ToLower().IndexOf("stack") > -1)
+            if (chart.ToLower().IndexOf("stack") > -1)
             {
                 propsToRemove.Remove("StackChart");
-                if (chart.ToString().ToLower().IndexOf("bar") > -1)
+                if (chart.ToLower().IndexOf("bar") > -1)
                     propsToRemove.Remove("BarChart");
-                else if (chart.ToString().ToLower().IndexOf("column") > -1)
+                else if (chart.ToLower().IndexOf("column") > -1)
                     propsToRemove.Remove("ColumnChart");
             }
 
@@ -1917,7 +1917,7 @@ namespace Infragistics.WebUI.UltraWebChart
 					value = new ColumnLineChartAppearance( this );
 
 				chartTypeAppearance[(int)ChartType.ColumnLineChart] = value;
-				((ChartTypeAppearance)chartTypeAppearance[(int)ChartType.ColumnLineChart]).SetComponent(this);
+				chartTypeAppearance[(int)ChartType.ColumnLineChart].SetComponent(this);
 				
 				((IChartComponent)this).Invalidate(Infragistics.UltraChart.Shared.Styles.CacheLevel.LIGHT);
 			}
@@ -3108,7 +3108,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		[PersistenceMode(PersistenceMode.InnerProperty)]
 		public WebTooltipAppearance Tooltips
 		{
-			get{return (WebTooltipAppearance)(this.tooltipAppearance);}
+			get{return this.tooltipAppearance;}
 			set
 			{
 				if ( null == value )
@@ -3233,7 +3233,7 @@ namespace Infragistics.WebUI.UltraWebChart
 				case ChartAppearanceTypes.Area:
 					// Literal indexes are slots in chartTypeAppearance that rely on the ChartType
 					// enum order. Reordering the enum changes which appearance each case returns.
-					return ((ChartTypeAppearance[])chartTypeAppearance)[2];
+					return chartTypeAppearance[2];
 				case ChartAppearanceTypes.ChartGridX:
 					return gridAppearance.X;
 				case ChartAppearanceTypes.ChartGridY:
@@ -3247,45 +3247,45 @@ namespace Infragistics.WebUI.UltraWebChart
 				case ChartAppearanceTypes.ChartGridZ2:
 					return gridAppearance.Z2;
 				case ChartAppearanceTypes.Bar:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[1];
+					return chartTypeAppearance[1];
 				case ChartAppearanceTypes.Border:
 					return this.borderAppearance;
 				case ChartAppearanceTypes.Bubble:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[5];
+					return chartTypeAppearance[5];
 				case ChartAppearanceTypes.Color:
 					return this.colorAppearance;
 				case ChartAppearanceTypes.Column3D:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[9];
+					return chartTypeAppearance[9];
 				case ChartAppearanceTypes.Bar3D:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[8];
+					return chartTypeAppearance[8];
 				case ChartAppearanceTypes.Column:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[0];
+					return chartTypeAppearance[0];
 				case ChartAppearanceTypes.Data:
 					return this.dataAppearance;
 				case ChartAppearanceTypes.HeatMap:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[7];
+					return chartTypeAppearance[7];
 				case ChartAppearanceTypes.Legend:
 					return this.legendAppearance;
 				case ChartAppearanceTypes.Line:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[3];
+					return chartTypeAppearance[3];
 				case ChartAppearanceTypes.Pie:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[4];
+					return chartTypeAppearance[4];
 				case ChartAppearanceTypes.Radar:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[(int)ChartType.RadarChart];
+					return chartTypeAppearance[(int)ChartType.RadarChart];
 				case ChartAppearanceTypes.Scatter:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[6];
+					return chartTypeAppearance[6];
 				case ChartAppearanceTypes.TitleBottom:
-					return ((TitleAppearance[])titleAppearance)[3];
+					return titleAppearance[3];
 				case ChartAppearanceTypes.TitleLeft:
-					return ((TitleAppearance[])titleAppearance)[1];
+					return titleAppearance[1];
 				case ChartAppearanceTypes.TitleRight:
-					return ((TitleAppearance[])titleAppearance)[2];
+					return titleAppearance[2];
 				case ChartAppearanceTypes.TitleTop:
-					return ((TitleAppearance[])titleAppearance)[0];
+					return titleAppearance[0];
 				case ChartAppearanceTypes.Tooltip:
 					return this.tooltipAppearance;
 				case ChartAppearanceTypes.Candle:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[14];
+					return chartTypeAppearance[14];
 				case ChartAppearanceTypes.View3D:
 					return this.view3dAppearance;	
 				case ChartAppearanceTypes.ChartGrid:
@@ -3293,15 +3293,15 @@ namespace Infragistics.WebUI.UltraWebChart
 				case ChartAppearanceTypes.StackChart:
 					return stackAppearance;	
 				case ChartAppearanceTypes.Doughnut:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[20];	
+					return chartTypeAppearance[20];	
 				case ChartAppearanceTypes.Spline:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[21];	
+					return chartTypeAppearance[21];	
 				case ChartAppearanceTypes.SplineArea:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[22];
+					return chartTypeAppearance[22];
 				case ChartAppearanceTypes.ColumnLineChart:
-					return ((ChartTypeAppearance[])chartTypeAppearance)[23];
+					return chartTypeAppearance[23];
                 case ChartAppearanceTypes.ScatterLineChart:
-                    return ( (ChartTypeAppearance[])chartTypeAppearance )[(int)ChartType.ScatterLineChart];
+                    return chartTypeAppearance[(int)ChartType.ScatterLineChart];
 				case ChartAppearanceTypes.Skin:
 					return this.colorAppearance.Skin;
 				default:
