@@ -3231,9 +3231,7 @@ namespace Infragistics.WebUI.UltraWebChart
 			switch (appearanceType)
 			{
 				case ChartAppearanceTypes.Area:
-					// Literal indexes are slots in chartTypeAppearance that rely on the ChartType
-					// enum order. Reordering the enum changes which appearance each case returns.
-					return chartTypeAppearance[2];
+					return chartTypeAppearance[(int)ChartType.AreaChart];
 				case ChartAppearanceTypes.ChartGridX:
 					return gridAppearance.X;
 				case ChartAppearanceTypes.ChartGridY:
@@ -3247,45 +3245,45 @@ namespace Infragistics.WebUI.UltraWebChart
 				case ChartAppearanceTypes.ChartGridZ2:
 					return gridAppearance.Z2;
 				case ChartAppearanceTypes.Bar:
-					return chartTypeAppearance[1];
+					return chartTypeAppearance[(int)ChartType.BarChart];
 				case ChartAppearanceTypes.Border:
 					return this.borderAppearance;
 				case ChartAppearanceTypes.Bubble:
-					return chartTypeAppearance[5];
+					return chartTypeAppearance[(int)ChartType.BubbleChart];
 				case ChartAppearanceTypes.Color:
 					return this.colorAppearance;
 				case ChartAppearanceTypes.Column3D:
-					return chartTypeAppearance[9];
+					return chartTypeAppearance[(int)ChartType.ColumnChart3D];
 				case ChartAppearanceTypes.Bar3D:
-					return chartTypeAppearance[8];
+					return chartTypeAppearance[(int)ChartType.BarChart3D];
 				case ChartAppearanceTypes.Column:
-					return chartTypeAppearance[0];
+					return chartTypeAppearance[(int)ChartType.ColumnChart];
 				case ChartAppearanceTypes.Data:
 					return this.dataAppearance;
 				case ChartAppearanceTypes.HeatMap:
-					return chartTypeAppearance[7];
+					return chartTypeAppearance[(int)ChartType.HeatMapChart];
 				case ChartAppearanceTypes.Legend:
 					return this.legendAppearance;
 				case ChartAppearanceTypes.Line:
-					return chartTypeAppearance[3];
+					return chartTypeAppearance[(int)ChartType.LineChart];
 				case ChartAppearanceTypes.Pie:
-					return chartTypeAppearance[4];
+					return chartTypeAppearance[(int)ChartType.PieChart];
 				case ChartAppearanceTypes.Radar:
 					return chartTypeAppearance[(int)ChartType.RadarChart];
 				case ChartAppearanceTypes.Scatter:
-					return chartTypeAppearance[6];
+					return chartTypeAppearance[(int)ChartType.ScatterChart];
 				case ChartAppearanceTypes.TitleBottom:
-					return titleAppearance[3];
+					return titleAppearance[(int)TitleLocation.Bottom];
 				case ChartAppearanceTypes.TitleLeft:
-					return titleAppearance[1];
+					return titleAppearance[(int)TitleLocation.Left];
 				case ChartAppearanceTypes.TitleRight:
-					return titleAppearance[2];
+					return titleAppearance[(int)TitleLocation.Right];
 				case ChartAppearanceTypes.TitleTop:
-					return titleAppearance[0];
+					return titleAppearance[(int)TitleLocation.Top];
 				case ChartAppearanceTypes.Tooltip:
 					return this.tooltipAppearance;
 				case ChartAppearanceTypes.Candle:
-					return chartTypeAppearance[14];
+					return chartTypeAppearance[(int)ChartType.CandleChart];
 				case ChartAppearanceTypes.View3D:
 					return this.view3dAppearance;	
 				case ChartAppearanceTypes.ChartGrid:
@@ -3293,13 +3291,13 @@ namespace Infragistics.WebUI.UltraWebChart
 				case ChartAppearanceTypes.StackChart:
 					return stackAppearance;	
 				case ChartAppearanceTypes.Doughnut:
-					return chartTypeAppearance[20];	
+					return chartTypeAppearance[(int)ChartType.DoughnutChart];	
 				case ChartAppearanceTypes.Spline:
-					return chartTypeAppearance[21];	
+					return chartTypeAppearance[(int)ChartType.SplineChart];	
 				case ChartAppearanceTypes.SplineArea:
-					return chartTypeAppearance[22];
+					return chartTypeAppearance[(int)ChartType.SplineAreaChart];
 				case ChartAppearanceTypes.ColumnLineChart:
-					return chartTypeAppearance[23];
+					return chartTypeAppearance[(int)ChartType.ColumnLineChart];
                 case ChartAppearanceTypes.ScatterLineChart:
                     return chartTypeAppearance[(int)ChartType.ScatterLineChart];
 				case ChartAppearanceTypes.Skin:
