@@ -527,16 +527,16 @@ namespace Infragistics.WebUI.UltraWebChart
 		{
 			try
 			{
-				PrintDocument recipe = new PrintDocument();
+				PrintDocument document = new PrintDocument();
 
 				if ( printer != null )
-					recipe.PrinterSettings = printer;
+					document.PrinterSettings = printer;
 
 				if ( page != null )
-					recipe.DefaultPageSettings = page;
+					document.DefaultPageSettings = page;
 
-				recipe.PrintPage += new PrintPageEventHandler( Chart_PrintPage );
-				recipe.Print();
+				document.PrintPage += new PrintPageEventHandler( Chart_PrintPage );
+				document.Print();
 			}
 			catch ( Exception ex )
 			{
@@ -547,26 +547,26 @@ namespace Infragistics.WebUI.UltraWebChart
 
         private void Chart_PrintPage( object sender, PrintPageEventArgs ev )
         {
-			Graphics recipe = ev.Graphics;
+			Graphics graphics = ev.Graphics;
 			
 			// The core is resized to the printable margins for drawing and then restored, so later
 			// renders use the control size again. An exception in between leaves the print size in
 			// place.
 			Size originalSize = new Size( WidthInPix, HeightInPix );
-			int m_newWidth = ev.MarginBounds.Width;
-			int m_newHeight = ev.MarginBounds.Height;
+			int newWidth = ev.MarginBounds.Width;
+			int newHeight = ev.MarginBounds.Height;
 
-			chartCore.SetSize( m_newWidth, m_newHeight );
+			chartCore.SetSize( newWidth, newHeight );
 			chartCore.DrawChart();
                 
 			renderCS.BackColor = Color.White;
 			renderCS.device3d.WorldTransform = stackXform;
-			renderCS.RenderChart(chartCore.SceneGraph, m_newWidth, m_newHeight);
+			renderCS.RenderChart(chartCore.SceneGraph, newWidth, newHeight);
 			Bitmap img = renderCS.GetImage(  );
 
 			// The whole image is scaled into the page margin rectangle. Only one page is ever
 			// printed.
-			recipe.DrawImage( img, ev.MarginBounds , 0, 0, m_newWidth, m_newHeight, GraphicsUnit.Pixel );
+			graphics.DrawImage( img, ev.MarginBounds , 0, 0, newWidth, newHeight, GraphicsUnit.Pixel );
 
 			chartCore.SetSize( originalSize.Width, originalSize.Height );
 
