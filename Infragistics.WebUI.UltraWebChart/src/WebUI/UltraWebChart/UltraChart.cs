@@ -3650,17 +3650,17 @@ namespace Infragistics.WebUI.UltraWebChart
 			// decode the row and column labels separately.
 			string rowLabel = this.Page.Server.UrlDecode(arguArray[3]);
 			string colLabel = this.Page.Server.UrlDecode(arguArray[4]);
-			string type     = this.Page.Server.UrlDecode(arguArray[5]);
+			string layerID  = this.Page.Server.UrlDecode(arguArray[5]);
 			// Field 5 is the clicked layer's ID, not a chart type: the chart type is the chart's own.
 			int chartType   = (int) this.ChartType;
 
 			double val = 0.0;
-			int returndm = 0;
+			int valueIndex = 0;
 
 			// For area charts use the second of the multiple values.
 			if (chartType == (int) ChartType.AreaChart || chartType == (int) ChartType.SplineAreaChart)
 			{
-				returndm = 1;
+				valueIndex = 1;
 			}
 
 			// Handle multiple data values.
@@ -3668,13 +3668,13 @@ namespace Infragistics.WebUI.UltraWebChart
 			{
 				string[] valueArray = arguArray[2].Split( '|' );
 
-				// If the split yields fewer entries than returndm + 1, val stays 0.0. An empty
+				// If the split yields fewer entries than valueIndex + 1, val stays 0.0. An empty
 				// entry also gives 0.0. A non-numeric, non-empty entry makes double.Parse throw,
 				// because there is no catch on this branch.
-				if (valueArray.Length > returndm)
+				if (valueArray.Length > valueIndex)
 				{
-					if (valueArray[ returndm ].Length > 0)
-						val = double.Parse( valueArray[ returndm ] );
+					if (valueArray[ valueIndex ].Length > 0)
+						val = double.Parse( valueArray[ valueIndex ] );
 					else
 						val = 0.0;
 				}
@@ -3695,7 +3695,7 @@ namespace Infragistics.WebUI.UltraWebChart
 			// with six fields updates nothing but the axis format below.
 			if ( arguArray.Length > 6 )
 			{
-				ChartDataEventArgs ce = new ChartDataEventArgs( row, col, val, type, rowLabel, colLabel );
+				ChartDataEventArgs ce = new ChartDataEventArgs( row, col, val, layerID, rowLabel, colLabel );
 
 				if ( arguArray[6] == "click" )
 				{
