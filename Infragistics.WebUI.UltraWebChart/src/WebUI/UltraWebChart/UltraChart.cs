@@ -3637,12 +3637,10 @@ namespace Infragistics.WebUI.UltraWebChart
 
 			#region Update UltraWebChart
 			
-			string argument = eventArgument;
-
 			string[] arguArray;
 
             // Split Array Arguments
-			arguArray = argument.Split( '&' );
+			arguArray = eventArgument.Split( '&' );
 
 			int row = int.Parse( arguArray[0] ); 
 			int col = int.Parse( arguArray[1] ); 
