@@ -55,7 +55,7 @@ namespace Infragistics.WebUI.UltraWebChart
 
 		bool _ChartInitilizing=false;
 
-		Hashtable classHashTable = new Hashtable();
+		Hashtable loadedViewState = new Hashtable();
 		string oldAxisLabel = null;
 		ChartType oldChartType;
 		bool isLoaded = false;
@@ -443,7 +443,7 @@ namespace Infragistics.WebUI.UltraWebChart
             {
                 // The raw view state is kept so that RaisePostBackEvent can restore the saved X
                 // axis ItemFormatString after a click.
-                classHashTable = (Hashtable)state;
+                loadedViewState = (Hashtable)state;
 
                 // Set the old information that is needed for some operations that cannot be peformed during a 
                 // post-back event.
@@ -3713,9 +3713,9 @@ namespace Infragistics.WebUI.UltraWebChart
 
             // Preserve the ItemFormatString during axis label click.
             //
-            if ( null != classHashTable && null != classHashTable["Axis.X.Labels.ItemFormatString"] )
+            if ( null != loadedViewState && null != loadedViewState["Axis.X.Labels.ItemFormatString"] )
             {
-                Axis.X.Labels.ItemFormatString = classHashTable["Axis.X.Labels.ItemFormatString"].ToString();
+                Axis.X.Labels.ItemFormatString = loadedViewState["Axis.X.Labels.ItemFormatString"].ToString();
             }
             #endregion
 		}
