@@ -79,7 +79,7 @@ namespace Infragistics.WebUI.UltraWebChart
 			if (!this.IsDesignMode())
 			{
 				string chartID = Context.Request.QueryString["ChartID"];
-				string scaleName = Context.Request.QueryString["KxRx"];
+				string randomKey = Context.Request.QueryString["KxRx"];
 				// Clearing first drops any page markup already buffered, so the response holds
 				// only the header and the image bytes.
 				Context.Response.Clear();				
@@ -91,7 +91,7 @@ namespace Infragistics.WebUI.UltraWebChart
 				// The session key is the ChartID and KxRx query values joined by an underscore, so
 				// "c1" and "s2" look up "c1_s2"; a missing value adds nothing, which gives keys
 				// such as "c1_".
-				Bitmap bmp = (Bitmap)Context.Session[chartID + "_" + scaleName ];
+				Bitmap bmp = (Bitmap)Context.Session[chartID + "_" + randomKey ];
 
 				if (bmp != null)
 				{
