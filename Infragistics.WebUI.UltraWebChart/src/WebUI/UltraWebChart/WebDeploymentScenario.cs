@@ -307,7 +307,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		public void UpdateCircularFilenames( string mappedPath )
 		{
 			// Starts at -1 so that when no numbered file is found, the +1 below yields slot 0.
-			long mostMostRecentMod = -1;	//the highest number updated
+			long mostRecentNumber = -1;	//the highest number updated
 			// Stays 1 when the URL has no #SEQNUM token. The search block is then skipped, so this
 			// value is not used.
 			long numToWrap = 1;			//the file count before wrapping
@@ -370,15 +370,15 @@ namespace Infragistics.WebUI.UltraWebChart
 						if( lastMod.CompareTo( maxFileDateTime ) > 0 )
 						{
 							maxFileDateTime = lastMod;
-							mostMostRecentMod = currNum;
+							mostRecentNumber = currNum;
 						}
 					}
 				}
-				mostMostRecentMod = mostMostRecentMod + 1;
+				mostRecentNumber = mostRecentNumber + 1;
 				// Wraps the slot into 0..numToWrap-1. Example: with 100 slots, newest 99 gives 100
 				// % 100 = 0, so the oldest slot is overwritten.
-				mostMostRecentMod = mostMostRecentMod % numToWrap;
-				reqURL = reqURL.Replace( "KXRX", mostMostRecentMod.ToString() );
+				mostRecentNumber = mostRecentNumber % numToWrap;
+				reqURL = reqURL.Replace( "KXRX", mostRecentNumber.ToString() );
 			}
 		
 			//get the virtual path relative to the base url
