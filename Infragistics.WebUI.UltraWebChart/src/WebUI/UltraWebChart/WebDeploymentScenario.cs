@@ -359,10 +359,10 @@ namespace Infragistics.WebUI.UltraWebChart
 					Console.WriteLine(file);
 					// Matched against the full path returned by GetFiles, not only the file name,
 					// and the match is not anchored.
-					MatchCollection matches2 = Regex.Matches( file, libUrl );
-					if( matches2.Count > 0 && matches2[0].Success )
+					MatchCollection fileMatches = Regex.Matches( file, libUrl );
+					if( fileMatches.Count > 0 && fileMatches[0].Success )
 					{
-						long currNum = long.Parse( matches2[0].Groups[1].Value );				
+						long currNum = long.Parse( fileMatches[0].Groups[1].Value );				
 						DateTime lastMod = System.IO.File.GetLastWriteTime( file );
 						// Strictly later wins, so on equal write times the file enumerated first
 						// keeps the slot. The newest file is chosen by time, not the highest
