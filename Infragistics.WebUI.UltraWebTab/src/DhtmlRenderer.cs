@@ -1435,9 +1435,9 @@ internal class DhtmlRenderer : RendererBase
 
 		int index = -1;
 		bool empty = (selected < 0);
-		string flag = rp.owner.DummyTargetUrl;
-		if (flag.Length < 2)
-			flag = string.Empty;
+		string dummyUrl = rp.owner.DummyTargetUrl;
+		if (dummyUrl.Length < 2)
+			dummyUrl = string.Empty;
 
 		Tab t;
 		while ((t = GetTab (++index)) != null)
@@ -1558,16 +1558,16 @@ internal class DhtmlRenderer : RendererBase
 				if (!rp.designMode)
 				{
 					if (url.Length == 0)
-						url = flag;
+						url = dummyUrl;
 					if (url.Length > 0)
 					{
 						if (!sel && !rp.LoadAllTargetUrls)
-							url = flag;
+							url = dummyUrl;
 
 						if (url.Length < 3)
 							url = string.Empty;
 						
-						bool showUrl = sel && url.Length > 0 && !url.Equals (flag);
+						bool showUrl = sel && url.Length > 0 && !url.Equals (dummyUrl);
 						hasCP |= showUrl;
 
 						RenderURL (t.ContentPane, index, showUrl, url);
