@@ -1650,7 +1650,7 @@ internal class DhtmlRenderer : RendererBase
 		}
 
 		flag &= 31;
-		bool sep = ((flag & 16) > 0);	// do not autoset font color if not disabled
+		bool disabled = ((flag & 16) > 0);	// do not autoset font color if not disabled
 		flag &= 15;
 		
 		StringBuilder str = new StringBuilder ();
@@ -1661,43 +1661,43 @@ internal class DhtmlRenderer : RendererBase
 				str.Append (WriteBorder (style, flag, selFix));
 
 		}
-		string align = string.Empty;
+		string value = string.Empty;
 		if (state == -2)
 		{
 			int n = height.IndexOf ('%');
 			if (n < 1)
-				align = height1;
+				value = height1;
 			else
-				align = "100%";
+				value = "100%";
 		}
 		else if (!style.Height.IsEmpty)
-			align = style.Height.ToString (CultureInfo.InvariantCulture);
+			value = style.Height.ToString (CultureInfo.InvariantCulture);
 		else
 		if (extraTable)
-			align = "100%";
-		if (align.Length > 0)
-			str.Append ("height:").Append (align).Append (";");
+			value = "100%";
+		if (value.Length > 0)
+			str.Append ("height:").Append (value).Append (";");
 
-		align = string.Empty;
+		value = string.Empty;
 		if (state == -2)
 		{
 			int n = width.IndexOf ('%');
 			if (n < 1)
-				align = width1;
+				value = width1;
 			else
-				align = "100%";
+				value = "100%";
 		}
 		else if (!style.Width.IsEmpty)
-			align = style.Width.ToString (CultureInfo.InvariantCulture);
-		if (align.Length > 0)
-			str.Append ("width:").Append (align).Append (";");
+			value = style.Width.ToString (CultureInfo.InvariantCulture);
+		if (value.Length > 0)
+			str.Append ("width:").Append (value).Append (";");
 
 		WriteFont (str, style.Font);
 
 		Color c = style.ForeColor;
 		if (c.IsEmpty)
 		{
-			if (sep)
+			if (disabled)
 				c = Color.Gray;
 		}
 		if (!c.IsEmpty)
@@ -1717,27 +1717,27 @@ internal class DhtmlRenderer : RendererBase
 				if (cur == Cursors.Auto)
 					cur = ((state == 0 || state == 1) ? Cursors.Hand : Cursors.Default);
 
-				align = (!rp.client.IsIE && cur == Cursors.Hand) ? "pointer" : cur.ToString ();
+				value = (!rp.client.IsIE && cur == Cursors.Hand) ? "pointer" : cur.ToString ();
 
-				str.Append("cursor:").Append(align).Append(';'); 
+				str.Append("cursor:").Append(value).Append(';'); 
 			}
 		}
 
 		if (roundCenter <= 1 && flag != 8 && flag != 1)
 		{
-			align = string.Empty;
+			value = string.Empty;
 			c = style.BackColor;
 			if (!c.IsEmpty)
 			{
 				if (!c.Equals (Color.Transparent))
-					align = ToHtmlColor (c);
+					value = ToHtmlColor (c);
 			}
 			else
 			if (roundCenter == 1 && roundDef != null)
-				align = (state == 2) ? "#C0C0C0" : "#808080";
+				value = (state == 2) ? "#C0C0C0" : "#808080";
 		
-			if (align.Length > 0)
-				str.Append ("background-color:").Append (align).Append (";");
+			if (value.Length > 0)
+				str.Append ("background-color:").Append (value).Append (";");
 		}
 		WriteExtraStyle (style, state, flag, str);
 		
@@ -1779,24 +1779,24 @@ internal class DhtmlRenderer : RendererBase
 		if (cur == Cursors.Auto)
 			cur = Cursors.Default;
 
-		string align = (!rp.client.IsIE && cur == Cursors.Hand) ? "pointer" : cur.ToString ();		
+		string value = (!rp.client.IsIE && cur == Cursors.Hand) ? "pointer" : cur.ToString ();		
 
-		str.Append("cursor:").Append(align).Append(';'); 
+		str.Append("cursor:").Append(value).Append(';'); 
 
-		align = ImagePath (style.BackgroundImage, null);
-		if (align != null)
+		value = ImagePath (style.BackgroundImage, null);
+		if (value != null)
 		{
-			str.Append ("background-image:url(").Append (align).Append (");");
+			str.Append ("background-image:url(").Append (value).Append (");");
 		}
 
-		align = style.CustomRules;
-		if (align != null && align.Length > 0)
+		value = style.CustomRules;
+		if (value != null && value.Length > 0)
 		{
-			foreach (string s0 in align.ToLower (CultureInfo.InvariantCulture).Split (new char [] {';'}))
+			foreach (string s0 in value.ToLower (CultureInfo.InvariantCulture).Split (new char [] {';'}))
 			{
-				align = s0;
-				if (align.Length > 2)
-					str.Append (align).Append (';');
+				value = s0;
+				if (value.Length > 2)
+					str.Append (value).Append (';');
 			}
 		}
 
