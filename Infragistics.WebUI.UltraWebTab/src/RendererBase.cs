@@ -489,31 +489,31 @@ namespace Infragistics.WebUI.UltraWebTab
 					}
 			}
 
-			// b is a side mask (1 = top, 2 = right, 4 = bottom, 8 = left) of the sides that are
-			// drawn. n is the one side that uses the line border from InitLine instead of the
-			// style's own side details.
-			int b = 0x0F;
-			int n = 0;
+			// sides is a mask (1 = top, 2 = right, 4 = bottom, 8 = left) of the sides that are
+			// drawn. lineSide is the one side that uses the line border from InitLine instead of
+			// the style's own side details.
+			int sides = 0x0F;
+			int lineSide = 0;
 			switch( orient){
 				case 0:
-					if( flag == 8) b = n = 0x04;
-					else if( flag == 4) b = 0x0B;
-					else n = 0x04;
+					if( flag == 8) sides = lineSide = 0x04;
+					else if( flag == 4) sides = 0x0B;
+					else lineSide = 0x04;
 					break;
 				case 1:
-					if( flag == 8) b = n = 0x01;
-					else if( flag == 4) b = 0x0E;
-					else n = 0x01;
+					if( flag == 8) sides = lineSide = 0x01;
+					else if( flag == 4) sides = 0x0E;
+					else lineSide = 0x01;
 					break;
 				case 3:
-					if( flag == 8) b = n = 0x08;
-					else if( flag == 4) b = 0x07;
-					else n = 0x08;
+					if( flag == 8) sides = lineSide = 0x08;
+					else if( flag == 4) sides = 0x07;
+					else lineSide = 0x08;
 					break;
 				case 2:
-					if( flag == 8) b = n = 0x02;
-					else if( flag == 4) b = 0x0D;
-					else n = 0x02;
+					if( flag == 8) sides = lineSide = 0x02;
+					else if( flag == 4) sides = 0x0D;
+					else lineSide = 0x02;
 					break;
 				}
 
@@ -545,73 +545,73 @@ namespace Infragistics.WebUI.UltraWebTab
 			Unit[] width = new Unit[]{w, w, w, w};
 
 			// overload
-			BorderDetails b1 = style.BorderDetails;
-			if( (b & 0x01) == 0)
+			BorderDetails details = style.BorderDetails;
+			if( (sides & 0x01) == 0)
 				width[0] = Unit.Pixel(0);
 			else if( flag != 8){
-				if( n == 1){
+				if( lineSide == 1){
 					color[0] = lineBorderColor;
 					width[0] = lineBorderWidth;
 					borderStyle[0] = lineBorderStyle;
 					}
 				else{
-					l = b1.ColorTop;
-					w = b1.WidthTop;
-					st = b1.StyleTop;
+					l = details.ColorTop;
+					w = details.WidthTop;
+					st = details.StyleTop;
 					if( !l.IsEmpty) color[0] = l;
 					if( !w.IsEmpty) width[0] = w;
 					if( st != BorderStyle.NotSet) borderStyle[0] =st;
 					}
 				}
 
-			if( (b & 0x02) == 0)
+			if( (sides & 0x02) == 0)
 				width[1] = Unit.Pixel(0);
 			else if( flag != 8){
-				if( n == 2){
+				if( lineSide == 2){
 					color[1] = lineBorderColor;
 					width[1] = lineBorderWidth;
 					borderStyle[1] = lineBorderStyle;
 					}
 				else{
-					l = b1.ColorRight;
-					w = b1.WidthRight;
-					st = b1.StyleRight;
+					l = details.ColorRight;
+					w = details.WidthRight;
+					st = details.StyleRight;
 					if( !l.IsEmpty) color[1] = l;
 					if( !w.IsEmpty) width[1] = w;
 					if( st != BorderStyle.NotSet) borderStyle[1] = st;
 					}
 				}
 
-			if( (b & 0x04) == 0)
+			if( (sides & 0x04) == 0)
 				width[2] = Unit.Pixel(0);
 			else if( flag != 8){
-				if( n == 4){
+				if( lineSide == 4){
 					color[2] = lineBorderColor;
 					width[2] = lineBorderWidth;
 					borderStyle[2] = lineBorderStyle;
 					}
 				else{
-					l = b1.ColorBottom;
-					w = b1.WidthBottom;
-					st = b1.StyleBottom;
+					l = details.ColorBottom;
+					w = details.WidthBottom;
+					st = details.StyleBottom;
 					if( !l.IsEmpty) color[2] = l;
 					if( !w.IsEmpty) width[2] = w;
 					if( st != BorderStyle.NotSet) borderStyle[2] = st;
 					}
 				}
 
-			if( (b & 0x08) == 0)
+			if( (sides & 0x08) == 0)
 				width[3] = Unit.Pixel(0);
 			else if( flag != 8){
-				if( n == 8){
+				if( lineSide == 8){
 					color[3] = lineBorderColor;
 					width[3] = lineBorderWidth;
 					borderStyle[3] = lineBorderStyle;
 					}
 				else{
-					l = b1.ColorLeft;
-					w = b1.WidthLeft;
-					st = b1.StyleLeft;
+					l = details.ColorLeft;
+					w = details.WidthLeft;
+					st = details.StyleLeft;
 					if( !l.IsEmpty) color[3] = l;
 					if( !w.IsEmpty) width[3] = w;
 					if( st != BorderStyle.NotSet) borderStyle[3] = st;
@@ -725,28 +725,28 @@ namespace Infragistics.WebUI.UltraWebTab
 			bool threeD = rp.ThreeDEffect;
 
 			// from Break|Current | Current|Break
-			BorderDetails b2 = ControlStyle.BorderDetails;
+			BorderDetails details = ControlStyle.BorderDetails;
 			int i = (int)orient;
 			switch( i){
 				case 0: 
-					lineBorderColor = b2.ColorTop;
-					lineBorderWidth = b2.WidthTop;
-					lineBorderStyle = b2.StyleTop;
+					lineBorderColor = details.ColorTop;
+					lineBorderWidth = details.WidthTop;
+					lineBorderStyle = details.StyleTop;
 					break;
 				case 1: 
-					lineBorderColor = b2.ColorBottom;
-					lineBorderWidth = b2.WidthBottom;
-					lineBorderStyle = b2.StyleBottom;
+					lineBorderColor = details.ColorBottom;
+					lineBorderWidth = details.WidthBottom;
+					lineBorderStyle = details.StyleBottom;
 					break;
 				case 2: 
-					lineBorderColor = b2.ColorLeft;
-					lineBorderWidth = b2.WidthLeft;
-					lineBorderStyle = b2.StyleLeft;
+					lineBorderColor = details.ColorLeft;
+					lineBorderWidth = details.WidthLeft;
+					lineBorderStyle = details.StyleLeft;
 					break;
 				case 3:
-					lineBorderColor = b2.ColorRight;
-					lineBorderWidth = b2.WidthRight;
-					lineBorderStyle = b2.StyleRight;
+					lineBorderColor = details.ColorRight;
+					lineBorderWidth = details.WidthRight;
+					lineBorderStyle = details.StyleRight;
 					break;
 				}
 
