@@ -1307,36 +1307,36 @@ namespace Infragistics.WebUI.UltraWebTab
 
 		/// <summary>
 		/// Merge order: control style, then hover or selected group style, then the tab's own
-		/// style, then its hover, selected or disabled style. For disabled tabs (flag 3) the fore
+		/// style, then its hover, selected or disabled style. For disabled tabs (state 3) the fore
 		/// colour is cleared, and the tab style cannot override the group's disabled colour.
 		/// </summary>
-		internal void Merge(Style s1, Tab tab, int flag){
-			s1.Merge(style, true);
-			if( flag == 1 && Style.HasData(rp.HoverTabStyle))
-				StyleHelper.MergeWith(s1, rp.HoverTabStyle, false);
-			if( flag == 2 && Style.HasData(rp.SelectedTabStyle))
-				StyleHelper.MergeWith(s1, rp.SelectedTabStyle, false);
+		internal void Merge(Style merged, Tab tab, int state){
+			merged.Merge(style, true);
+			if( state == 1 && Style.HasData(rp.HoverTabStyle))
+				StyleHelper.MergeWith(merged, rp.HoverTabStyle, false);
+			if( state == 2 && Style.HasData(rp.SelectedTabStyle))
+				StyleHelper.MergeWith(merged, rp.SelectedTabStyle, false);
 			Color fColor = Color.Empty;
-			if( flag == 3){
-				s1.ForeColor = fColor;
+			if( state == 3){
+				merged.ForeColor = fColor;
 				if( Style.HasData(rp.DisabledTabStyle)){
-					StyleHelper.MergeWith(s1, rp.DisabledTabStyle, false);
-					fColor = s1.ForeColor;
+					StyleHelper.MergeWith(merged, rp.DisabledTabStyle, false);
+					fColor = merged.ForeColor;
 					}
 				}
 
 			if( tab == null) return;
 			
 			if( Style.HasData(tab.Style))
-				StyleHelper.MergeWith(s1, tab.Style, true);
-			if( flag == 1 && Style.HasData(tab.HoverStyle))
-				StyleHelper.MergeWith(s1, tab.HoverStyle, true);
-			if( flag == 2 && Style.HasData(tab.SelectedStyle))
-				StyleHelper.MergeWith(s1, tab.SelectedStyle, true);
-			if( flag == 3){
-				s1.ForeColor = fColor;
+				StyleHelper.MergeWith(merged, tab.Style, true);
+			if( state == 1 && Style.HasData(tab.HoverStyle))
+				StyleHelper.MergeWith(merged, tab.HoverStyle, true);
+			if( state == 2 && Style.HasData(tab.SelectedStyle))
+				StyleHelper.MergeWith(merged, tab.SelectedStyle, true);
+			if( state == 3){
+				merged.ForeColor = fColor;
 				if( Style.HasData(tab.DisabledStyle))
-					StyleHelper.MergeWith(s1, tab.DisabledStyle, true);
+					StyleHelper.MergeWith(merged, tab.DisabledStyle, true);
 				}
 			}
 
