@@ -234,7 +234,7 @@ internal class DhtmlRenderer : RendererBase
 
 		str.Append("\r\n\t.").Append(sName);
 
-		if (flag == 128)
+		if (flag == LEFT)
 			str.Append ('L');
 		if (flag == RIGHT)
 			str.Append ('R');
@@ -252,7 +252,7 @@ internal class DhtmlRenderer : RendererBase
 		sBuf.Merge (style, true);
 
 		bool hasStyle = Style.HasData (style);
-		RenderTabClass (str, sBuf, rp.htmlID + defTab, 2, 0);
+		RenderTabClass (str, sBuf, rp.htmlID + defTab, BORDER_LINE, 0);
 
 		hoverClass = rounded != 0 && rp.RoundedImage.HoverImage.Length > 0;
 		if (!hoverClass)
@@ -261,23 +261,23 @@ internal class DhtmlRenderer : RendererBase
 		if (hoverClass)
 		{
 			sBuf.Merge (rp.HoverTabStyle, false);
-			RenderTabClass (str, sBuf, rp.htmlID + hovTab, 2, 1);
+			RenderTabClass (str, sBuf, rp.htmlID + hovTab, BORDER_LINE, 1);
 		}
 
 		Merge (sBuf, null, 3);
-		RenderTabClass (str, sBuf, rp.htmlID + disTab, 18, 3);
+		RenderTabClass (str, sBuf, rp.htmlID + disTab, BORDER_DISABLED, 3);
 		Merge (sBuf, null, 2);
-		RenderTabClass (str, sBuf, rp.htmlID + selTab, 2 + 1 + 1, 2);
+		RenderTabClass (str, sBuf, rp.htmlID + selTab, BORDER_NoLINE, 2);
 
 		roundedCss = 0;
 		if (rounded != 0)
 		{
 			if (GetRounded(0) > 0)
 			{
-				RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + defTab, 128, 0);
+				RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + defTab, LEFT, 0);
 				if (hoverClass)
-					RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + hovTab, 128, 1);
-				RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + selTab, 128, 2);
+					RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + hovTab, LEFT, 1);
+				RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + selTab, LEFT, 2);
 				roundedCss |= 1;
 			}
 			if (GetRounded(2) > 0)
@@ -292,7 +292,7 @@ internal class DhtmlRenderer : RendererBase
 			{
 				if (GetRounded(0) > 0)
 				{
-					RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + disTab, 128, 3);
+					RenderTabClass(str, rp.DefaultTabSeparatorStyle, rp.htmlID + disTab, LEFT, 3);
 				}
 				if (GetRounded(2) > 0)
 				{
@@ -315,25 +315,25 @@ internal class DhtmlRenderer : RendererBase
 				if (hasStyle)
 				{
 					Merge (sBuf, t, 0);
-					RenderTabClass (str, sBuf, rp.htmlID + defTab + count, 2, 0);
+					RenderTabClass (str, sBuf, rp.htmlID + defTab + count, BORDER_LINE, 0);
 					t.css |= 1;
 				}
 				if (Style.HasData (t.HoverStyle) || (hasStyle && hoverClass))
 				{
 					Merge (sBuf, t, 1);
-					RenderTabClass (str, sBuf, rp.htmlID + hovTab + count, 2, 1);
+					RenderTabClass (str, sBuf, rp.htmlID + hovTab + count, BORDER_LINE, 1);
 					t.css |= 2;
 				}
 				if (hasStyle || Style.HasData (t.SelectedStyle))
 				{
 					Merge (sBuf, t, 2);
-					RenderTabClass (str, sBuf, rp.htmlID + selTab + count, 4, 2);
+					RenderTabClass (str, sBuf, rp.htmlID + selTab + count, BORDER_NoLINE, 2);
 					t.css |= 4;
 				}
 				if (hasStyle || Style.HasData (t.DisabledStyle))
 				{
 					Merge (sBuf, t, 3);
-					RenderTabClass (str, sBuf, rp.htmlID + disTab + count, 18, 3);
+					RenderTabClass (str, sBuf, rp.htmlID + disTab + count, BORDER_DISABLED, 3);
 					t.css |= 8;
 				}
 				count++;
@@ -343,7 +343,7 @@ internal class DhtmlRenderer : RendererBase
 		}
 
 		if (hasSep || buttonStyles >= 0)
-			RenderTabClass (str, rp.DefaultTabSeparatorStyle, rp.htmlID + sepTab, 8, -1);
+			RenderTabClass (str, rp.DefaultTabSeparatorStyle, rp.htmlID + sepTab, NoBORDER_LINE, -1);
 
 		if (buttonStyles > 0)
 		{
@@ -785,7 +785,7 @@ internal class DhtmlRenderer : RendererBase
 		}
 
 		str.Append ("<td height=\"100%\" width=\"").Append (buttonWidth).Append ("\" style=\"");
-		str.Append (WriteStyle (rp.DefaultTabSeparatorStyle, 8, -1, true));
+		str.Append (WriteStyle (rp.DefaultTabSeparatorStyle, NoBORDER_LINE, -1, true));
 		str.Append ("\"");
 		if (rp.ScrollButtons.VerticalAlign != VerticalAlign.NotSet)
 			str.Append(" valign=\"").Append(rp.ScrollButtons.VerticalAlign.ToString()).Append("\"");
@@ -959,7 +959,7 @@ internal class DhtmlRenderer : RendererBase
 
 		if (rp.designMode)
 		{
-			str.Append (" style=\"").Append (WriteStyle (rp.DefaultTabSeparatorStyle, 8, -1, true)).Append ("\"");
+			str.Append (" style=\"").Append (WriteStyle (rp.DefaultTabSeparatorStyle, NoBORDER_LINE, -1, true)).Append ("\"");
 		}
 		else
 		{
@@ -989,7 +989,7 @@ internal class DhtmlRenderer : RendererBase
 		wi (str);
 		str.Append ("<td width=\"100%\"");
 		if (rp.designMode)
-			str.Append (" style=\"").Append (WriteStyle (rp.DefaultTabSeparatorStyle, 8, -1, true));
+			str.Append (" style=\"").Append (WriteStyle (rp.DefaultTabSeparatorStyle, NoBORDER_LINE, -1, true));
 		else
 			str.Append (" class=\"").Append (rp.htmlID).Append (sepTab);
 		str.Append("\">&nbsp;</td>").Append (o.NewLine);
@@ -1020,7 +1020,7 @@ internal class DhtmlRenderer : RendererBase
 			str.Append (" style=\"");
 			if (tx.Length == 0)
 				str.Append ("font-size:2px;");
-			str.Append(WriteStyle (sBuf, 8, -1, NoCSS));
+			str.Append(WriteStyle (sBuf, NoBORDER_LINE, -1, NoCSS));
 
 			str.Append(eraseBorderEdge);
 			if (isBackColor && !t.edge)
@@ -1153,18 +1153,18 @@ internal class DhtmlRenderer : RendererBase
 			if (selectedTab)
 			{
 				Merge (sBuf, tab, 2);
-				str.Append (WriteStyle (sBuf, 4, 2));
+				str.Append (WriteStyle (sBuf, BORDER_NoLINE, 2));
 			}
 			else
 			if (!disabledTab)
 			{
 				Merge (sBuf, tab, 0);
-				str.Append (WriteStyle (sBuf, 2, 0));
+				str.Append (WriteStyle (sBuf, BORDER_LINE, 0));
 			}
 			else
 			{
 				Merge (sBuf, tab, 3);
-				str.Append (WriteStyle (sBuf, 18, 3));
+				str.Append (WriteStyle (sBuf, BORDER_DISABLED, 3));
 			}
 			if (!tab.Visible)
 				str.Append ("display:none;");
@@ -1426,10 +1426,10 @@ internal class DhtmlRenderer : RendererBase
 			w ("\"");
 		}
 		w (" style=\"");
-		w (WriteBorder (null, 2 + 2, false));
+		w (WriteBorder (null, BORDER_NoLINE, false));
 
 		w (WriteBar ());
-		w (WriteStyle (ControlStyle, 1, -2));
+		w (WriteStyle (ControlStyle, NoBORDER, -2));
 		wl ("\">");
 		indent ();
 
@@ -1644,13 +1644,13 @@ internal class DhtmlRenderer : RendererBase
 	{
 		if (style == null)
 			return "";
-		if ((flag & (128 + 256)) != 0)
+		if ((flag & (LEFT | RIGHT)) != 0)
 		{
-			return WriteEdge ((flag == 128) ? 0 : 2, state);
+			return WriteEdge ((flag == LEFT) ? 0 : 2, state);
 		}
 
 		flag &= 31;
-		bool disabled = ((flag & 16) > 0);	// do not autoset font color if not disabled
+		bool disabled = ((flag & DISABLED) > 0);	// do not autoset font color if not disabled
 		flag &= 15;
 		
 		StringBuilder str = new StringBuilder ();
@@ -1723,7 +1723,7 @@ internal class DhtmlRenderer : RendererBase
 			}
 		}
 
-		if (roundCenter <= 1 && flag != 8 && flag != 1)
+		if (roundCenter <= 1 && flag != NoBORDER_LINE && flag != NoBORDER)
 		{
 			value = string.Empty;
 			c = style.BackColor;

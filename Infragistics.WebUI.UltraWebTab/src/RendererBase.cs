@@ -472,15 +472,15 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			int[] border = null;
 			// With rounded images active, a normal bordered cell is drawn as a line-only edge
-			// (flag 8).
-			if( style != null && (flag & (BORDER_LINE | BORDER_NoLINE)) != 0 && rounded != 0) flag = 8;
+			// (NoBORDER_LINE).
+			if( style != null && (flag & (BORDER_LINE | BORDER_NoLINE)) != 0 && rounded != 0) flag = NoBORDER_LINE;
 
-			if( style == null || flag == 8){
+			if( style == null || flag == NoBORDER_LINE){
 				style = ControlStyle;
-				// Flag 4 is the extra row. It takes the border of the opposite side, and it is the
-				// only case where border widths are tracked so they can be taken off the iframe
-				// size.
-				if( flag == 4){  // extra row, change orientation
+				// BORDER_NoLINE is the extra row. It takes the border of the opposite side, and it
+				// is the only case where border widths are tracked so they can be taken off the
+				// iframe size.
+				if( flag == BORDER_NoLINE){  // extra row, change orientation
 					if( widthIframe > 0 || heightIframe > 0) border = new int[4];
 					if( orient == 0) orient = 1;
 					else if( orient == 1) orient = 0;
@@ -496,23 +496,23 @@ namespace Infragistics.WebUI.UltraWebTab
 			int lineSide = 0;
 			switch( orient){
 				case 0:
-					if( flag == 8) sides = lineSide = 0x04;
-					else if( flag == 4) sides = 0x0B;
+					if( flag == NoBORDER_LINE) sides = lineSide = 0x04;
+					else if( flag == BORDER_NoLINE) sides = 0x0B;
 					else lineSide = 0x04;
 					break;
 				case 1:
-					if( flag == 8) sides = lineSide = 0x01;
-					else if( flag == 4) sides = 0x0E;
+					if( flag == NoBORDER_LINE) sides = lineSide = 0x01;
+					else if( flag == BORDER_NoLINE) sides = 0x0E;
 					else lineSide = 0x01;
 					break;
 				case 3:
-					if( flag == 8) sides = lineSide = 0x08;
-					else if( flag == 4) sides = 0x07;
+					if( flag == NoBORDER_LINE) sides = lineSide = 0x08;
+					else if( flag == BORDER_NoLINE) sides = 0x07;
 					else lineSide = 0x08;
 					break;
 				case 2:
-					if( flag == 8) sides = lineSide = 0x02;
-					else if( flag == 4) sides = 0x0D;
+					if( flag == NoBORDER_LINE) sides = lineSide = 0x02;
+					else if( flag == BORDER_NoLINE) sides = 0x0D;
 					else lineSide = 0x02;
 					break;
 				}
@@ -520,7 +520,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			Color l = lineBorderColor;
 			Unit w = lineBorderWidth;
 			BorderStyle st = lineBorderStyle;
-			if( flag != 8){
+			if( flag != NoBORDER_LINE){
 				 l = style.BorderColor;
 				 w = style.BorderWidth;
 				 st = style.BorderStyle;
@@ -548,7 +548,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			BorderDetails details = style.BorderDetails;
 			if( (sides & 0x01) == 0)
 				width[0] = Unit.Pixel(0);
-			else if( flag != 8){
+			else if( flag != NoBORDER_LINE){
 				if( lineSide == 1){
 					color[0] = lineBorderColor;
 					width[0] = lineBorderWidth;
@@ -566,7 +566,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			if( (sides & 0x02) == 0)
 				width[1] = Unit.Pixel(0);
-			else if( flag != 8){
+			else if( flag != NoBORDER_LINE){
 				if( lineSide == 2){
 					color[1] = lineBorderColor;
 					width[1] = lineBorderWidth;
@@ -584,7 +584,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			if( (sides & 0x04) == 0)
 				width[2] = Unit.Pixel(0);
-			else if( flag != 8){
+			else if( flag != NoBORDER_LINE){
 				if( lineSide == 4){
 					color[2] = lineBorderColor;
 					width[2] = lineBorderWidth;
@@ -602,7 +602,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			if( (sides & 0x08) == 0)
 				width[3] = Unit.Pixel(0);
-			else if( flag != 8){
+			else if( flag != NoBORDER_LINE){
 				if( lineSide == 8){
 					color[3] = lineBorderColor;
 					width[3] = lineBorderWidth;
@@ -629,7 +629,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			// flWi counts sides with a positive width. It is set to 5 as soon as a width differs
 			// from the top, and line mode forces 5. Only a value of exactly 4 gives the
 			// single-value border-width shorthand.
-			if( flag == 8){
+			if( flag == NoBORDER_LINE){
 				flWi = 5; 
 				}
 			else for( i=0; i < 4; i++){
@@ -786,7 +786,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				bool corner = state == 2 && selBorderFix;
 				if( corner || state != 2)
 					if( (GetRounded( side) & ROUND_NOBORDER) == 0)
- 		                str.Append( WriteBorder( null, 8, corner));
+ 		                str.Append( WriteBorder( null, NoBORDER_LINE, corner));
 				str.Append( IsRotateEdge() ? "height:" : "width:");
 				str.Append( side == 0 ? rp.RoundedImage.LeftSideWidth : rp.RoundedImage.RightSideWidth).Append("px;");
 				Cursors cur = 0;
@@ -844,7 +844,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				s = style.BackgroundImage;
 				if( s.Length > 0)
 					str.Append("background-image:url(").Append( ImagePath( s, null)).Append(");");
-				else if( collapseCSS && roundCenter > 1 && flag != 8 && flag != 1){
+				else if( collapseCSS && roundCenter > 1 && flag != NoBORDER_LINE && flag != NoBORDER){
 					if( upLevel)
 						str.Append( "background:url(").Append( GetImage( state, 1))
 							.Append(") no-repeat ").Append( GetRoundedPosition(1, state == 2) ).Append(";");
@@ -1204,7 +1204,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			wi(str);
 			if( vert) str.Append("<tr>");
 			str.Append("<td nowrap style=\"font-size:2px;cursor:default;");
-			str.Append( WriteBorder( null, 8, false));
+			str.Append( WriteBorder( null, NoBORDER_LINE, false));
 			if( space > 0)
 				str.Append("width:") .Append(space).Append( showStr || vert ? "%;" : "px;");
 			if( vHeight > 0)
