@@ -375,7 +375,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			this.preset.Name = "preset";
 			this.preset.Size = new System.Drawing.Size(224, 134);
 			this.preset.TabIndex = 4;
-			this.preset.DoubleClick += new System.EventHandler(this.listBox1_DoubleClick);
+			this.preset.DoubleClick += new System.EventHandler(this.preset_DoubleClick);
 			this.preset.SelectedIndexChanged += new System.EventHandler(this.preset_SelectedIndexChanged);
 			// 
 			// Ok
@@ -572,7 +572,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		}
 		#endregion
 
-		private void listBox1_DoubleClick(object sender, System.EventArgs e)
+		private void preset_DoubleClick(object sender, System.EventArgs e)
 		{
 			// Double-click applies the selection and closes the dialog in one step.
 			Ok_Click(null, null);
@@ -997,26 +997,25 @@ namespace Infragistics.WebUI.UltraWebTab
 			tabImage.Image = index < 1 ? (System.Drawing.Image) null : imageList1.Images[ index-1 ];
 
 			// not or unneccessary to apply according to orientation
-			bool enabled = index == DefaultRounded || index == Win2000 || index == WinXP || index == Msn ||
+			bool disabled = index == DefaultRounded || index == Win2000 || index == WinXP || index == Msn ||
 				index == LightBorder || index == BlueBorder;
 
-			borderStyle.Enabled = !enabled;
-			borderDepth.Enabled = !enabled;
-			borderWidth.Enabled = !enabled;
-			borderPanel.Enabled = !enabled;
+			borderStyle.Enabled = !disabled;
+			borderDepth.Enabled = !disabled;
+			borderWidth.Enabled = !disabled;
+			borderPanel.Enabled = !disabled;
 
 			if( index == DefaultRounded )
 			{
-				enabled = false;
+				disabled = false;
 			}
 			else
 			{
-				// The shift is off for DefaultRounded, the Windows presets and orientations past
-				// TopRight.
-				enabled = (int)rp.TabOrientation > (int)TabOrientation.TopRight || (index == Win2000 || index == WinXP );
+				// The shift is off for the Windows presets and for orientations past TopRight.
+				disabled = (int)rp.TabOrientation > (int)TabOrientation.TopRight || (index == Win2000 || index == WinXP );
 			}
-			shiftOfTabsPanel.Enabled = ! enabled;
-			shiftOfTabs.Enabled = ! enabled;
+			shiftOfTabsPanel.Enabled = ! disabled;
+			shiftOfTabs.Enabled = ! disabled;
 		}
 
 		private void borderStyle_SelectedIndexChanged(object sender, System.EventArgs e)
