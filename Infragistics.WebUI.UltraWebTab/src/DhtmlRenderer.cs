@@ -1297,7 +1297,7 @@ internal class DhtmlRenderer : RendererBase
 		}
 		
 		bool amp = false;
-		bool tsemi = false;
+		bool inTag = false;
 
 		int n = -1;
 		while (++n < t.Length)
@@ -1309,17 +1309,17 @@ internal class DhtmlRenderer : RendererBase
 					amp = false;
 			}
 			else
-			if (tsemi)
+			if (inTag)
 			{
 				if (ch == '>')
-					tsemi = false;
+					inTag = false;
 			}
 			else
 				if (ch == '&')
 				amp = true;
 			else
 				if (ch == '<')
-				tsemi = true;
+				inTag = true;
 			else
 				if (ch == k)
 				break;
