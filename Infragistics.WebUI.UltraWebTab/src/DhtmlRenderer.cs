@@ -71,7 +71,7 @@ internal class DhtmlRenderer : RendererBase
 	private void RenderScriptMain (StringBuilder str)
 	{
 		str.Append("[\"");
-		str.Append(((UltraWebTab)rp.owner).UniqueID).Append(Sep1);
+		str.Append(rp.owner.UniqueID).Append(Sep1);
 
 		if (rp.owner.Enabled)
 			str.Append ('1');
@@ -582,7 +582,7 @@ internal class DhtmlRenderer : RendererBase
 
 		StringBuilder str = new StringBuilder ();
 
-		RenderAttributes (str, (UltraWebTab) rp.owner);		// AJAX extenders support
+		RenderAttributes (str, rp.owner);		// AJAX extenders support
 
 		if (rp.FixedLayout)
 			str.Append ("table-layout:fixed;");

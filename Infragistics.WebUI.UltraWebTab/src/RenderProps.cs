@@ -448,7 +448,7 @@ namespace Infragistics.WebUI.UltraWebTab {
 					o = this.ViewState[Selected_Tab];
 					selectedTabIndex = ( ( o == null ) ? 0 : (o is int ? (int)o : 0) );
 				}
-				int atIndex = (int)selectedTabIndex;
+				int atIndex = selectedTabIndex;
 				atIndex = ( atIndex >= 0 ? atIndex : -1 );
 				Tab tab = null;
 				// adapt the index to the  visible and enabled tabs
@@ -461,7 +461,7 @@ namespace Infragistics.WebUI.UltraWebTab {
 					}
 					// find the first visible if before does not found
 					if ( atIndex < 0 ) {
-						atIndex = (int)selectedTabIndex;
+						atIndex = selectedTabIndex;
 						while ( (tab = this.Tabs.GetTab(++atIndex)) != null ) {
 							if ( IsVis(tab) ) {
 								break;
@@ -477,7 +477,7 @@ namespace Infragistics.WebUI.UltraWebTab {
 				}
 				// This refreshes the cached collection index so that SelectedIndexAbsolute agrees
 				// with the adjusted index just computed.
-				this.selectedItem = (tab == null ? -1 : (int)this.Tabs.IndexOf(tab));
+				this.selectedItem = (tab == null ? -1 : this.Tabs.IndexOf(tab));
 				return atIndex;
 			}
 			set {

@@ -1108,13 +1108,13 @@ namespace Infragistics.WebUI.UltraWebTab
 			int j = i;
 
 			for( ; i < i1; i++){
-				t = (TabItem)this.Tabs[i];
+				t = this.Tabs[i];
 				t.edge = false;
 				if( t is Tab){
 					if( i == j)
 						RenderMultiRowSpace( str, rp.SpaceOnLeft);
 					afterTab = true;
-					RenderTab( str, (Tab)(object)t, iTab);
+					RenderTab( str, (Tab)t, iTab);
 					iTab++;
 					}
 				else if( t.Visible){
@@ -1139,7 +1139,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			bool tab;
 			bool afterTab = false;
 			for( int i = 0; i < this.Tabs.Count; i++){
-				t = (TabItem)this.Tabs[i];
+				t = this.Tabs[i];
 				t.edge = false;
 				tab = t is Tab;
 				// Leading space is only added when the orientation has no TopRight bit and the
@@ -1152,7 +1152,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					indent();
 					}
 				if( tab){
-					RenderTab( str, (Tab)(object)t, iTab);
+					RenderTab( str, (Tab)t, iTab);
 					iTab++;
 					afterTab = true;
 					}

@@ -945,7 +945,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				// first tab - no need for separator
 				if( i == 0 ) break;
 				
-				ti = new TabSeparator( (string) null, false );
+				ti = new TabSeparator( null, false );
 				// The "preset" tag lets ValidateMsn remove this separator on a later run.
 				ti.Tag = "preset";
 
@@ -977,7 +977,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			
 			if( rp.TabOrientation == TabOrientation.RightTop || wasTopRow ) return;
 
-			ti = new TabSeparator( (string) null, false );
+			ti = new TabSeparator( null, false );
 			ti.Tag = "preset";
 			
 			tab = ti.Style;
@@ -994,7 +994,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			int index = preset.SelectedIndex;
 
 			// There is no image for "No Change", so image n-1 belongs to preset n.
-			tabImage.Image = index < 1 ? (System.Drawing.Image) null : imageList1.Images[ index-1 ];
+			tabImage.Image = index < 1 ? null : imageList1.Images[ index-1 ];
 
 			// not or unneccessary to apply according to orientation
 			bool disabled = index == DefaultRounded || index == Win2000 || index == WinXP || index == Msn ||

@@ -382,7 +382,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				if ( savedState[i] != null )
 					break;
 			}
-			return i < 0 ? (object)null : savedState;
+			return i < 0 ? null : savedState;
 		}
 
 

@@ -783,7 +783,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			// Rebuild the array with only the leading slots up to the last non-null one. Example:
 			// if only the view state and the hover style saved data, i ends at 2 and a
 			// three-element array is returned.
-			object[] objState = new object [ (uint)( i = checked ( i + 1 ) ) ];
+			object[] objState = new object [ i = checked ( i + 1 ) ];
 			while (i-- > 0)
 			{
 				objState[i] = state[i];

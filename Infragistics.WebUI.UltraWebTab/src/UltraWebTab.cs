@@ -220,7 +220,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetDefaultTabStyle ()
 		{
-			((System.Web.UI.WebControls.Style)(this.rp.DefaultTabStyle)).Reset();
+			this.rp.DefaultTabStyle.Reset();
 			this.rp.UpdateDesigner("DefaultTabStyle");
 		}
 
@@ -254,7 +254,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetHoverTabStyle ()
 		{
-			((System.Web.UI.WebControls.Style)(this.rp.HoverTabStyle)).Reset();
+			this.rp.HoverTabStyle.Reset();
 			this.rp.UpdateDesigner("HoverTabStyle");
 		}
 
@@ -288,7 +288,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetSelectedTabStyle ()
 		{
-			((System.Web.UI.WebControls.Style)(this.rp.SelectedTabStyle)).Reset();
+			this.rp.SelectedTabStyle.Reset();
 			this.rp.UpdateDesigner("SelectedTabStyle");
 		}
 
@@ -322,7 +322,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetDisabledTabStyle ()
 		{
-			((System.Web.UI.WebControls.Style)(this.rp.DisabledTabStyle)).Reset();
+			this.rp.DisabledTabStyle.Reset();
 			this.rp.UpdateDesigner("DisabledTabStyle");
 		}
 
@@ -356,7 +356,7 @@ namespace Infragistics.WebUI.UltraWebTab
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetDefaultTabSeparatorStyle ()
 		{
-			((System.Web.UI.WebControls.Style)(this.rp.DefaultTabSeparatorStyle)).Reset();
+			this.rp.DefaultTabSeparatorStyle.Reset();
 			this.rp.UpdateDesigner("DefaultTabSeparatorStyle");
 		}
 
@@ -1259,7 +1259,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				return false;
 
 			postChangeValidate = PostChange.On;
-			ProcessXmlData ((XmlNode) xdoc.FirstChild, this);
+			ProcessXmlData (xdoc.FirstChild, this);
 			postChangeValidate = PostChange.Off;
 
 			return postChangeSelectedTab == PostChange.On;
