@@ -442,12 +442,8 @@ namespace Infragistics.WebUI.UltraWebTab {
 			get {
 				// The stored index falls back to 0 when absent or not an int, and any negative
 				// value becomes -1 (no selection).
-				int selectedTabIndex = -10;
-				object o = null;
-				if ( selectedTabIndex == -10 ) {
-					o = this.ViewState[Selected_Tab];
-					selectedTabIndex = ( ( o == null ) ? 0 : (o is int ? (int)o : 0) );
-				}
+				object o = this.ViewState[Selected_Tab];
+				int selectedTabIndex = ( ( o == null ) ? 0 : (o is int ? (int)o : 0) );
 				int atIndex = selectedTabIndex;
 				atIndex = ( atIndex >= 0 ? atIndex : -1 );
 				Tab tab = null;
@@ -481,10 +477,7 @@ namespace Infragistics.WebUI.UltraWebTab {
 				return atIndex;
 			}
 			set {
-				bool setTabIndex = true;
-				if ( setTabIndex ) {
-					this.ViewState[Selected_Tab] = value;
-				}
+				this.ViewState[Selected_Tab] = value;
 				int selectedItem = this.Tabs.ConvertTabIndexToCollectionIndex(value);
 				// The cache is overwritten only by a valid converted index or while it is still
 				// unresolved (-2). An unconvertible value leaves the previous selection cached.

@@ -407,9 +407,8 @@ namespace Infragistics.WebUI.UltraWebTab
 		internal Tab GetTab( int index){
 			int ind = 0;
 			foreach( TabItem t in this.Tabs){
-				object o = t;
-				if( o is Tab){
-					if( ind++ == index) return (Tab)o;
+				if( t is Tab){
+					if( ind++ == index) return (Tab)t;
 					}
 				}
 			return null;
@@ -726,8 +725,7 @@ namespace Infragistics.WebUI.UltraWebTab
 
 			// from Break|Current | Current|Break
 			BorderDetails details = ControlStyle.BorderDetails;
-			int i = (int)orient;
-			switch( i){
+			switch( orient){
 				case 0: 
 					lineBorderColor = details.ColorTop;
 					lineBorderWidth = details.WidthTop;
