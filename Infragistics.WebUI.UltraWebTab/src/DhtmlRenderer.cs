@@ -733,10 +733,10 @@ internal class DhtmlRenderer : RendererBase
 		wi (str);
 		str.Append ("<tr>").Append (o.NewLine);
 
-		if ((visibility & 1) != 0)
+		if ((visibility & (int) ScrollButtonsVisibility.OnLeft) != 0)
 		{
 			RenderScrollButton (str, true);
-			if (visibility == 1)
+			if (visibility == (int) ScrollButtonsVisibility.OnLeft)
 				RenderScrollButton (str, false);
 		}
 
@@ -755,9 +755,9 @@ internal class DhtmlRenderer : RendererBase
 		wi (str);
 		str.Append ("</tr></table></div></td>").Append (o.NewLine);
 
-		if ((visibility & 2) != 0 || visibility == (int) ScrollButtonsVisibility.None)
+		if ((visibility & (int) ScrollButtonsVisibility.OnRight) != 0 || visibility == (int) ScrollButtonsVisibility.None)
 		{
-			if (visibility == 2 || visibility == (int) ScrollButtonsVisibility.None)
+			if (visibility == (int) ScrollButtonsVisibility.OnRight || visibility == (int) ScrollButtonsVisibility.None)
 				RenderScrollButton (str, true);
 			RenderScrollButton (str, false);
 		}

@@ -514,9 +514,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			}
 			set 
 			{
-				// The default is written as 0 rather than as VerticalAlign.NotSet. This works only
-				// while NotSet has the value 0, which the getter's default relies on.
-				StyleHelper.SetProp( ViewState, VerticalAlignID, (int)value, 0 );
+				StyleHelper.SetProp( ViewState, VerticalAlignID, (int)value, (int)VerticalAlign.NotSet );
 			}
 		}
 		#endregion //VerticalAlign
