@@ -601,7 +601,7 @@ internal class DhtmlRenderer : RendererBase
 			case TabOrientation.BottomLeft:
 			case TabOrientation.TopRight:
 			case TabOrientation.BottomRight:
-				if ((int) rp.TabOrientation >= 2 && !height.StartsWith("0"))
+				if (rp.TabOrientation >= TabOrientation.BottomLeft && !height.StartsWith("0"))
 					RenderContent(true);
 				
 				if (rows == null)
@@ -634,14 +634,14 @@ internal class DhtmlRenderer : RendererBase
 				else
 				if (rows.Length == 0)
 				{
-					RenderScrollTabs ((int) rp.TabOrientation < 2);
+					RenderScrollTabs (rp.TabOrientation < TabOrientation.BottomLeft);
 				}
 				else
 				{
-					RenderMultirow ((int) rp.TabOrientation < 2);
+					RenderMultirow (rp.TabOrientation < TabOrientation.BottomLeft);
 				}
 
-				if ((int) rp.TabOrientation <= 1 && !height.StartsWith("0"))
+				if (rp.TabOrientation <= TabOrientation.TopRight && !height.StartsWith("0"))
 					RenderContent(true);
 				
 				break;
@@ -653,7 +653,7 @@ internal class DhtmlRenderer : RendererBase
 				bool left = (rp.TabOrientation == TabOrientation.LeftTop || rp.TabOrientation == TabOrientation.RightTop);
 
 				iwl ("<tr>");
-				if ((int) rp.TabOrientation >= 6 && !width.StartsWith("0"))
+				if (rp.TabOrientation >= TabOrientation.RightTop && !width.StartsWith("0"))
 					RenderContent(false);
 
 				iw ("<td");
@@ -686,7 +686,7 @@ internal class DhtmlRenderer : RendererBase
 				outdent ();
 				iwl ("</td>");
 
-				if ((int) rp.TabOrientation <= 5 && !width.StartsWith("0"))
+				if (rp.TabOrientation <= TabOrientation.LeftBottom && !width.StartsWith("0"))
 					RenderContent(false);
 
 				iwl ("</tr>");
@@ -1391,7 +1391,7 @@ internal class DhtmlRenderer : RendererBase
 		str.Append ("\"");
 		str.Append (" unselectable=\"on\">&nbsp;");
 
-		if (rp.client.IsNetscape6 && (int) rp.TabOrientation <= 3)
+		if (rp.client.IsNetscape6 && rp.TabOrientation <= TabOrientation.BottomRight)
 		{
 			while (w-- > 1)
 				str.Append ("&nbsp;");

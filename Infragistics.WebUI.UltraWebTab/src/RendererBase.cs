@@ -237,7 +237,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				// height is removed from the control height: either the style height (when it is
 				// at least 6px) or an estimate from padding and font size, at least 12. For
 				// example 200px with a 24px tab leaves 176.
-				if( (int)rp.TabOrientation <= 3){
+				if( rp.TabOrientation <= TabOrientation.BottomRight){
 					int num = (int)(style.Height.Value+.7);
 					if (num < 6 || style.Height.Type != UnitType.Pixel){
 						num = 0;
@@ -251,7 +251,7 @@ namespace Infragistics.WebUI.UltraWebTab
 							num = 12;
 						}
 					h -= num;
-					if ( (int)rp.TabOrientation <= 1) {
+					if ( rp.TabOrientation <= TabOrientation.TopRight) {
 						if( padding[0] < 0) padding[0] = top = barHeight;
 						}
 					else {
@@ -268,7 +268,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				heightIframe = h;
 				}
 			else{
-				if( (int)rp.TabOrientation <= 1) {
+				if( rp.TabOrientation <= TabOrientation.TopRight) {
 					if( padding[0] < 0) padding[0] = barHeight;
 					}
 				else {
@@ -280,7 +280,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				// Orientations above 3 place the tabs beside the content, so the same estimate is
 				// taken off the width. Orientations 4 and 5 put the bar padding on the left, the
 				// others on the right.
-				if( (int)rp.TabOrientation > 3){
+				if( rp.TabOrientation > TabOrientation.BottomRight){
 					int num = (int)(style.Width.Value+.7);
 					if ( num < 6 || style.Width.Type != UnitType.Pixel){
 						num = 0;
@@ -294,7 +294,7 @@ namespace Infragistics.WebUI.UltraWebTab
 							num = 12;
 						}
 					w -= num;
-					if ( (int)rp.TabOrientation <= 5) {
+					if ( rp.TabOrientation <= TabOrientation.LeftBottom) {
 						if( padding[3] < 0) padding[3] = left = barHeight;
 						}
 					else {
@@ -311,7 +311,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				widthIframe = w;
 				}
 			else{
-				if( (int)rp.TabOrientation <= 5) {
+				if( rp.TabOrientation <= TabOrientation.LeftBottom) {
 					if( padding[3] < 0) padding[3] = barHeight;
 					}
 				else {
@@ -942,12 +942,12 @@ namespace Infragistics.WebUI.UltraWebTab
 			int pat = 0;		// top and bottom
 			int pat2 = 0;		// right or bottom
 			int center = imStyle == RoundedImageStyle.LeftRightOnly ? 1 : 0;
-			if( ((int)o) <= 3){ 
+			if( o <= TabOrientation.BottomRight){ 
 				if (imStyle == RoundedImageStyle.LeftRightOnly){
 					// horizontal: skip left and right roundings
 					pat |= 4;
 					pat2 |= 2;
-					if( (int)o <= 1){
+					if( o <= TabOrientation.TopRight){
 						//vertical
 						pat |= 8;
 						pat2 |= 8;
@@ -964,7 +964,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					if(imStyle == RoundedImageStyle.RightMergedWithCenter){
 						pat |= 4;
 						center |= 32;
-						if( (int)o <= 1){
+						if( o <= TabOrientation.TopRight){
 							//vertical
 							pat |= 8;
 							center |= 8;
@@ -973,7 +973,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					else {
 						center |= 20;
 						pat2 |= 2;
-						if( (int)o <= 1){
+						if( o <= TabOrientation.TopRight){
 							pat2 |= 8;
 							center |= 8;
 							}
@@ -981,11 +981,11 @@ namespace Infragistics.WebUI.UltraWebTab
 					} // else
 				}
 			else { // vertical
-				if (upLevel && imStyle != RoundedImageStyle.LeftRightOnly && (int)o < 6) 
+				if (upLevel && imStyle != RoundedImageStyle.LeftRightOnly && o < TabOrientation.RightTop) 
 					roundShift = rp.RoundedImage.ShiftOfImages;
 				
 				if( vertical){ // Netscape is not supported
-					if( (int)o >= 6 && imStyle != RoundedImageStyle.LeftRightOnly)
+					if( o >= TabOrientation.RightTop && imStyle != RoundedImageStyle.LeftRightOnly)
 						return; //unsupported 
 					if(imStyle == RoundedImageStyle.RightMergedWithCenter)
 						return; //unsupported 
@@ -998,7 +998,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					else
 						pat = 8;
 					pat2 = 2;
-					if( (int)o < 6){
+					if( o < TabOrientation.RightTop){
 						if( pat2 != 0) pat2 |= 4;
 						if( pat != 0) pat |= 4; // bottom
 						if( center != 1) center |= 4;
@@ -1010,7 +1010,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					pat2 |= 2;
 					// Netscape does not support filters and rotation:
 					//   skip left and right in Up orientations
-					if( (int)o < 6){
+					if( o < TabOrientation.RightTop){
 						pat |= 4;
 						pat2 |= 4;
 						}
@@ -1021,7 +1021,7 @@ namespace Infragistics.WebUI.UltraWebTab
 					if(imStyle == RoundedImageStyle.RightMergedWithCenter){
 						pat |= 8;
 						center |= 32;
-						if( (int)o < 6){
+						if( o < TabOrientation.RightTop){
 							pat |= 4;
 							center |= 4;
 							}
@@ -1029,7 +1029,7 @@ namespace Infragistics.WebUI.UltraWebTab
 						else {
 							center |= 24;
 							pat2 |= 2;
-							if( (int)o < 6){
+							if( o < TabOrientation.RightTop){
 								pat2 |= 4;
 								center |= 4;
 								}
@@ -1045,7 +1045,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			rounded = pat | (center << 8) | (pat2 << 16);
 			// extraTable is only used for IE at run time with top or bottom tabs. It later enables
 			// selBorderFix unless the tab style sets an explicit height.
-			if( (int)o <= 3 && !rp.designMode && rounded != 0 && rp.client.IsIE)
+			if( o <= TabOrientation.BottomRight && !rp.designMode && rounded != 0 && rp.client.IsIE)
 				extraTable = true;
 			roundCenter = center;
 			}
@@ -1072,7 +1072,7 @@ namespace Infragistics.WebUI.UltraWebTab
 			// the shift.
 			if( !selected && roundShift > 0  && !rp.client.IsNetscape){
 				TabOrientation o = rp.TabOrientation;
-				if( (int)o <= 1){
+				if( o <= TabOrientation.TopRight){
 					v = Unit.Pixel( roundShift).ToString(System.Globalization.CultureInfo.InvariantCulture);
 					}
 				else if( o == TabOrientation.LeftTop || o == TabOrientation.LeftBottom){
@@ -1392,7 +1392,7 @@ namespace Infragistics.WebUI.UltraWebTab
 				b.Append("98.5%"); 
 			else if (!rp.client.IsMac)
 				b.Append("99.2%");  
-			else if( (int)rp.TabOrientation <= 3)
+			else if( rp.TabOrientation <= TabOrientation.BottomRight)
 				b.Append("91%"); 
 			else 
 				b.Append("98%");
