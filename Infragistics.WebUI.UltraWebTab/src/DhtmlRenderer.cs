@@ -657,10 +657,10 @@ internal class DhtmlRenderer : RendererBase
 					RenderContent(false);
 
 				iw ("<td");
-				if (height1.Length > 0)
+				if (contentHeight.Length > 0)
 				{
 					w (" height=\"");
-					w (height1);
+					w (contentHeight);
 					w ("\"");
 				}
 
@@ -669,7 +669,7 @@ internal class DhtmlRenderer : RendererBase
 				w ("\">");
 
 				indent ();
-				RenderTableID (height1.EndsWith ("%") ? string.Empty : "height=\"" + height1 + "\"");
+				RenderTableID (contentHeight.EndsWith ("%") ? string.Empty : "height=\"" + contentHeight + "\"");
 				indent ();
 				
 				if (!left)
@@ -1666,7 +1666,7 @@ internal class DhtmlRenderer : RendererBase
 		{
 			int n = height.IndexOf ('%');
 			if (n < 1)
-				value = height1;
+				value = contentHeight;
 			else
 				value = "100%";
 		}
@@ -1683,7 +1683,7 @@ internal class DhtmlRenderer : RendererBase
 		{
 			int n = width.IndexOf ('%');
 			if (n < 1)
-				value = width1;
+				value = contentWidth;
 			else
 				value = "100%";
 		}

@@ -67,8 +67,8 @@ namespace Infragistics.WebUI.UltraWebTab
 		internal int[] padding = new int[4]; 
 		internal string width = String.Empty;
 		internal string height = String.Empty;
-		internal string width1 = String.Empty;
-		internal string height1 = String.Empty;
+		internal string contentWidth = String.Empty;
+		internal string contentHeight = String.Empty;
 		internal int widthIframe = 0;
 		internal int heightIframe = 0;
 		internal int rounded = 0;
@@ -321,8 +321,8 @@ namespace Infragistics.WebUI.UltraWebTab
 			for( int i=0; i < 4; i++)
 				if( padding[i] < 0) padding[i] = 0;
 
-			width1 = ww.IsEmpty || ww.Value < 1 ? String.Empty : ww.ToString(System.Globalization.CultureInfo.InvariantCulture);
-			height1 = hh.IsEmpty || hh.Value < 1 ? String.Empty : hh.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			contentWidth = ww.IsEmpty || ww.Value < 1 ? String.Empty : ww.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			contentHeight = hh.IsEmpty || hh.Value < 1 ? String.Empty : hh.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 		/// <summary>
