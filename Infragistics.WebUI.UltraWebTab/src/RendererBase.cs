@@ -1095,17 +1095,17 @@ namespace Infragistics.WebUI.UltraWebTab
 			}
 
 		/// <summary>
-		/// Renders collection items from i up to (but not including) i1 as one row and returns the
+		/// Renders collection items from i up to (but not including) end as one row and returns the
 		/// next tab index. Row space is added before a leading tab and after a trailing tab. A
 		/// leading separator is marked as the row edge.
 		/// </summary>
-		internal int RenderTabs( StringBuilder str, int iTab, int i, int i1)
+		internal int RenderTabs( StringBuilder str, int iTab, int i, int end)
 		{
 			TabItem t;
 			bool afterTab = true;
 			int j = i;
 
-			for( ; i < i1; i++){
+			for( ; i < end; i++){
 				t = this.Tabs[i];
 				t.edge = false;
 				if( t is Tab){
