@@ -1220,16 +1220,16 @@ namespace Infragistics.WebUI.UltraWebTab
 		{
 			InitID ();
 
-			string index = names [rp.htmlID];
-			if (index == null || index.Length == 0)
+			string posted = names [rp.htmlID];
+			if (posted == null || posted.Length == 0)
 				return false;
 
 			// for performance reasons, if a single value is submitted, we can assume it is a postback from a tab click
-			if (index.Length < 10)
+			if (posted.Length < 10)
 			{
 				try
 				{
-					int value = Convert.ToInt32 (index);
+					int value = Convert.ToInt32 (posted);
 					postChangeValidate = PostChange.On;
 					this.SelectedTab = value;
 					postChangeValidate = PostChange.Off;
@@ -1244,11 +1244,11 @@ namespace Infragistics.WebUI.UltraWebTab
 			xdoc.XmlResolver = null;
 
 			// we need this hack to get around niceness of .Net helper to convert + to blank
-			index = index.Replace ("+", "%252b");
+			posted = posted.Replace ("+", "%252b");
 
 			try 
 			{
-				xdoc.LoadXml (HttpUtility.UrlDecode (index).Trim());
+				xdoc.LoadXml (HttpUtility.UrlDecode (posted).Trim());
 			}
 			catch (System.Xml.XmlException ex) 
 			{ 
